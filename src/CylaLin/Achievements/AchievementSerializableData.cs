@@ -1,0 +1,9 @@
+namespace CylaLin.Achievements
+{
+    using UnityEngine;
+
+    [System.Serializable]
+    public class AchievementSerializableData
+    {
+    }
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// Stores only the bounds; nothing here clamps values to them.
+/// </summary>
+public class MinMaxRangeAttribute : System.Attribute
+{
+    public float Min { get; private set; }
+    public float Max { get; private set; }
+	
+    public MinMaxRangeAttribute(float min, float max)
+    {
+        Min = min;
+        Max = max;
+    }
+}

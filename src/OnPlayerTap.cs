@@ -1,0 +1,81 @@
+using UnityEngine;
+using UnityEngine.Events;
+
+/// <summary>
+/// Raises UnityEvents on a press of mouse button 0, which Unity also reports for touches. Taps are
+/// ignored while a GameplayMenu exists.
+/// </summary>
+public class OnPlayerTap : MonoBehaviour
+{
+	public UnityEvent onAnyTap;
+	public UnityEvent onLeftTap;
+	public UnityEvent onRightTap;
+	public UnityEvent onBottomTap;
+	private int _height;
+	private int _width;
+	private void Awake()
+	{
+	}
+	private void DisableForIntro()
+	{
+		if (!(MonoInitializator.instance == null))
+		{
+			MonoEnumState monoEnumState = MonoInitializator.instance.statement;
+			if (monoEnumState == MonoEnumState.Simple || monoEnumState == MonoEnumState.NextAsNew)
+			{
+				base.gameObject.GetComponent<OnPlayerTap>().enabled = false;
+			}
+		}
+	}
+	private void Start()
+	{
+		// Screen size is read once, at Start. A later resolution or orientation change is not
+		// picked up.
+		this._height = Screen.height;
+		this._width = Screen.width;
+	}
+	private void OnAnyTap()
+	{
+		if (this.onAnyTap != null)
+		{
+			this.onAnyTap.Invoke();
+		}
+	}
+	private void OnLeftTap()
+	{
+		if (this.onLeftTap != null)
+		{
+			this.onLeftTap.Invoke();
+		}
+	}
+	private void OnRightTap()
+	{
+		if (this.onRightTap != null)
+		{
+			this.onRightTap.Invoke();
+		}
+	}
+	private void OnBottomTap()
+	{
+		if (this.onBottomTap != null)
+		{
+			this.onBottomTap.Invoke();
+		}
+	}
+	private void Update()
+	{
+		if (!(GameplayMenu.instance != null))
+		{
+			if (Input.GetMouseButtonDown(0))
+			{
+				this.OnAnyTap();
+				// A bottom tap is one below 80% of the screen height, measured from the bottom. On
+				// a 1920-pixel-high screen that means y < 1536.
+				if (Input.mousePosition.y < (float)this._height * 0.8f)
+				{
+					this.OnBottomTap();
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class PlayerStatistics
+{
+    /// <summary>
+    /// Has no leading slash; the separator is added where the name is used.
+    /// </summary>
+    public static string filename = "stat";
+
+    public static void Save(StatisticsSerializableData _dataToSave)
+    {
+         CylaLin.Serializer.Serialize(_dataToSave, Application.persistentDataPath + "/" + filename);
+    }
+
+    static StatisticsSerializableData Load()
+    {
+        StatisticsSerializableData _dataToLoad = CylaLin.Serializer.Deserialize<StatisticsSerializableData>(Application.persistentDataPath + "/" + filename);
+        return _dataToLoad;
+    }
+
+    /// <summary>
+    /// Reads the file on every call; nothing is cached.
+    /// </summary>
+    public static StatisticsSerializableData GetData()
+    {
+        return Load();
+    }
+}
