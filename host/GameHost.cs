@@ -1,0 +1,101 @@
+// The host: plays Unity's part. It registers the scenes, loads the first one, runs frames and
+// carries out the commands it reads.
+namespace Host
+{
+    using System;
+    using System.Globalization;
+    using System.IO;
+    using System.Linq;
+    using UnityEngine;
+    using UnityEngine.SceneManagement;
+    using UnityEngine.UI;
+
+    public static class GameHost
+    {
+        public static void Start(string dataPath)
+        {
+            Engine.Start(Path.GetFullPath(dataPath));
+            GameScenes.Register();
+            Engine.Boot();
+            Engine.Frame();
+        }
+
+        public static void Run(TextReader input, TextWriter output)
+        {
+            string line;
+            while (!Engine.quitRequested && (line = input.ReadLine()) != null)
+            {
+                if (!Command(line.Trim(), output)) break;
+            }
+        }
+
+        /// <summary>Carries out one command; false for quit.</summary>
+        public static bool Command(string line, TextWriter output)
+        {
+            string[] parts = line.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return true;
+            string arg = parts.Length > 1 ? parts[1] : "";
+            switch (parts[0])
+            {
+                case "tap":
+                    string[] xy = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    Engine.Tap(Number(xy[0]), Number(xy[1]));
+                    Engine.Frame();
+                    break;
+                case "key":
+                    Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                    Engine.Frame();
+                    break;
+                case "press":
+                    Press(arg, output);
+                    Engine.Frame();
+                    break;
+                case "wait":
+                    Engine.Wait(Number(arg));
+                    break;
+                case "screen":
+                    Screen(output);
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    output.WriteLine("unknown command: " + parts[0]);
+                    break;
+            }
+            return true;
+        }
+
+        static float Number(string s)
+        {
+            return float.Parse(s, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>Clicks the showing button whose object has that name.</summary>
+        public static bool Press(string name, TextWriter output)
+        {
+            foreach (GameObject go in Engine.ActiveObjects().Where(o => o.name == name))
+            {
+                Button button = go.GetComponent<Button>();
+                if (button != null && button.enabled)
+                {
+                    button.onClick.Invoke();
+                    return true;
+                }
+            }
+            output.WriteLine("no button " + name);
+            return false;
+        }
+
+        public static void Screen(TextWriter output)
+        {
+            output.WriteLine("scene: " + SceneManager.GetActiveScene().name);
+            foreach (GameObject go in Engine.ActiveObjects())
+            {
+                Text text = go.GetComponent<Text>();
+                if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) output.WriteLine("text " + go.name + ": " + text.text);
+                TextMesh mesh = go.GetComponent<TextMesh>();
+                if (mesh != null && !string.IsNullOrEmpty(mesh.text)) output.WriteLine("text " + go.name + ": " + mesh.text);
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+// Starts the game on the Unity stand-in: dotnet run --project host [data-folder], then commands
+// on standard input (tap X Y, key NAME, press OBJECTNAME, wait SECONDS, screen, quit).
+namespace Host
+{
+    using System;
+
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            GameHost.Start(args.Length > 0 ? args[0] : "data");
+            GameHost.Run(Console.In, Console.Out);
+        }
+    }
+}

@@ -1,0 +1,70 @@
+// Stand-in for the ironSource Unity plugin: the agent behind IronSource.Agent. There is no ad
+// network, so nothing is available until a test says so through the controls on IronSource.
+// Every call is logged.
+using UnityEngine;
+
+internal class IronSourceStandInAgent : IronSourceIAgent
+{
+    internal bool rewardedVideoAvailable;
+    internal bool interstitialReady;
+    internal bool bannerLoaded;
+    internal bool bannerShowing;
+
+    public void onApplicationPause(bool isPaused)
+    {
+        Debug.Log("IronSource: onApplicationPause(" + isPaused + ")");
+    }
+
+    public bool isRewardedVideoAvailable()
+    {
+        return rewardedVideoAvailable;
+    }
+
+    public void showRewardedVideo()
+    {
+        // The video's end is the test's call (IronSource.FinishRewardedVideo).
+        Debug.Log("IronSource: showRewardedVideo" + (rewardedVideoAvailable ? "" : " (no video available)"));
+    }
+
+    public void loadInterstitial()
+    {
+        Debug.Log("IronSource: loadInterstitial");
+    }
+
+    public bool isInterstitialReady()
+    {
+        return interstitialReady;
+    }
+
+    public void showInterstitial()
+    {
+        if (!interstitialReady)
+        {
+            Debug.Log("IronSource: showInterstitial (no interstitial ready)");
+            return;
+        }
+        Debug.Log("IronSource: showInterstitial");
+        if (IronSourceEvents.onInterstitialAdClosedEvent != null)
+            IronSourceEvents.onInterstitialAdClosedEvent();
+    }
+
+    public void loadBanner(IronSourceBannerSize size, IronSourceBannerPosition position)
+    {
+        Debug.Log("IronSource: loadBanner(" + size + ", " + position + ")");
+        bannerLoaded = true;
+        if (IronSourceEvents.onBannerAdLoadedEvent != null)
+            IronSourceEvents.onBannerAdLoadedEvent();
+    }
+
+    public void displayBanner()
+    {
+        Debug.Log("IronSource: displayBanner" + (bannerLoaded ? "" : " (no banner loaded)"));
+        bannerShowing = bannerLoaded;
+    }
+
+    public void hideBanner()
+    {
+        Debug.Log("IronSource: hideBanner");
+        bannerShowing = false;
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for Unity's Application (UnityEngine): a desktop player whose data folder the host sets.
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public static string persistentDataPath { get; internal set; } = ".";
+        public static int targetFrameRate = -1;
+        public static bool isPlaying { get { return true; } }
+        public static bool isEditor { get { return false; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+
+        public static void OpenURL(string url)
+        {
+            Debug.Log("Application.OpenURL: " + url);
+        }
+
+        public static void Quit()
+        {
+            World.quit = true;
+        }
+    }
+}

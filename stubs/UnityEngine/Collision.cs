@@ -1,0 +1,12 @@
+// Stand-in for Unity's Collision (UnityEngine): what OnCollisionEnter and OnCollisionStay receive.
+namespace UnityEngine
+{
+    public class Collision
+    {
+        public Collider collider { get; internal set; }
+        public GameObject gameObject { get { return collider.gameObject; } }
+        public Transform transform { get { return collider.transform; } }
+        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
+        public ContactPoint[] contacts { get; internal set; }
+    }
+}

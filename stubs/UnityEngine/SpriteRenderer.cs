@@ -1,0 +1,10 @@
+// Stand-in for Unity's SpriteRenderer (UnityEngine): keeps its sprite, size and colour; nothing is drawn.
+namespace UnityEngine
+{
+    public class SpriteRenderer : Renderer
+    {
+        public Sprite sprite;
+        public Vector2 size;
+        public Color color = Color.white;
+    }
+}
