@@ -78,6 +78,36 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>As Unity's serializer does for a new component or asset: serialized fields that
+        /// are null get an empty array, list, string or [Serializable] object.</summary>
+        internal static void FillDefaults(object target, int depth = 0)
+        {
+            if (depth > 7) return;
+            for (Type t = target.GetType(); t != null && !IsStub(t) && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Flags))
+                {
+                    if (!Serialized(f) || f.GetValue(target) != null) continue;
+                    Type ft = f.FieldType;
+                    object value = null;
+                    if (ft == typeof(string)) value = "";
+                    else if (ft.IsArray) value = Array.CreateInstance(ft.GetElementType(), 0);
+                    else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) value = Activator.CreateInstance(ft);
+                    else if (!ft.IsAbstract && !typeof(Object).IsAssignableFrom(ft) && ft.IsSerializable && ft.Assembly != typeof(object).Assembly
+                             && ft.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        value = Activator.CreateInstance(ft);
+                        FillDefaults(value, depth + 1);
+                    }
+                    if (value != null) f.SetValue(target, value);
+                }
+        }
+
+        static bool Serialized(FieldInfo f)
+        {
+            return !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))
+                   && !typeof(Delegate).IsAssignableFrom(f.FieldType);
+        }
+
         static bool IsStub(Type t) { return t.Assembly == typeof(Object).Assembly; }
 
         static void CopyFields(object source, object target, Dictionary<object, object> map)
@@ -89,7 +119,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(Flags))
                 {
                     if (f.IsNotSerialized) continue;
-                    if (!stub && (!(f.IsPublic || f.IsDefined(typeof(SerializeField), true)) || f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType))) continue;
+                    if (!stub && !Serialized(f)) continue;
                     object value = Convert(f.GetValue(source), stub, map);
                     if (value != Skip) f.SetValue(target, value);
                 }

@@ -117,6 +117,7 @@ namespace UnityEngine
                 return _transform is RectTransform ? _transform : Transform.MakeRect(this);
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.owner = this;
+            Cloner.FillDefaults(c);
             components.Add(c);
             if (c is MonoBehaviour mb) World.Refresh(mb);
             return c;

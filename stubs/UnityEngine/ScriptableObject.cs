@@ -15,6 +15,7 @@ namespace UnityEngine
         {
             var so = (ScriptableObject)Activator.CreateInstance(type, true);
             so.name = "";
+            Cloner.FillDefaults(so);
             so.Wake();
             return so;
         }
