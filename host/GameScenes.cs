@@ -21,7 +21,7 @@ namespace Host
             GameScenario scenario = new GameObject("GameScenario").AddComponent<GameScenario>();
             scenario.isArcadeEnabled = ScriptableObject.CreateInstance<BoolParameter>();
             InstantiationSet set = ScriptableObject.CreateInstance<InstantiationSet>();
-            set.objects.Add(new CylaLin.Containers.Internal.InstantiatedObject { name = "Audio", gameObject = Prefabs.Audio });
+            set.objects.Add(new CylaLin.Containers.Internal.InstantiatedObject { name = "Audio", gameObject = Prefabs.AudioController });
             scenario.instantiationSets = new List<InstantiationSet> { set };
         }
     }
