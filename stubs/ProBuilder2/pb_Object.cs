@@ -112,11 +112,8 @@ namespace ProBuilder2.Common
         Mesh GetMesh()
         {
             MeshFilter _filter = gameObject.GetComponent<MeshFilter>();
-            if (_filter == null)
-                return null;
-            if (_filter.mesh == null)
-                _filter.mesh = new Mesh();
-            return _filter.mesh;
+            // As in Unity, MeshFilter.mesh makes a mesh when the filter has none.
+            return _filter == null ? null : _filter.mesh;
         }
 
         static Vector2 Project(Vector3 v, Vector3 normal)
