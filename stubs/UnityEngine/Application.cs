@@ -8,6 +8,8 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        /// <summary>The stand-in's player runs in English.</summary>
+        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
 
         public static void OpenURL(string url)
         {

@@ -101,5 +101,17 @@ namespace UnityEngine
             }
             return null;
         }
+
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new List<T>();
+            foreach (GameObject go in World.SceneObjects())
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (Component c in go.components)
+                    if (c is T t && !c.destroyed) found.Add(t);
+            }
+            return found.ToArray();
+        }
     }
 }

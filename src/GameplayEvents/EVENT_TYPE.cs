@@ -1,0 +1,9 @@
+namespace GameplayEvents
+{
+    public enum EVENT_TYPE
+    {
+        OnInterstitialClosed,
+        OnHighscoreDebriefShown,
+        OnRateAppClosed
+    }
+}

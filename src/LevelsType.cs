@@ -1,0 +1,6 @@
+public enum LevelsType
+{
+    Arcade,
+    Hardcore,
+    Chicken
+}
