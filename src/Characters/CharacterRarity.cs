@@ -1,0 +1,9 @@
+namespace Characters
+{
+    public enum CharacterRarity
+    {
+        Regular,
+        Rare,
+        Epic
+    }
+}

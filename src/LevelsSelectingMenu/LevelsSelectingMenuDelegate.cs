@@ -1,0 +1,4 @@
+namespace LevelsSelectingMenu
+{
+    public delegate void LevelsSelectingMenuDelegate();
+}
