@@ -1,0 +1,4 @@
+namespace EverydayCollecting
+{
+    public delegate void EverydayCollectingDelegate();
+}

@@ -1,0 +1,4 @@
+namespace EverydayReward
+{
+    public delegate void ClientDelegate();
+}

@@ -1,0 +1,4 @@
+namespace Gambling
+{
+    public delegate void GamblingResultDelegate(CommonResultType _commonResultType, Characters.UniqueCharacter _uniqCharacter);
+}
