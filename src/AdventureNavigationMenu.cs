@@ -176,7 +176,7 @@ public class AdventureNavigationMenu : MonoBehaviour
 			// Re-enabled only when the settings menu invokes OnSettingsMenuClosed.
 			isEnabled = false;
 
-			SettingsMenu x = Modules.instance.InstantiateSettingsMenu ();
+			SettingsMenu.SettingsMenu x = Modules.instance.InstantiateSettingsMenu ();
 			x.OnDestroy = OnSettingsMenuClosed;
 
 		}

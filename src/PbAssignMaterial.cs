@@ -1,4 +1,5 @@
 using UnityEngine;
+using ProBuilder2.Common;
 
 public class PbAssignMaterial : MonoBehaviour
 {

@@ -23,7 +23,11 @@ public class SDKManager : MonoBehaviour
     private double ErrorRate;
     private double delay;
     private int maxCount;
-    private string url = "http://203.0.113.10:54140/Nativegame/Get?name=com.example.nearme.gamecenter";
+    /// <summary>
+    /// Where every instance fetches its ad config in Awake; the host and tests point it at a server
+    /// on this machine before the first instance is created.
+    /// </summary>
+    public static string configUrl = "http://203.0.113.10:54140/Nativegame/Get?name=com.example.nearme.gamecenter";
     private static readonly object _lock = new object();
     /// <summary>
     /// Reuses an object named "sdkManager" if the scene has one. Otherwise it creates one that is
@@ -153,7 +157,7 @@ public class SDKManager : MonoBehaviour
     #region 广告概率
     private IEnumerator GetPackageData()
     {
-        WWW www = new WWW(url);
+        WWW www = new WWW(configUrl);
         yield return www;
         if (www.isDone && www.error == null)
         {
@@ -315,7 +319,7 @@ public class SDKManager : MonoBehaviour
     /// </summary>
     /// <param name="Success">视频成功回调函数</param>
     /// <param name="Failour">视频失败回调函数</param>
-    public void Video(Action Success, Action Failour)
+    public void Video(Action Success, Action Failour = null)
     {
         // Each request replaces the stored callbacks, so only the latest request's actions run.
         VideoSuccessAction = null;

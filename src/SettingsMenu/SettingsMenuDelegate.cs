@@ -1,0 +1,3 @@
+namespace SettingsMenu {
+	public delegate void SettingsMenuDelegate();
+}
