@@ -3,13 +3,17 @@
 namespace Host
 {
     using System;
+    using System.IO;
 
     public static class Program
     {
         public static void Main(string[] args)
         {
+            var adConfig = new AdConfigServer(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "adconfig.json")));
+            SDKManager.configUrl = adConfig.Url;
             GameHost.Start(args.Length > 0 ? args[0] : "data");
             GameHost.Run(Console.In, Console.Out);
+            adConfig.Stop();
         }
     }
 }

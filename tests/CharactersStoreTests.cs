@@ -34,6 +34,8 @@ namespace Game.Tests
                 priceLabel.transform.SetParent(go.transform);
                 itemInterface.coinsPriceLabel = priceLabel.AddComponent<TextMesh>();
                 itemInterface.coinsPriceAlignment = priceLabel.AddComponent<AlignObjectWithTextMesh>();
+                itemInterface.coinsPriceAlignment.textMesh = itemInterface.coinsPriceLabel;
+                itemInterface.coinsPriceAlignment.alignedObject = itemInterface.tapAnimatedObject.transform;
             });
             GameObject kitPrefab = Engine.Prefab("Chicken Pale Kit", go =>
             {

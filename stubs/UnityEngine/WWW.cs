@@ -16,7 +16,8 @@ namespace UnityEngine
         string _error;
         volatile bool done;
 
-        /// <summary>Starts the request at once; a coroutine that yields this waits until isDone.</summary>
+        /// <summary>Makes the request at once and waits for its answer, so runs are repeatable; a
+        /// coroutine that yields this goes on in the next frame.</summary>
         public WWW(string url)
         {
             this.url = url;
@@ -26,7 +27,7 @@ namespace UnityEngine
             else if (!IsThisMachine(uri.Host))
                 Finish(new byte[0], "Cannot resolve destination host");
             else
-                Task.Run(() => Fetch(uri));
+                Fetch(uri).Wait();
         }
 
         public string url { get; private set; }
