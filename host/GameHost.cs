@@ -70,7 +70,7 @@ namespace Host
             return float.Parse(s, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Clicks the showing button whose object has that name.</summary>
+        /// <summary>Clicks the showing button (UI or 3D) whose object has that name.</summary>
         public static bool Press(string name, TextWriter output)
         {
             foreach (GameObject go in Engine.ActiveObjects().Where(o => o.name == name))
@@ -79,6 +79,15 @@ namespace Host
                 if (button != null && button.enabled)
                 {
                     button.onClick.Invoke();
+                    return true;
+                }
+                // A 3D button as Button3DManager presses and releases it under a tap.
+                Button3D button3D = go.GetComponent<Button3D>();
+                if (button3D != null && button3D.isActive)
+                {
+                    button3D.PressingAction();
+                    button3D.ReleasingAction();
+                    button3D.onClick.Invoke();
                     return true;
                 }
             }

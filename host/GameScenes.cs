@@ -1,12 +1,12 @@
 // The scenes the game loads by name, built in code in build order, with the objects, components
-// and inspector values their scripts use.
+// and inspector values their scripts use. Each part of the game builds its scenes in Scenes/.
 namespace Host
 {
     using System.Collections.Generic;
     using CylaLin.Containers;
     using UnityEngine;
 
-    public static class GameScenes
+    public static partial class GameScenes
     {
         public static void Register()
         {
@@ -21,8 +21,19 @@ namespace Host
             GameScenario scenario = new GameObject("GameScenario").AddComponent<GameScenario>();
             scenario.isArcadeEnabled = ScriptableObject.CreateInstance<BoolParameter>();
             InstantiationSet set = ScriptableObject.CreateInstance<InstantiationSet>();
-            set.objects.Add(new CylaLin.Containers.Internal.InstantiatedObject { name = "Audio", gameObject = Prefabs.AudioController });
+            set.objects.Add(new CylaLin.Containers.Internal.InstantiatedObject { name = "Audio", gameObject = Prefabs.audioController });
             scenario.instantiationSets = new List<InstantiationSet> { set };
+        }
+
+        /// <summary>The scene's main camera, orthographic, looking along +z from z = -10.</summary>
+        public static Camera MainCamera()
+        {
+            GameObject go = new GameObject("Main Camera");
+            go.tag = "MainCamera";
+            go.transform.position = new Vector3(0f, 0f, -10f);
+            Camera camera = go.AddComponent<Camera>();
+            camera.orthographic = true;
+            return camera;
         }
     }
 }

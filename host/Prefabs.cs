@@ -1,12 +1,15 @@
 // The prefabs that scripts receive in public fields, built in code once per world; art is left
-// blank. Each prefab is a property named after the inspector field that receives it, so a script's
-// prefab fields can be filled by name (Fill).
+// blank. Each prefab is a property named after the inspector field that receives it (camelCase,
+// as the field), so a script's prefab fields can be filled by name (Fill). The prefabs of each part
+// of the game are in Prefabs/.
 namespace Host
 {
     using System;
     using System.Collections.Generic;
     using System.Reflection;
     using UnityEngine;
+    using UnityEngine.Events;
+    using UnityEngine.UI;
 
     public static partial class Prefabs
     {
@@ -37,15 +40,45 @@ namespace Host
             return child;
         }
 
+        /// <summary>A UI text under parent.</summary>
+        public static Text Label(GameObject parent, string name, string text = "")
+        {
+            GameObject go = Child(parent, name);
+            go.AddComponent<RectTransform>();
+            Text label = go.AddComponent<Text>();
+            label.text = text;
+            return label;
+        }
+
+        /// <summary>A UI button under parent that calls onClick; the host's press command clicks it by name.</summary>
+        public static Button Button(GameObject parent, string name, UnityAction onClick)
+        {
+            GameObject go = Child(parent, name);
+            go.AddComponent<RectTransform>();
+            Button button = go.AddComponent<Button>();
+            if (onClick != null) button.onClick.AddListener(onClick);
+            return button;
+        }
+
+        /// <summary>A 3D button under parent: a box collider that Button3DManager's taps hit.</summary>
+        public static Button3DEmpty Button3D(GameObject parent, string name, UnityAction onClick)
+        {
+            GameObject go = Child(parent, name);
+            go.AddComponent<BoxCollider>();
+            Button3DEmpty button = go.AddComponent<Button3DEmpty>();
+            if (onClick != null) button.onClick.AddListener(onClick);
+            return button;
+        }
+
         /// <summary>AudioController with a source for each of its source fields and its named sounds.</summary>
-        public static GameObject AudioController
+        public static GameObject audioController
         {
             get
             {
                 return Make("Audio Controller", root =>
                 {
-                    var controller = root.AddComponent<global::AudioController>();
-                    foreach (FieldInfo source in typeof(global::AudioController).GetFields())
+                    var controller = root.AddComponent<AudioController>();
+                    foreach (FieldInfo source in typeof(AudioController).GetFields())
                         if (source.FieldType == typeof(AudioSource))
                             source.SetValue(controller, Child(root, source.Name).AddComponent<AudioSource>());
                     controller.sounds = new[]
@@ -54,6 +87,35 @@ namespace Host
                         new Sound { name = "MusicGameplay", soundType = SoundType.Music, loop = true },
                         new Sound { name = "MusicDynamic", soundType = SoundType.Music, loop = true },
                     };
+                });
+            }
+        }
+
+        /// <summary>The scene's TransitionController with its logo canvas, whose "show" clip ends the transition.</summary>
+        public static GameObject transitionController
+        {
+            get
+            {
+                return Make("Transition Controller", root =>
+                {
+                    root.AddComponent<TransitionController>().transitionCanvas = logoTransitionCanvas;
+                });
+            }
+        }
+
+        /// <summary>The logo canvas: "show" covers the screen, "hide" uncovers it.</summary>
+        public static GameObject logoTransitionCanvas
+        {
+            get
+            {
+                return Make("Logo Transition Canvas", root =>
+                {
+                    root.AddComponent<Canvas>();
+                    root.AddComponent<CanvasLogoTransition>().animatorComponent = root.AddComponent<Animator>();
+                    root.AddComponent<SimpleCanvasTransition>();
+                    Engine.AttachAnimationEvent(root, "show", "OnFadedIn");
+                    Engine.AttachAnimationEvent(root, "show", "OnFinished");
+                    Engine.AttachAnimationEvent(root, "hide", "OnFadedOut");
                 });
             }
         }
