@@ -50,6 +50,12 @@ namespace Host
                     Press(arg, output);
                     Engine.Frame();
                     break;
+                case "type":
+                    InputField field = Engine.ActiveObjects().Select(o => o.GetComponent<InputField>()).FirstOrDefault(f => f != null);
+                    if (field == null) output.WriteLine("no input field");
+                    else field.onEndEdit.Invoke(field.text = arg);
+                    Engine.Frame();
+                    break;
                 case "wait":
                     Engine.Wait(Number(arg));
                     break;

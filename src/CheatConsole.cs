@@ -102,8 +102,9 @@ public class CheatConsole : MonoBehaviour
 	{
 		if (CoinsStorage.instance) 
 		{
-			// Adds 5000 coins per entry; nothing happens when no CoinsStorage exists.
+			// Adds 5000 coins per entry and saves them; nothing happens when no CoinsStorage exists.
 			CoinsStorage.instance.AddCoins (5000);
+			CoinsStorage.instance.Save ();
 		}
 	}
 

@@ -182,9 +182,9 @@ public class QualityController : MonoBehaviour
             {
                 _fps = _frameCount / _dt;
                 _frameCount = 0;
-                // Keeps the overshoot for the next window: at 60 fps, 16 frames take 0.267 s,
-                // giving 60 fps and carrying about 0.017 s.
-                _dt -= 1.0f / _updateRate;
+                // The next window starts afresh: carrying the overshoot would count the last
+                // frame's time twice, and 60 fps would measure 56.
+                _dt = 0.0f;
 
                 _totalFps += _fps;
                 _totalValues++;

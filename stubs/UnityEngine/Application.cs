@@ -8,8 +8,8 @@ namespace UnityEngine
         public static bool isPlaying { get { return true; } }
         public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        /// <summary>The stand-in's player runs in English.</summary>
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
+        /// <summary>The device's language: English unless the host sets another.</summary>
+        public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;
 
         public static void OpenURL(string url)
         {

@@ -26,6 +26,9 @@ namespace UnityEngine
             Input.EndFrame();
             Debug.exceptions.Clear();
             Application.persistentDataPath = dataPath;
+            SetScreen(1080, 1920);
+            SetLanguage(SystemLanguage.English);
+            QualitySettings.SetQualityLevel(5);
             System.IO.Directory.CreateDirectory(dataPath);
         }
 
@@ -90,6 +93,18 @@ namespace UnityEngine
         {
             Screen.width = width;
             Screen.height = height;
+        }
+
+        /// <summary>The device's language (Application.systemLanguage).</summary>
+        public static void SetLanguage(SystemLanguage language)
+        {
+            Application.systemLanguage = language;
+        }
+
+        /// <summary>How long each frame lasts, unscaled: a slow device takes longer than 1/60 s.</summary>
+        public static void SetFrameTime(float seconds)
+        {
+            Time.frameTime = seconds;
         }
 
         /// <summary>Delivers a contact as the physics engine would: OnTrigger{phase} when either

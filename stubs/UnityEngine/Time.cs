@@ -28,6 +28,7 @@ namespace UnityEngine
 
         internal static void Reset()
         {
+            frameTime = 1f / 60f;
             time = unscaledTime = 0;
             frameCount = 0;
             _deltaTime = 0;
