@@ -17,7 +17,8 @@ namespace UnityEngine
         /// <summary>Logged exceptions of this world (game code throwing inside a message).</summary>
         public static IReadOnlyList<Exception> exceptions { get { return Debug.exceptions; } }
 
-        /// <summary>A fresh world that saves under the data folder; no scene is registered yet.</summary>
+        /// <summary>A fresh world that saves under the data folder, on the default screen, language and
+        /// quality level; no scene is registered yet.</summary>
         public static void Start(string dataPath)
         {
             World.Reset();
