@@ -13,6 +13,10 @@ namespace Host
             Engine.RegisterScene("First", First);
             Engine.RegisterScene("Title Adventure scene", () => { });
             Engine.RegisterScene("_monoScene_random", () => { });
+            // LevelStores
+            Engine.RegisterScene("PassableLevelsStore", () => LevelsStore(LevelsType.Chicken));
+            Engine.RegisterScene("HardcoreLevelsStore", () => LevelsStore(LevelsType.Hardcore));
+            Engine.RegisterScene("ArcadeLevelsStore", () => LevelsStore(LevelsType.Arcade));
         }
 
         /// <summary>The first scene: the game's scenario with the sets it instantiates.</summary>

@@ -51,12 +51,13 @@ namespace CylaLin
         {
             switch (typeOfLevels)
             {
+                // The hardcore levels sit in the passable sequence.
+                case LevelsType.Hardcore:
                 case LevelsType.Chicken:
                     return LevelsSequence.GetPassableLevelsSequence();
                 case LevelsType.Arcade:
                     return LevelsSequence.GetEndlessLevelsSequence();
                 default:
-                    // Only Chicken and Arcade map to a level sequence; any other type gets null.
                     return null;
             }
         }

@@ -102,10 +102,11 @@ namespace UnityEngine
                 }
         }
 
+        /// <summary>As in Unity, multidimensional arrays are not serialized: a copy keeps its initializer's.</summary>
         static bool Serialized(FieldInfo f)
         {
             return !f.IsNotSerialized && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), true))
-                   && !typeof(Delegate).IsAssignableFrom(f.FieldType);
+                   && !typeof(Delegate).IsAssignableFrom(f.FieldType) && !(f.FieldType.IsArray && f.FieldType.GetArrayRank() > 1);
         }
 
         static bool IsStub(Type t) { return t.Assembly == typeof(Object).Assembly; }
