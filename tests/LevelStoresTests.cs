@@ -66,6 +66,9 @@ namespace Game.Tests
             Assert.True(items[8].lockSprite.activeSelf);
             Assert.Equal("Page Icon Locked(Clone)", menu.iconsPivot.GetChild(1).name);
 
+            GameHost.Command("press Next", TextWriter.Null);
+            Engine.Wait(0.5f);
+            Assert.Equal(0f, menu.pagesPivot.anchoredPosition.x + ((RectTransform)menu.pagesPivot.GetChild(1)).anchoredPosition.x, 3);
             GameHost.Command("press Close", TextWriter.Null);
             Engine.Wait(0.2f);
             Assert.True(closed);

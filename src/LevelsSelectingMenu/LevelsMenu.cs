@@ -98,9 +98,8 @@ namespace LevelsSelectingMenu
             pagesSpacing = 800;
 
             // Aspect is height over twice the width, capped at 1. For example, 1080x1920 gives
-            // 1920/2160 = 0.889. Page views are placed at pagesSpacing/screenAspect apart, but
-            // GetPagePosition scrolls by pagesSpacing alone, so the two only agree when the aspect
-            // is 1.
+            // 1920/2160 = 0.889. Page views are placed at pagesSpacing/screenAspect apart, and
+            // GetPagePosition scrolls by the same.
             screenAspect = (float)Screen.height / (Screen.width * 2);
             if (screenAspect > 1)
             {
@@ -681,7 +680,7 @@ namespace LevelsSelectingMenu
         {
             // The y value of 27 is the fixed vertical offset of the pages pivot in every page
             // position.
-            return new Vector2(-pagesSpacing * indexOfCurrentPage, 27);
+            return new Vector2(-(pagesSpacing / screenAspect) * indexOfCurrentPage, 27);
         }
 
         void PlayButtonSound()
