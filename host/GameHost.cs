@@ -56,6 +56,10 @@ namespace Host
                 case "screen":
                     Screen(output);
                     break;
+                case "load":
+                    SceneManager.LoadScene(arg);
+                    Engine.Frame();
+                    break;
                 case "quit":
                     return false;
                 default:

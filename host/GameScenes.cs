@@ -13,6 +13,12 @@ namespace Host
             Engine.RegisterScene("First", First);
             Engine.RegisterScene("Title Adventure scene", () => { });
             Engine.RegisterScene("_monoScene_random", () => { });
+            // Stores
+            Engine.RegisterScene("ItemsStore", ItemsStoreScene);
+            Engine.RegisterScene("CharactersStore", SlidingCharactersStoreScene);
+            Engine.RegisterScene("Coins Store", CoinsStoreScene);
+            Engine.RegisterScene("GambleMachine", GambleMachineScene);
+            Engine.RegisterScene("Gift", GiftScene);
         }
 
         /// <summary>The first scene: the game's scenario with the sets it instantiates.</summary>

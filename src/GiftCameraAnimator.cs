@@ -30,7 +30,7 @@ public class GiftCameraAnimator : MonoBehaviour {
 
         while(_t < 1) {
             // Reaches key 2 in about 1/6 second; e.g. at 60 fps each frame adds 0.1 to _t.
-            _t += Time.deltaTime * 6;
+            _t = Mathf.Min(_t + Time.deltaTime * 6, 1);
 
             KeyApply(key1Position + _deltaPos * _t, key1Zoom + _deltaZoom * _t);
 
