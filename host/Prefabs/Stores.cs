@@ -78,7 +78,7 @@ namespace Host
         {
             get
             {
-                return Make("Item Interface", root =>
+                return Make("Kit Interface", root =>
                 {
                     CharacterStoreItemInterface ui = root.AddComponent<CharacterStoreItemInterface>();
                     ui.purchaseForCoinsButton = Button3D(root, "Purchase Button", ui.OnPurchaseFor\u0421oinsButton).gameObject;
@@ -123,7 +123,7 @@ namespace Host
 
         public static GameObject bookmarkPrefab
         {
-            get { return Make("Bookmark", root => { root.AddComponent<RectTransform>(); root.AddComponent<Image>(); }); }
+            get { return Make("Catalogue Bookmark", root => { root.AddComponent<RectTransform>(); root.AddComponent<Image>(); }); }
         }
 
         /// <summary>The gamble prize: the won chicken's model on a pivot and the new or duplicate banner.</summary>
@@ -131,7 +131,7 @@ namespace Host
         {
             get
             {
-                return Make("Present", root =>
+                return Make("Gamble Present", root =>
                 {
                     GamblePresent present = root.AddComponent<GamblePresent>();
                     foreach (UniqueCharacter c in Enum.GetValues(typeof(UniqueCharacter)))
@@ -150,7 +150,7 @@ namespace Host
         {
             get
             {
-                return Make("Refunded Coin", root =>
+                return Make("Gamble Refunded Coin", root =>
                 {
                     RefundCoinLauncher launcher = root.AddComponent<RefundCoinLauncher>();
                     launcher.rigidbodyComponent = root.AddComponent<Rigidbody>();
@@ -175,6 +175,12 @@ namespace Host
                     root.AddComponent<MeshRenderer>();
                 });
             }
+        }
+
+        /// <summary>An egg flying to the eggs label in the gamble machine.</summary>
+        internal static GameObject TravelingEgg
+        {
+            get { return Make("Traveling Egg", root => { root.AddComponent<RectTransform>(); root.AddComponent<Image>(); }); }
         }
 
         /// <summary>A coin pack of the coins store, in the sliding row.</summary>

@@ -174,7 +174,7 @@ namespace Host
             EggsUILabel eggs = Prefabs.Child(canvas, "Eggs").AddComponent<EggsUILabel>();
             eggs.label = eggs.gameObject.AddComponent<TextMesh>();
             master.eggsSpawner = canvas.AddComponent<CanvasTravelingObjectSpawner>();
-            master.eggsSpawner.travelingObject = Engine.Prefab("Traveling Egg", _egg => { _egg.AddComponent<RectTransform>(); _egg.AddComponent<Image>(); });
+            master.eggsSpawner.travelingObject = Prefabs.TravelingEgg;
             master.eggsSpawner.endPoint = eggs.transform;
 
             GamblingAnimation animation = canvas.AddComponent<GamblingAnimation>();
