@@ -17,6 +17,12 @@ namespace Host
             Engine.RegisterScene("PassableLevelsStore", () => LevelsStore(LevelsType.Chicken));
             Engine.RegisterScene("HardcoreLevelsStore", () => LevelsStore(LevelsType.Hardcore));
             Engine.RegisterScene("ArcadeLevelsStore", () => LevelsStore(LevelsType.Arcade));
+            // Stores
+            Engine.RegisterScene("ItemsStore", ItemsStoreScene);
+            Engine.RegisterScene("CharactersStore", SlidingCharactersStoreScene);
+            Engine.RegisterScene("Coins Store", CoinsStoreScene);
+            Engine.RegisterScene("GambleMachine", GambleMachineScene);
+            Engine.RegisterScene("Gift", GiftScene);
         }
 
         /// <summary>The first scene: the game's scenario with the sets it instantiates.</summary>

@@ -140,6 +140,8 @@ namespace Game.Tests
             TapCard(0, true);
             TapCard(0, true);
             Assert.True(PassableStoreBookmark.instance.isHardMode);
+            Engine.Wait(0.5f);
+            Assert.Equal("ItemsStore", SceneManager.GetActiveScene().name);
 
             SceneManager.LoadScene("ArcadeLevelsStore");
             Engine.Wait(0.5f);
