@@ -1,5 +1,5 @@
 // The host: plays Unity's part. It registers the scenes, loads the first one, runs frames and
-// carries out the commands it reads.
+// carries out the commands it reads (tap, key, press, contact, wait, screen, quit).
 namespace Host
 {
     using System;
@@ -48,6 +48,12 @@ namespace Host
                     break;
                 case "press":
                     Press(arg, output);
+                    Engine.Frame();
+                    break;
+                case "contact":
+                    // Two objects touching, as physics would report it: contact A B [Enter|Stay|Exit].
+                    string[] ab = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    Engine.Contact(GameObject.Find(ab[0]), GameObject.Find(ab[1]), ab.Length > 2 ? ab[2] : "Enter");
                     Engine.Frame();
                     break;
                 case "wait":
@@ -104,6 +110,9 @@ namespace Host
                 if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) output.WriteLine("text " + go.name + ": " + text.text);
                 TextMesh mesh = go.GetComponent<TextMesh>();
                 if (mesh != null && !string.IsNullOrEmpty(mesh.text)) output.WriteLine("text " + go.name + ": " + mesh.text);
+                Button button = go.GetComponent<Button>();
+                Button3D button3D = go.GetComponent<Button3D>();
+                if ((button != null && button.enabled) || (button3D != null && button3D.isActive)) output.WriteLine("button " + go.name);
             }
         }
     }

@@ -11,7 +11,11 @@ namespace Host
         public static void Register()
         {
             Engine.RegisterScene("First", First);
-            Engine.RegisterScene("Title Adventure scene", () => { });
+            // Levels: the title scene is the first level's; every adventure level; its debrief.
+            LevelSummary[] levels = CylaLin.LevelsSequence.GetPassableLevelsSequence();
+            Engine.RegisterScene("Title Adventure scene", () => Level(levels[0].sceneName));
+            foreach (LevelSummary level in levels) Engine.RegisterScene(level.sceneName, () => Level(level.sceneName));
+            Engine.RegisterScene("Debrief_Passable_Fullscreen", DebriefPassableFullscreen);
             Engine.RegisterScene("_monoScene_random", () => { });
         }
 

@@ -70,7 +70,7 @@ namespace Host
             return button;
         }
 
-        /// <summary>AudioController with a source for each of its source fields and its named sounds.</summary>
+        /// <summary>AudioController with a source for each of its source fields, blank clips in its clip arrays, and its named sounds.</summary>
         public static GameObject audioController
         {
             get
@@ -81,6 +81,8 @@ namespace Host
                     foreach (FieldInfo source in typeof(AudioController).GetFields())
                         if (source.FieldType == typeof(AudioSource))
                             source.SetValue(controller, Child(root, source.Name).AddComponent<AudioSource>());
+                        else if (source.FieldType == typeof(AudioClip[]))  // five blank clips: the death sounds use index 4
+                            source.SetValue(controller, new[] { new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip(), new AudioClip() });
                     controller.sounds = new[]
                     {
                         new Sound { name = "MusicTitle", soundType = SoundType.Music, loop = true },

@@ -1,5 +1,6 @@
 // Starts the game on the Unity stand-in: dotnet run --project host [data-folder], then commands
-// on standard input (tap X Y, key NAME, press OBJECTNAME, wait SECONDS, screen, quit).
+// on standard input (tap X Y, key NAME, press OBJECTNAME, contact A B [PHASE], wait SECONDS, screen,
+// quit).
 namespace Host
 {
     using System;

@@ -666,7 +666,10 @@ public class DebriefPassableFullscreen : MonoBehaviour
     void ProcessAfterRewardingAction()
     {
         SDKManager.Instance.Native(1);
-        ShowDefaultButtons();
+        if (askPlayerToRateApp)
+            ShowRateUsPopup();
+        else
+            ShowDefaultButtons();
     }
 
 

@@ -281,6 +281,10 @@ public class PlayableCharacter : AbstractPlayableCharacter
 
     private void CallSpecialJumpAbilities()
     {
+        if (_abstractAbilities != null)
+        {
+            _abstractAbilities.OnJumping();
+        }
     }
 
     private void CallJumpingEvent()

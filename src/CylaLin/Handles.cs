@@ -80,6 +80,7 @@ namespace CylaLin {
             if (EggsStorage.instance != null)
             { 
                 EggsStorage.instance.AddEggs(1);
+                EggsStorage.instance.Save();
 
                 if (EggsUILabel.instance != null)
                 {

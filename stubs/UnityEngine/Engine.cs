@@ -12,6 +12,10 @@ namespace UnityEngine
         /// <summary>How many frames after its trigger an attached animation event is called.</summary>
         public const int AnimationFrames = 5;
 
+        /// <summary>The name under which to attach the events of an Animator's default state, the
+        /// clip it plays when it becomes active (e.g. a menu's fade-in calling OnFadedIn).</summary>
+        public const string DefaultState = "default";
+
         public static bool quitRequested { get { return World.quit; } }
 
         /// <summary>Logged exceptions of this world (game code throwing inside a message).</summary>

@@ -84,6 +84,7 @@ namespace UnityEngine
             if (!go.activeInHierarchy) StopCoroutines(go);
             foreach (Component c in go.components.ToArray())
                 if (c is MonoBehaviour mb) Refresh(mb);
+                else if (c is Animator animator && !loading) animator.Refresh();
             foreach (Transform child in go.transform.children.ToArray())
                 RefreshHierarchy(child.gameObject);
         }
