@@ -152,14 +152,14 @@ namespace Host
             coin.animationComponent = go.AddComponent<Animation>();
         }
 
-        /// <summary>A bomb that the chicken's touch lights; it explodes a second later.</summary>
+        /// <summary>A bomb that the chicken's touch lights; it explodes half a second later.</summary>
         static void Bomb(GameObject track, Vector3 position)
         {
             GameObject go = Body(track, "Bomb", 0, position);
             KillingBomb bomb = go.AddComponent<KillingBomb>();
             bomb.bombCollider = go.GetComponent<BoxCollider>();
             bomb.damageRange = 3f;
-            bomb.detonationTimer = 1f;
+            bomb.detonationTimer = 0.5f;
             bomb.bombGraphics = Prefabs.Child(go, "Bomb Graphics");
             bomb.objectOfIdleLighter = Prefabs.Child(go, "Idle Lighter");
             bomb.objectOfLighter = Prefabs.Child(go, "Lighter");

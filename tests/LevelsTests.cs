@@ -1,0 +1,282 @@
+using CylaLin;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class LevelsTests
+    {
+        const string Level = "plvl_long_line", NextLevel = "plvl_meet_the_box";
+
+        /// <summary>Starts the game, then enters the level as a levels-menu item does: its summary,
+        /// the next-round state, its scene.</summary>
+        static void PlayLevel(string data)
+        {
+            GameHost.Start(data);
+            Engine.Wait(0.5f);
+            GameModeMessage.Create(GameMode.Passable);
+            if (LevelSummaryMessage.instance != null) LevelSummaryMessage.instance.DeleteInstance();
+            LevelSummaryMessage.GenerateLevelSummaryMessage(LevelsSequence.GetPassableLevelsSequence()[1]);
+            if (MonoInitializator.instance != null) MonoInitializator.instance.statement = MonoEnumState.Next;
+            SceneManager.LoadScene(Level);
+            Engine.Wait(0.5f);
+        }
+
+        static void Tap(float x)
+        {
+            Engine.Tap(x, 400f);
+            Engine.Frame();
+        }
+
+        static void Touch(string other, string phase = "Enter")
+        {
+            Engine.Contact(GameObject.Find("Character"), GameObject.Find(other), phase);
+        }
+
+        static Rigidbody Body => GameObject.Find("Character").GetComponent<Rigidbody>();
+
+        /// <summary>The chicken lands: the ground stops its fall (the stand-in has no collision
+        /// response) and reports the contact.</summary>
+        static void Land()
+        {
+            Body.velocity = Vector3.zero;
+            Touch("Ground");
+            Touch("Ground", "Stay");
+        }
+
+        /// <summary>Jumps so far, the launch not counted (each costs a tap).</summary>
+        static int Jumps => -GameplayData.instance.GetNegativeAmountOfTaps() - 1;
+
+        static void Press(string button)
+        {
+            Assert.True(GameHost.Press(button, System.IO.TextWriter.Null), button);
+            Engine.Frame();
+        }
+
+        static T Load<T>(string file)
+        {
+            return CylaLin.Serializer.Deserialize<T>(Application.persistentDataPath + "/" + file);
+        }
+
+        static string SavedCoins => Load<CoinsSerializableData>("coinsdata")?.value;
+
+        [Fact]
+        public void ALevelLaunchesJumpsCountsCoinsAndPauses()
+        {
+            PlayLevel(TestData.NewFolder());
+            Assert.Equal("2", GameObject.Find("Level Number").GetComponent<Text>().text);
+
+            Tap(200f);
+            Assert.True(CharacterSlowdownAnimation.instance.gameObject.activeSelf);
+            Engine.Wait(0.1f);
+            Assert.False(Body.isKinematic);
+            Assert.True(Body.velocity.x > 0f && Body.velocity.y > 0f);
+            Assert.True(Prefabs.Asset<FloatParameter>("levelProgress").value > 0f);
+
+            Touch("Coin1");
+            Assert.Equal(1, CoinsStorage.instance.GetCoins());
+            Assert.Equal(2, PassableParametersObject.instance.CoinsLeft);
+            Assert.Equal("1", GameObject.Find("Coins").GetComponent<Text>().text);
+            Engine.Wait(0.3f);
+            Assert.Equal(0.2f, Time.timeScale);
+            Engine.Wait(2f);
+            Assert.Equal(1f, Time.timeScale);
+
+            Land();
+            float rising = Body.velocity.y;
+            Tap(800f);
+            Engine.Wait(0.05f);
+            Assert.Equal(1, Jumps);
+            Assert.True(Body.velocity.y > rising + 5f);
+
+            Press("Menu");
+            Assert.Equal(0f, Time.timeScale);
+            Engine.Wait(0.2f);
+            Press("Continue");
+            Engine.Wait(0.2f);
+            Assert.True(GameplayMenu.instance == null);
+            Assert.Equal(1f, Time.timeScale);
+
+            Engine.Key(KeyCode.Escape);
+            Engine.Wait(0.1f);
+            Assert.Equal(0f, Time.timeScale);
+            Assert.False(MobileUserInput.instance.gameObject.activeSelf);
+            Press("Resume");
+            Engine.Wait(0.2f);
+            Assert.Null(NavigationPopup.instance);
+            Assert.Equal(1f, Time.timeScale);
+            Assert.True(MobileUserInput.instance.gameObject.activeSelf);
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void AFinishSavesTheLevelAndTheCoinsAndTheDebriefLeadsToTheNextLevel()
+        {
+            PlayLevel(TestData.NewFolder());
+            Tap(200f);
+            Touch("Coin1");
+            Touch("Coin2");
+            Touch("Coin3");
+            Touch("Finish");
+            Engine.Wait(2.5f);
+            Assert.Equal("Debrief_Passable_Fullscreen", SceneManager.GetActiveScene().name);
+            Engine.Wait(3f);
+
+            Assert.True(GameObject.Find("Star 3").activeSelf);
+            Assert.Equal(3, AdventureLevelSerializableData.Load(Level).starsAchieved);
+            Assert.Equal("28", SavedCoins);
+            Assert.Equal("28", GameObject.Find("Coins Label").GetComponent<TextMesh>().text);
+            Assert.Equal(1, PlayerStatistics.GetData().GetLevelsFinishedCount());
+            Assert.Equal("2", GameObject.Find("Level Number").GetComponent<Text>().text);
+
+            Press("Next");
+            Engine.Wait(0.5f);
+            Assert.Equal(NextLevel, SceneManager.GetActiveScene().name);
+            Assert.Equal("3", GameObject.Find("Level Number").GetComponent<Text>().text);
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Theory]
+        [InlineData("Saw")]
+        [InlineData("Spikes")]
+        [InlineData("Pit")]
+        [InlineData("Bomb")]
+        public void ADeathSavesTheCoinsAndTheGameOverMenuRestartsTheLevel(string hazard)
+        {
+            PlayLevel(TestData.NewFolder());
+            Tap(200f);
+            Engine.Wait(0.1f);
+            Touch("Coin1");
+            GameObject character = GameObject.Find("Character");
+            // The chicken lands on the bomb, which goes off half a second later.
+            if (hazard == "Bomb") character.transform.position = GameObject.Find("Bomb").transform.position;
+            Body.velocity = Vector3.zero;
+            Touch(hazard);
+            Engine.Wait(3f);
+
+            Assert.Equal("1", SavedCoins);
+            Assert.False(GameplayData.instance.isHeroAlive);
+            Assert.NotNull(Object.FindObjectOfType<AdventureLoseScenario>());
+            Press("Play");
+            Engine.Wait(0.5f);
+            Assert.Equal(Level, SceneManager.GetActiveScene().name);
+            Assert.True(character == null);
+            Assert.True(Body.isKinematic);
+            Assert.True(GameplayData.instance.isHeroAlive);
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void EveryFewJumpsTheChickenDropsAnEggThatIsCountedSavedAndShown()
+        {
+            PlayLevel(TestData.NewFolder());
+            Tap(200f);
+            Engine.Wait(0.3f);
+            for (int i = 0; i < 11 && EggsStorage.instance.GetEggs() == 0; i++)
+            {
+                Land();
+                Tap(800f);
+                Engine.Wait(0.2f);
+            }
+
+            Assert.Equal(1, EggsStorage.instance.GetEggs());
+            Assert.Equal("1", Load<EggsSerializableData>("edata").value);
+            Assert.Equal("1", GameObject.Find("Eggs").GetComponent<TextMesh>().text);
+            Assert.True(Object.FindObjectOfType<FallingEgg>().eggRenderer.enabled);
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void AJumpNeedsTheGroundAndTheCooldownAndATapInTheAirIsHeldUntilLanding()
+        {
+            PlayLevel(TestData.NewFolder());
+            Tap(200f);
+            Engine.Wait(0.3f);
+
+            Tap(800f);
+            Assert.Equal(0, Jumps);
+            Land();
+            Assert.Equal(1, Jumps);
+
+            Tap(800f);
+            Engine.Wait(0.1f);
+            Touch("Ground", "Stay");
+            Assert.Equal(1, Jumps);
+
+            Engine.Wait(1f);
+            Land();
+            Assert.Equal(1, Jumps);
+            Tap(800f);
+            Assert.Equal(2, Jumps);
+        }
+
+        [Theory]
+        [InlineData(0, 1, 3)]
+        [InlineData(2, 2, 10)]
+        [InlineData(3, 3, 25)]
+        public void StarsGoByTheCoinsLeftAndOnlyNewStarsPay(int coins, int stars, int reward)
+        {
+            PlayLevel(TestData.NewFolder());
+            for (int round = 0; round < 2; round++)
+            {
+                Tap(200f);
+                for (int i = 1; i <= coins; i++) Touch("Coin" + i);
+                Touch("Finish");
+                Engine.Wait(6f);
+                Assert.Equal(stars, AdventureLevelSerializableData.Load(Level).starsAchieved);
+                Assert.Equal((coins * (round + 1) + reward).ToString(), SavedCoins);
+                Press("Replay");
+                Engine.Wait(0.5f);
+                Assert.Equal(Level, SceneManager.GetActiveScene().name);
+            }
+        }
+
+        [Fact]
+        public void SlowMotionComesAgainOnlyTwentySecondsAfterTheLast()
+        {
+            PlayLevel(TestData.NewFolder());
+            Tap(200f);
+            Engine.Wait(0.1f);
+            Touch("Coin1");
+            Engine.Wait(0.3f);
+            Assert.Equal(0.2f, Time.timeScale);
+
+            Engine.Wait(5f);
+            Land();
+            Tap(800f);
+            Engine.Wait(0.05f);
+            Touch("Coin2");
+            Engine.Wait(0.3f);
+            Assert.Equal(1f, Time.timeScale);
+
+            Engine.Wait(15f);
+            Land();
+            Tap(800f);
+            Engine.Wait(0.05f);
+            Touch("Coin3");
+            Engine.Wait(0.3f);
+            Assert.Equal(0.2f, Time.timeScale);
+        }
+
+        [Theory]
+        [InlineData("Spikes")]
+        [InlineData("Finish")]
+        public void CoinsAreSavedAtDeathAndAtTheFinishNotBefore(string end)
+        {
+            PlayLevel(TestData.NewFolder());
+            Tap(200f);
+            Touch("Coin1");
+            Touch("Coin2");
+            Engine.Wait(1f);
+            Assert.Equal(2, CoinsStorage.instance.GetCoins());
+            Assert.Null(SavedCoins);
+
+            Touch(end);
+            Engine.Wait(2f);
+            Assert.Equal("2", SavedCoins);
+        }
+    }
+}
