@@ -9,19 +9,19 @@ namespace Game.Tests
 {
     public class LevelsTests
     {
-        const string Level = "plvl_long_line", NextLevel = "plvl_meet_the_box";
+        const string Level = "plvl_long_line";
 
-        /// <summary>Starts the game, then enters the level as a levels-menu item does: its summary,
-        /// the next-round state, its scene.</summary>
-        static void PlayLevel(string data)
+        /// <summary>Starts the game, then enters the level (the second by default) as a levels-menu
+        /// item does: its summary, the next-round state, its scene.</summary>
+        static void PlayLevel(string data, int index = 1)
         {
             GameHost.Start(data);
             Engine.Wait(0.5f);
             GameModeMessage.Create(GameMode.Passable);
             if (LevelSummaryMessage.instance != null) LevelSummaryMessage.instance.DeleteInstance();
-            LevelSummaryMessage.GenerateLevelSummaryMessage(LevelsSequence.GetPassableLevelsSequence()[1]);
+            LevelSummaryMessage.GenerateLevelSummaryMessage(LevelsSequence.GetPassableLevelsSequence()[index]);
             if (MonoInitializator.instance != null) MonoInitializator.instance.statement = MonoEnumState.Next;
-            SceneManager.LoadScene(Level);
+            SceneManager.LoadScene(LevelSummaryMessage.instance.summary.sceneName);
             Engine.Wait(0.5f);
         }
 
@@ -115,7 +115,8 @@ namespace Game.Tests
         [Fact]
         public void AFinishSavesTheLevelAndTheCoinsAndTheDebriefLeadsToTheNextLevel()
         {
-            PlayLevel(TestData.NewFolder());
+            // The fourth level, from which three stars ask to rate the app before the buttons.
+            PlayLevel(TestData.NewFolder(), 3);
             Tap(200f);
             Touch("Coin1");
             Touch("Coin2");
@@ -123,19 +124,22 @@ namespace Game.Tests
             Touch("Finish");
             Engine.Wait(2.5f);
             Assert.Equal("Debrief_Passable_Fullscreen", SceneManager.GetActiveScene().name);
-            Engine.Wait(3f);
+            Engine.Wait(7f);
 
             Assert.True(GameObject.Find("Star 3").activeSelf);
-            Assert.Equal(3, AdventureLevelSerializableData.Load(Level).starsAchieved);
+            Assert.Equal(3, AdventureLevelSerializableData.Load("plvl_fall_of_cock").starsAchieved);
             Assert.Equal("28", SavedCoins);
             Assert.Equal("28", GameObject.Find("Coins Label").GetComponent<TextMesh>().text);
             Assert.Equal(1, PlayerStatistics.GetData().GetLevelsFinishedCount());
-            Assert.Equal("2", GameObject.Find("Level Number").GetComponent<Text>().text);
+            Assert.Equal("4", GameObject.Find("Level Number").GetComponent<Text>().text);
+            Assert.Null(GameObject.Find("Next"));
+            Press("Close");
+            Engine.Wait(1f);
 
             Press("Next");
             Engine.Wait(0.5f);
-            Assert.Equal(NextLevel, SceneManager.GetActiveScene().name);
-            Assert.Equal("3", GameObject.Find("Level Number").GetComponent<Text>().text);
+            Assert.Equal("plvl_calm_your_flip", SceneManager.GetActiveScene().name);
+            Assert.Equal("5", GameObject.Find("Level Number").GetComponent<Text>().text);
             Assert.Empty(Engine.exceptions);
         }
 
