@@ -53,7 +53,9 @@ namespace Host
                 case "contact":
                     // Two objects touching, as physics would report it: contact A B [Enter|Stay|Exit].
                     string[] ab = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                    Engine.Contact(GameObject.Find(ab[0]), GameObject.Find(ab[1]), ab.Length > 2 ? ab[2] : "Enter");
+                    GameObject a = GameObject.Find(ab[0]), b = ab.Length > 1 ? GameObject.Find(ab[1]) : null;
+                    if (a == null || b == null) output.WriteLine("no objects " + arg);
+                    else Engine.Contact(a, b, ab.Length > 2 ? ab[2] : "Enter");
                     Engine.Frame();
                     break;
                 case "wait":
