@@ -2,7 +2,6 @@
 // debrief shown after a finish.
 namespace Host
 {
-    using CylaLin;
     using CylaLin.Containers;
     using CylaLin.GameEvents;
     using UnityEngine;
