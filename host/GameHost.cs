@@ -1,5 +1,5 @@
 // The host: plays Unity's part. It registers the scenes, loads the first one, runs frames and
-// carries out the commands it reads.
+// carries out the commands it reads (tap, key, press, contact, wait, screen, quit).
 namespace Host
 {
     using System;
@@ -54,6 +54,14 @@ namespace Host
                     InputField field = Engine.ActiveObjects().Select(o => o.GetComponent<InputField>()).FirstOrDefault(f => f != null);
                     if (field == null) output.WriteLine("no input field");
                     else field.onEndEdit.Invoke(field.text = arg);
+                    Engine.Frame();
+                    break;
+                case "contact":
+                    // Two objects touching, as physics would report it: contact A B [Enter|Stay|Exit].
+                    string[] ab = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    GameObject a = GameObject.Find(ab[0]), b = ab.Length > 1 ? GameObject.Find(ab[1]) : null;
+                    if (a == null || b == null) output.WriteLine("no objects " + arg);
+                    else Engine.Contact(a, b, ab.Length > 2 ? ab[2] : "Enter");
                     Engine.Frame();
                     break;
                 case "wait":
@@ -114,6 +122,9 @@ namespace Host
                 if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) output.WriteLine("text " + go.name + ": " + text.text);
                 TextMesh mesh = go.GetComponent<TextMesh>();
                 if (mesh != null && !string.IsNullOrEmpty(mesh.text)) output.WriteLine("text " + go.name + ": " + mesh.text);
+                Button button = go.GetComponent<Button>();
+                Button3D button3D = go.GetComponent<Button3D>();
+                if ((button != null && button.enabled) || (button3D != null && button3D.isActive)) output.WriteLine("button " + go.name);
             }
         }
     }

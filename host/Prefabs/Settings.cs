@@ -60,8 +60,6 @@ namespace Host
             Button(root, "Close", canvas.OnCloseButton);
         });
 
-        public static GameObject qualityController => Make("Quality Controller", root => root.AddComponent<QualityController>());
-
         /// <summary>The sound part: each toggle shows its on or off button.</summary>
         static GameObject SoundToggles(GameObject parent)
         {
