@@ -16,7 +16,8 @@ namespace Host
             Engine.RegisterScene("Title Adventure scene", () => Level(levels[0].sceneName));
             foreach (LevelSummary level in levels) Engine.RegisterScene(level.sceneName, () => Level(level.sceneName));
             Engine.RegisterScene("Debrief_Passable_Fullscreen", DebriefPassableFullscreen);
-            Engine.RegisterScene("_monoScene_random", () => { });
+            // Arcade
+            Engine.RegisterScene("_monoScene_random", Arcade);
             // LevelStores
             Engine.RegisterScene("PassableLevelsStore", () => LevelsStore(LevelsType.Chicken));
             Engine.RegisterScene("HardcoreLevelsStore", () => LevelsStore(LevelsType.Hardcore));

@@ -99,11 +99,12 @@ public class ArcadeLoseScenario : MonoBehaviour, IEventListener
     void SaveHighscore()
     {
         // Without a LevelSummaryMessage the new high score is kept only in GameplayData and is not
-        // written to the level file.
+        // written to the level file. Before the level has a file, the level being played gets one,
+        // unlocked as the levels store unlocks it.
         if (LevelSummaryMessage.instance != null)
         {
             var filename = LevelSummaryMessage.instance.summary.filename;
-            var loadedData = EndlessLevelSerializableData.Load(filename);
+            var loadedData = EndlessLevelSerializableData.Load(filename) ?? new EndlessLevelSerializableData { isUnlocked = true };
             loadedData.highscore = GameplayData.instance.GetHighScore().ToString();
 
             EndlessLevelSerializableData.Save(loadedData, filename);

@@ -71,15 +71,16 @@ public class ArcadeNavMenu : MonoBehaviour
 
         for (int i = 0; i < storage.Length; i++)
         {
-            if (!storage[i].IsPurchased())
+            // Social characters are unlocked by following, not bought with coins.
+            if (!storage[i].IsPurchased() && !storage[i].isSocial)
             {
                 notPurchasedCharacters.Add(storage[i].characterRarity);
             }
         }
 
-        // Starts at 10000, so with every character purchased the notification still needs 10000
-        // coins. For example, prices 300 and 800 with 500 coins shows it.
-        var minPriceForUndiscoveredCharacter = 10000;
+        // Starts above any balance, so with every character purchased the notification stays
+        // hidden. For example, prices 300 and 800 with 500 coins shows it.
+        var minPriceForUndiscoveredCharacter = int.MaxValue;
 
         foreach (var item in notPurchasedCharacters)
         {

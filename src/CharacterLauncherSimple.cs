@@ -45,7 +45,8 @@ public class CharacterLauncherSimple : MonoBehaviour
     }
 
 	/// <summary>
-	/// In the JumpToNew and NextAsNew states the launcher starts disabled, so no tap can launch.
+	/// In the First, JumpToNew and NextAsNew states the launcher starts disabled, so no tap can
+	/// launch until the menu's Play activates it.
 	/// </summary>
 	void DisableForIntroFirstLoad()
 	{
@@ -53,6 +54,7 @@ public class CharacterLauncherSimple : MonoBehaviour
 			return;
 
 		switch (MonoInitializator.instance.statement) {
+			case MonoEnumState.First:
 			case MonoEnumState.JumpToNew:
 			case MonoEnumState.NextAsNew:
 				gameObject.SetActive (false);

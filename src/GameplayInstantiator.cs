@@ -110,11 +110,18 @@ public class GameplayInstantiator : MonoBehaviour {
         InstantiateArcadeTransitionOut();
     }
 
+    /// <summary>
+    /// The arcade title offers its own menu; the title scenario leads to the adventure's.
+    /// </summary>
     void OnEachTitle() {
         InstantiateGameTitle();
         InstantiateTitleHighscoreLabel();
 
-        InstantiateTitleScenario();
+        if (gamemode == GameMode.Endless) {
+            InstantiateArcadeNavMenu();
+        } else {
+            InstantiateTitleScenario();
+        }
     }
 
     void OnEachLoad() {

@@ -112,6 +112,7 @@ namespace Host
             scores.textComponent.gameObject.AddComponent<MeshRenderer>();
             scores.shakeAnimationComponent = root.AddComponent<Animation>();
             scores.pivotForScoresSummary = Child(root, "Summary Pivot").transform;
+            scores.ScoreSummary = scoreSummary;
         });
 
         /// <summary>The in-game menu button at the HUD's top left: it pauses and opens the gameplay menu.</summary>

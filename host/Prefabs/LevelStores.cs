@@ -2,6 +2,7 @@
 namespace Host
 {
     using System;
+    using System.Linq;
     using CylaLin;
     using LevelsSelectingMenu;
     using UnityEngine;
@@ -18,7 +19,7 @@ namespace Host
             LevelsMenu menu = root.AddComponent<LevelsMenu>();
             menu.levelItemsSpacing = 100f;
             menu.pageIconsSpacing = 40f;
-            menu.isArcadeEnabled = ScriptableObject.CreateInstance<BoolParameter>();
+            menu.isArcadeEnabled = Asset<BoolParameter>("isArcadeEnabled");
             menu.backgroundImage = Child(root, "Background").AddComponent<Image>();
             menu.animatorComponent = root.AddComponent<Animator>();
             menu.pagesPivot = Child(root, "Pages").AddComponent<RectTransform>();
@@ -108,7 +109,7 @@ namespace Host
                 arcade.highscoreAlignment.textMesh = arcade.labelScore = Child(score, "Score").AddComponent<TextMesh>();
                 arcade.cupSpriteRenderer = Child(score, "Cup").AddComponent<SpriteRenderer>();
                 arcade.highscoreAlignment.alignedObject = arcade.cupSpriteRenderer.transform;
-                arcade.cupSprites = new Sprite[ArcadeCupSequence.cups.Length];
+                arcade.cupSprites = ArcadeCupSequence.cups.Select((threshold, cup) => new Sprite { name = "Cup " + cup }).ToArray();
             }
             else if (card is PassableLevelsStoreItem passable)
             {

@@ -72,7 +72,7 @@ namespace Host
 
             CharactersStoreCoinsUI coins = StoreParts.CoinsUI(canvas);
             ChickensStore chickensStore = canvas.AddComponent<ChickensStore>();
-            chickensStore.isArcadeEnabled = ScriptableObject.CreateInstance<BoolParameter>();
+            chickensStore.isArcadeEnabled = Prefabs.Asset<BoolParameter>("isArcadeEnabled");
             chickensStore.rewardedVideoButton = Prefabs.Child(canvas, "Rewarded Video Button");
             Prefabs.Button(canvas, "Back Button", chickensStore.OnBackButton);
 
