@@ -96,10 +96,8 @@ namespace Host
         public static GameObject transitionBackToArcade => Make("Transition Back To Arcade", root =>
         {
             root.AddComponent<Canvas>();
-            LoadSpecificScene loader = root.AddComponent<LoadSpecificScene>();
-            loader.sceneName = "_monoScene_random";
-            root.AddComponent<CallEventOnAnimation>().animationEvent.AddListener(loader.LoadScene);
-            Animated(root, Engine.DefaultState, "CallEvent");
+            root.AddComponent<LoadSpecificScene>().sceneName = "_monoScene_random";
+            Animated(root, Engine.DefaultState, "LoadScene");
         });
 
         /// <summary>The canvas that uncovers the arcade scene and goes at the end of its clip.</summary>
