@@ -95,9 +95,9 @@ namespace Game.Tests
             MoveTo(11f);
             Pattern second = patterns.Single(p => p.endlessPattern.gameObject.activeSelf && p != first);
             Assert.Equal(20f, second.transform.position.x);
+            // The next is any but the last built; the one behind sleeps.
             MoveTo(31f);
-            Assert.False(first.endlessPattern.gameObject.activeSelf);
-            Assert.Equal(40f, patterns.Single(p => p.endlessPattern.gameObject.activeSelf && p != second).transform.position.x);
+            Assert.Equal(new[] { 20f, 40f }, patterns.Where(p => p.endlessPattern.gameObject.activeSelf).Select(p => p.transform.position.x).OrderBy(x => x));
             Assert.True(hills.vertices.Length > vertices);
             Assert.Empty(Engine.exceptions);
         }
