@@ -13,6 +13,9 @@ namespace Host
             Engine.RegisterScene("First", First);
             Engine.RegisterScene("Title Adventure scene", () => { });
             Engine.RegisterScene("_monoScene_random", () => { });
+            // Tools
+            Engine.RegisterScene("Tutorial Screen", TutorialScreen);
+            Engine.RegisterScene("CalmPhoneTutorial", CalmPhoneTutorial);
         }
 
         /// <summary>The first scene: the game's scenario with the sets it instantiates.</summary>

@@ -1,7 +1,7 @@
 using UnityEngine;
  
 /// <summary>
-/// Holds a list of keybinds set in the inspector and does no work each frame.
+/// Holds a list of keybinds set in the inspector and checks them each frame.
 /// </summary>
 public class HelperKeybinds : MonoBehaviour {
  
@@ -9,6 +9,8 @@ public class HelperKeybinds : MonoBehaviour {
  
     // Update is called once per frame
     void Update () {
+        foreach (Keybind keybind in keybinds)
+            keybind.Check();
     }
  
 }

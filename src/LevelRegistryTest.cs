@@ -1,7 +1,7 @@
 using UnityEngine;
 using CylaLin;
 
-public class LevelregistryTest : MonoBehaviour
+public class LevelRegistryTest : MonoBehaviour
 {
 	// Use this for initialization
 	void Start ()

@@ -54,7 +54,7 @@ public class RunTimeAnimationBaker : MonoBehaviour {
 	}
 
 	void BakeKeysFromTargetTransform (float _time) {
-		AddTransformKey (_time, targetTransform.localPosition, targetTransform.rotation);
+		AddTransformKey (_time, targetTransform.localPosition, targetTransform.localRotation);
 	}
 
 	/// <summary>

@@ -1,5 +1,5 @@
 // The host's controls of the Unity stand-in (not Unity API): start a world, register scenes, run
-// frames, press keys, tap the screen, deliver contacts and attach animation events.
+// frames, press keys, tap or drag on the screen, deliver contacts and attach animation events.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -84,6 +84,14 @@ namespace UnityEngine
         public static void Tap(float x, float y)
         {
             Input.Tap(new Vector3(x, y, 0f));
+        }
+
+        /// <summary>Holds the touch at (x, y) for the next frame: a press there if none is held, else
+        /// a move of the held touch (the mouse axes give the move). Without a further call it is
+        /// released on the frame after.</summary>
+        public static void Drag(float x, float y)
+        {
+            Input.Drag(new Vector3(x, y, 0f));
         }
 
         public static void SetScreen(int width, int height)

@@ -10,6 +10,9 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; internal set; }
 
+        /// <summary>Where the mouse was at the end of the last frame; a new touch starts there.</summary>
+        static Vector3 lastMousePosition;
+
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
@@ -22,13 +25,16 @@ namespace UnityEngine
 
         public static bool GetMouseButtonUp(int button) { return mouseUp[button]; }
 
-        /// <summary>Keyboard axes from the held keys; the mouse axes stay at 0.</summary>
+        /// <summary>Keyboard axes from the held keys; the mouse axes are the mouse's move this frame in
+        /// pixels times 0.1, Unity's default sensitivity.</summary>
         public static float GetAxis(string axisName)
         {
             switch (axisName)
             {
                 case "Horizontal": return Axis(KeyCode.D, KeyCode.RightArrow) - Axis(KeyCode.A, KeyCode.LeftArrow);
                 case "Vertical": return Axis(KeyCode.W, KeyCode.UpArrow) - Axis(KeyCode.S, KeyCode.DownArrow);
+                case "Mouse X": return (mousePosition.x - lastMousePosition.x) * 0.1f;
+                case "Mouse Y": return (mousePosition.y - lastMousePosition.y) * 0.1f;
                 default: return 0f;
             }
         }
@@ -43,8 +49,17 @@ namespace UnityEngine
 
         internal static void Tap(Vector3 position)
         {
-            mousePosition = position;
+            mousePosition = lastMousePosition = position;
             mouseDown[0] = mouseHeld[0] = true;
+        }
+
+        /// <summary>Keeps the button held (pressed anew if it was up) with the mouse moved to position.</summary>
+        internal static void Drag(Vector3 position)
+        {
+            if (mouseUp[0]) mouseUp[0] = false;
+            else if (!mouseHeld[0]) { mouseDown[0] = true; lastMousePosition = position; }
+            mouseHeld[0] = true;
+            mousePosition = position;
         }
 
         /// <summary>What was pressed this frame is released on the next.</summary>
@@ -56,10 +71,10 @@ namespace UnityEngine
             down.Clear();
             for (int i = 0; i < 3; i++)
             {
-                mouseUp[i] = mouseDown[i];
-                if (mouseDown[i]) mouseHeld[i] = false;
-                mouseDown[i] = false;
+                mouseUp[i] = mouseHeld[i];
+                mouseHeld[i] = mouseDown[i] = false;
             }
+            lastMousePosition = mousePosition;
         }
     }
 }
