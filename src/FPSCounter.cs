@@ -21,14 +21,13 @@ public class FPSCounter : MonoBehaviour {
         {
             _frameCount++;
             _dt += Time.deltaTime;
-            // Refreshes four times a second; subtracting the period keeps leftover time instead of
-            // dropping it.
+            // Refreshes four times a second; each reading counts only its own frames and time.
             if (_dt > 1f / _updateRate)
             {
                 // E.g. 16 frames over 0.26 s gives about 61 FPS.
                 _fps = _frameCount / _dt;
                 _frameCount = 0;
-                _dt -= 1f / _updateRate;
+                _dt = 0f;
                 DisplayFPS( _fps );
             }
         }
