@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using CylaLin;
 using CylaLin.GameEvents;
 using CylaLin.GameEvents.Internal;
 using Host;
+using ProBuilder2.Common;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -375,6 +377,140 @@ namespace Game.Tests
             {
                 Console.SetOut(console);
             }
+        }
+
+        [Fact]
+        public void J27_EditorToolsMovePickMapBakeAndDrawGizmos()
+        {
+            Engine.Start(TestData.NewFolder());
+            Camera camera = null;
+            Transform pivot = null, baked = null;
+            HighlightNearestFace mover = null;
+            var mapped = new System.Collections.Generic.Dictionary<Axis, pb_Object>();
+            PbAssignMaterial assigner = null;
+            AnimationClip clip = new AnimationClip();
+            Engine.RegisterScene("Level Editor", () =>
+            {
+                pivot = new GameObject("Camera Pivot").transform;
+                camera = GameScenes.MainCamera();
+                camera.transform.SetParent(pivot);
+                EditorCamera editorCamera = pivot.gameObject.AddComponent<EditorCamera>();
+                editorCamera.cameraPivot = pivot;
+                editorCamera.zoomValues = new[] { 3f, 5f, 8f };
+                editorCamera.zoomIndex = 1;
+                GameObject canvas = new GameObject("Editor Canvas");
+                EditorCanvas buttons = canvas.AddComponent<EditorCanvas>();
+                Prefabs.Button(canvas, "Zoom In", buttons.OnBtnZoomIn);
+                Prefabs.Button(canvas, "Zoom Out", buttons.OnBtnZoomOut);
+                GameObject ground = new GameObject("Ground");
+                ground.AddComponent<BoxCollider>();
+                ground.AddComponent<EditorGround>();
+            });
+            Engine.RegisterScene("ProBuilder", () =>
+            {
+                GameScenes.MainCamera();
+                mover = new GameObject("Mover").AddComponent<HighlightNearestFace>();
+                foreach (Axis axis in new[] { Axis.Up, Axis.Right, Axis.Backward, Axis.Down })
+                {
+                    mapped[axis] = pb_ShapeGenerator.PlaneGenerator(1f, 1f, 0, 0, axis, false);
+                    mapped[axis].name = axis.ToString();
+                    mapped[axis].gameObject.AddComponent<MappingScript>();
+                }
+                assigner = mapped[Axis.Up].gameObject.AddComponent<PbAssignMaterial>();
+                assigner.pbObject = mapped[Axis.Up];
+                assigner.material = new Material();
+                Transform parent = new GameObject("Rotated Parent").transform;
+                parent.rotation = Quaternion.Euler(0f, 0f, 90f);
+                baked = new GameObject("Baked").transform;
+                baked.SetParent(parent);
+                baked.localRotation = Quaternion.identity;
+                baked.localPosition = new Vector3(1f, 0f, 0f);
+                RunTimeAnimationBaker baker = parent.gameObject.AddComponent<RunTimeAnimationBaker>();
+                baker.interval = 0.1f;
+                baker.targetTransform = baked;
+                baker._clip = clip;
+            });
+            Engine.Boot();
+            Engine.Frame();
+
+            // EditorCamera through EditorCanvas: stepped zoom, clamped at the ends.
+            Press("Zoom Out");
+            Press("Zoom Out");
+            Engine.Wait(0.2f);
+            Assert.Equal(8f, camera.orthographicSize);
+            Press("Zoom In");
+            Press("Zoom In");
+            Engine.Wait(0.2f);
+            Assert.Equal(3f, camera.orthographicSize);
+            // A drag that starts on a collider picks it and leaves the camera; one off colliders pans.
+            Engine.Drag(540, 960);
+            Engine.Frame();
+            Engine.Drag(440, 960);
+            Engine.Frame();
+            Engine.Wait(0.1f);
+            Assert.Equal(Vector3.zero, pivot.position);
+            Engine.Drag(900, 1700);
+            Engine.Frame();
+            Engine.Drag(800, 1650);
+            Engine.Frame();
+            Engine.Wait(0.1f);
+            Assert.Equal(new Vector3(2f, 1f, 0f), pivot.position);
+
+            SceneManager.LoadScene("ProBuilder");
+            Engine.Frame();
+            assigner.AssignMaterial();
+            Assert.Same(assigner.material, mapped[Axis.Up].GetComponent<MeshRenderer>().sharedMaterial);
+            // MappingScript: each face gets the offset of the way it looks.
+            Assert.Equal(new Vector2(0.406f, -0.47f), mapped[Axis.Up].faces[0].uv.offset);
+            Assert.Equal(new Vector2(0.2654f, -0.47f), mapped[Axis.Right].faces[0].uv.offset);
+            Assert.Equal(new Vector2(0.406f, -0.2805f), mapped[Axis.Backward].faces[0].uv.offset);
+            Assert.Equal(Vector2.zero, mapped[Axis.Down].faces[0].uv.offset);
+            Assert.True((mapped[Axis.Right].uv[0] - new Vector2(0.2654f, -0.47f)).magnitude < 0.001f);
+
+            // HighlightNearestFace: one face, the one under the mover, is blue; the rest are white.
+            Engine.Wait(2f);
+            pb_Object plane = Engine.ActiveObjects().Single(go => go.name == "Plane").GetComponent<pb_Object>();
+            int[] blue = Enumerable.Range(0, plane.vertexCount).Where(i => plane.colors[i] == Color.blue).ToArray();
+            Assert.Equal(4, blue.Length);
+            Assert.Equal(plane.vertexCount - 4, plane.colors.Count(c => c == Color.white));
+            Vector3 center = blue.Aggregate(Vector3.zero, (sum, i) => sum + plane.vertices[i]) / 4f + plane.transform.position;
+            Vector3 under = mover.transform.position;
+            Assert.True(new Vector2(center.x - under.x, center.z - under.z).magnitude < 1.4f);
+
+            // RunTimeAnimationBaker: F stops the recording and writes the local curves into the clip.
+            baked.localPosition = new Vector3(2f, 0f, 0f);
+            Engine.Wait(0.2f);
+            Press(KeyCode.F);
+            Engine.Wait(0.2f);
+            Assert.Equal(7, clip.curves.Count);
+            AnimationCurve x = clip.curves.Single(c => c.propertyName == "localPosition.x").curve;
+            Assert.True(x.length > 10);
+            Assert.Equal(1f, x.Evaluate(0f));
+            Assert.Equal(2f, x.Evaluate(100f));
+            Assert.Equal(1f, clip.curves.Single(c => c.propertyName == "localRotation.w").curve.Evaluate(0f));
+
+            // The gizmo drawers, called as the editor calls them on objects in edit mode.
+            BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+            var drawers = new System.Collections.Generic.List<(Component, MethodInfo)>();
+            Engine.Prefab("Gizmos", root =>
+            {
+                foreach (Type type in typeof(Procedures).Assembly.GetTypes())
+                    foreach (MethodInfo draw in type.GetMethods(flags).Where(m => m.Name == "OnDrawGizmos" || m.Name == "OnDrawGizmosSelected"))
+                        drawers.Add((Prefabs.Child(root, type.Name).AddComponent(type), draw));
+                foreach (var (drawer, _) in drawers)
+                {
+                    if (drawer is ArcadeLearningCheckpoint) drawer.gameObject.AddComponent<BoxCollider>();
+                    if (drawer is BipedLinksDrawer links) links.transforms = new[] { new TwoTransforms { a = root.transform, b = drawer.transform } };
+                    if (drawer is PhysicsAffector affector)
+                    {
+                        affector.showGizmos = true;
+                        affector.head = affector.pelvis = affector.backLeg = drawer.gameObject.AddComponent<Rigidbody>();
+                    }
+                }
+            });
+            Assert.Equal(16, drawers.Count);
+            foreach (var (drawer, draw) in drawers) draw.Invoke(drawer, null);
+            Assert.Empty(Engine.exceptions);
         }
     }
 }
