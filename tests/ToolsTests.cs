@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -6,6 +7,7 @@ using CylaLin;
 using CylaLin.GameEvents;
 using CylaLin.GameEvents.Internal;
 using Host;
+using static Host.Prefabs;
 using ProBuilder2.Common;
 using UnityEngine;
 using UnityEngine.Events;
@@ -36,14 +38,14 @@ namespace Game.Tests
 
         static Transform Point(GameObject parent, float x)
         {
-            Transform point = Prefabs.Child(parent, "Point " + x).transform;
+            Transform point = Child(parent, "Point " + x).transform;
             point.position = new Vector3(x, 0f, 0f);
             return point;
         }
 
         static GameObject Marker(string name, out UnityEvent hide)
         {
-            GameObject marker = new GameObject(name);
+            var marker = new GameObject(name);
             hide = new UnityEvent();
             hide.AddListener(() => marker.SetActive(false));
             return marker;
@@ -51,7 +53,7 @@ namespace Game.Tests
 
         static void Listen(GameObject holder, GameEvent gameEvent, params UnityAction[] responses)
         {
-            EventListener listener = holder.AddComponent<EventListener>();
+            var listener = holder.AddComponent<EventListener>();
             listener.gameEvent = gameEvent;
             foreach (UnityAction response in responses) listener.responce.AddListener(response);
         }
@@ -91,13 +93,14 @@ namespace Game.Tests
 
             // The arcade learning area: the checkpoint, the slowdown tutorial and the learning chicken.
             Engine.Start(TestData.NewFolder());
-            GameEvent entered = ScriptableObject.CreateInstance<GameEvent>();
-            GameEvent jumped = ScriptableObject.CreateInstance<GameEvent>();
-            GameEvent slowed = ScriptableObject.CreateInstance<GameEvent>();
+            var entered = ScriptableObject.CreateInstance<GameEvent>();
+            // jumped and slowed stand for the character's eventOnPlayerJump and eventOnPlayerSlowdown.
+            var jumped = ScriptableObject.CreateInstance<GameEvent>();
+            var slowed = ScriptableObject.CreateInstance<GameEvent>();
             GameObject character = null, checkpoint = null, advice = null, chicken = null;
             Engine.RegisterScene("Arcade Learning", () =>
             {
-                Modules modules = new GameObject("Modules").AddComponent<Modules>();
+                var modules = new GameObject("Modules").AddComponent<Modules>();
                 modules.facebookHolder = modules.adsManager = modules.servicesManager = modules.billingManager = Engine.Prefab("Blank");
                 new GameObject("Mono Initializator").AddComponent<MonoInitializator>();
                 new GameObject("Gameplay Data").AddComponent<GameplayData>();
@@ -111,11 +114,11 @@ namespace Game.Tests
                 checkpoint.layer = 16;
                 checkpoint.AddComponent<BoxCollider>().isTrigger = true;
                 checkpoint.AddComponent<ArcadeLearningCheckpoint>().eventOnTriggered = entered;
-                GameObject learning = new GameObject("Learning");
-                ArcadeSlowdownTutorial tutorial = learning.AddComponent<ArcadeSlowdownTutorial>();
-                advice = tutorial.adviceLabel = Prefabs.Child(learning, "Advice");
+                var learning = new GameObject("Learning");
+                var tutorial = learning.AddComponent<ArcadeSlowdownTutorial>();
+                advice = tutorial.adviceLabel = Child(learning, "Advice");
                 advice.SetActive(false);
-                ArcadeLearningChicken learningChicken = learning.AddComponent<ArcadeLearningChicken>();
+                var learningChicken = learning.AddComponent<ArcadeLearningChicken>();
                 chicken = learningChicken.chickenObject = new GameObject("Learning Chicken");
                 Listen(learning, entered, tutorial.OnEnter, learningChicken.ShowChicken);
                 Listen(learning, jumped, tutorial.OnPlayerFirstJump);
@@ -147,236 +150,230 @@ namespace Game.Tests
         public void J26_EachHarnessKeyDoesWhatItsScriptSays()
         {
             TextWriter console = Console.Out;
-            StringWriter log = new StringWriter();
+            var log = new StringWriter();
             Console.SetOut(log);
-            try
+            // R reloads the scene of BasicSceneController, DebugRestarter and ResetScene.
+            Engine.Start(TestData.NewFolder());
+            string[] reloaders = { "Basic", "Restarter", "Reset" };
+            int[] builds = new int[3];
+            Engine.RegisterScene("Basic", () => { builds[0]++; new GameObject("R").AddComponent<BasicSceneController>(); });
+            Engine.RegisterScene("Restarter", () => { builds[1]++; new GameObject("R").AddComponent<DebugRestarter>(); });
+            Engine.RegisterScene("Reset", () => { builds[2]++; new GameObject("R").AddComponent<ResetScene>(); });
+            Engine.Boot();
+            for (int i = 0; i < 3; i++)
             {
-                // R reloads the scene of BasicSceneController, DebugRestarter and ResetScene.
-                Engine.Start(TestData.NewFolder());
-                string[] reloaders = { "Basic", "Restarter", "Reset" };
-                int[] builds = new int[3];
-                Engine.RegisterScene("Basic", () => { builds[0]++; new GameObject("R").AddComponent<BasicSceneController>(); });
-                Engine.RegisterScene("Restarter", () => { builds[1]++; new GameObject("R").AddComponent<DebugRestarter>(); });
-                Engine.RegisterScene("Reset", () => { builds[2]++; new GameObject("R").AddComponent<ResetScene>(); });
-                Engine.Boot();
-                for (int i = 0; i < 3; i++)
-                {
-                    SceneManager.LoadScene(reloaders[i]);
-                    Engine.Frame();
-                    int before = builds[i];
-                    Press(KeyCode.R);
-                    Assert.Equal(before + 1, builds[i]);
-                    Assert.Equal(reloaders[i], SceneManager.GetActiveScene().name);
-                }
-
-                Engine.Start(TestData.NewFolder());
-                IronSource.Reset();
-                GameObject noAds = null, video = null, endlessButton = null, passablePanel = null, passableButton = null;
-                GameObject bindMarker = null, eventMarker = null, indicator = null, launcher = null, player = null, walker = null;
-                Text resolution = null, rewardTime = null, fps = null;
-                Tester tester = null;
-                Rigidbody falling = null, spinning = null, playerBody = null;
-                Transform rotationalPivot = null;
-                RectTransform point = null;
-                InputField x = null, y = null;
-                Engine.RegisterScene("Harness", () =>
-                {
-                    new GameObject("Procedures").AddComponent<Procedures>();
-                    new GameObject("Gameplay Data").AddComponent<GameplayData>();
-
-                    GameObject ribbonObject = new GameObject("Ads Ribbon");
-                    AdsRibbon ribbon = ribbonObject.AddComponent<AdsRibbon>();
-                    ribbon.objOfAdsPanel = Prefabs.Child(ribbonObject, "Panel");
-                    noAds = ribbon.objOfNoadsButton = Prefabs.Child(ribbonObject, "No Ads");
-                    video = ribbon.objOfVideoButtons = Prefabs.Child(ribbonObject, "Video");
-                    ribbon.pointOfLeftAds = Point(ribbonObject, -2f);
-                    ribbon.pointOfMiddleAds = Point(ribbonObject, 0f);
-                    ribbon.pointOfRightAds = Point(ribbonObject, 2f);
-                    ribbonObject.AddComponent<AdsRibbon_TEST>().adsRibbon = ribbon;
-
-                    GameObject endless = new GameObject("Debrief Endless");
-                    DebriefEndlessLite endlessDebrief = endless.AddComponent<DebriefEndlessLite>();
-                    endlessDebrief.buttons.Add(endlessButton = Prefabs.Child(endless, "Replay"));
-                    endlessDebrief.buttonsManagerObject = Prefabs.Child(endless, "Buttons Manager");
-                    endlessDebrief.intervalAfterPanel = endlessDebrief.intervalBetweenButtons = 0.1f;
-                    endless.AddComponent<DebriefEndlessLite_TEST>().debrief = endlessDebrief;
-
-                    GameObject passable = new GameObject("Debrief Passable");
-                    DebriefPassableLite passableDebrief = passable.AddComponent<DebriefPassableLite>();
-                    passablePanel = Prefabs.Child(passable, "Panel");
-                    passableDebrief.panelAnimation = passablePanel.AddComponent<Animation>();
-                    passableDebrief.buttons.Add(passableButton = Prefabs.Child(passable, "Next"));
-                    passableDebrief.buttonsManagerObject = Prefabs.Child(passable, "Buttons Manager");
-                    GameObject price = Prefabs.Child(passable, "Price");
-                    passableDebrief.priceLabelAlignment = price.AddComponent<AlignObjectWithTextMesh>();
-                    passableDebrief.priceLabel = price.AddComponent<TextMesh>();
-                    passableDebrief.nextBtnSpriteRenderer = passableButton.AddComponent<SpriteRenderer>();
-                    passableDebrief.nextButtonComponent = passableButton.AddComponent<Button3DSwapObject>();
-                    passableDebrief.intervalAfterPanel = passableDebrief.intervalBetweenButtons = 0.1f;
-                    passable.AddComponent<DebriefPassableLite_TEST>().debriefObject = passableDebrief;
-
-                    tester = new GameObject("Tester").AddComponent<Tester>();
-                    tester.levelsMenuPrefab = Engine.Prefab("Levels Menu", go => go.AddComponent<TestPrefab>());
-                    new GameObject("Logo Tester").AddComponent<LogoTransitionTester>().transition =
-                        Engine.Prefab("Logo Transition", go => go.AddComponent<CanvasLogoTransition>().animatorComponent = go.AddComponent<Animator>());
-
-                    GameObject keys = new GameObject("Keys");
-                    bindMarker = Marker("Keybind Marker", out UnityEvent hideBindMarker);
-                    keys.AddComponent<HelperKeybinds>().keybinds = new[] { new Keybind { name = "hide", key = KeyCode.H, action = hideBindMarker } };
-                    eventMarker = Marker("Key Event Marker", out UnityEvent hideEventMarker);
-                    keys.AddComponent<CylaLin.Input.KeyEvents>().events.Add(new CylaLin.Input.KeyEvent { key = KeyCode.E, responce = hideEventMarker });
-                    keys.AddComponent<CharacterTesterScript>();
-                    keys.AddComponent<TestClient>();
-                    keys.AddComponent<LevelRegistryTest>();
-                    keys.AddComponent<FPSCounter>().fpsTextMesh = fps = Prefabs.Label(keys, "FPS");
-
-                    GameObject ads = new GameObject("IronSource");
-                    IronSourceHandler handler = ads.AddComponent<IronSourceHandler>();
-                    IronSourceTester adsTester = ads.AddComponent<IronSourceTester>();
-                    Listen(ads, handler.onRewardedVideoLoaded = ScriptableObject.CreateInstance<GameEvent>(), adsTester.OnRewardedVideoLoaded);
-                    Listen(ads, handler.onInterstitialLoaded = ScriptableObject.CreateInstance<GameEvent>(), adsTester.OnInterstitialLoaded);
-
-                    new GameObject("Ketchapp Square").AddComponent<UIKetchappSquareManager>();
-                    GameObject promo = new GameObject("Crosspromo Test");
-                    KetchappCrosspromoTest promoTest = promo.AddComponent<KetchappCrosspromoTest>();
-                    resolution = promoTest.resolutionLabel = Prefabs.Label(promo, "Resolution");
-                    x = promoTest.x = Prefabs.Child(promo, "X").AddComponent<InputField>();
-                    y = promoTest.y = Prefabs.Child(promo, "Y").AddComponent<InputField>();
-                    indicator = promoTest.indicator = Prefabs.Child(promo, "Indicator");
-                    point = promoTest.point = Prefabs.Child(promo, "Point").AddComponent<RectTransform>();
-                    Prefabs.Button(promo, "Update Point", promoTest.UpdatePointPosition);
-                    Prefabs.Button(promo, "Show Square", promoTest.ShowSquare);
-                    Prefabs.Button(promo, "Square Ready", promoTest.SetIndicatorReady);
-
-                    GameObject gambling = new GameObject("Gambling");
-                    gambling.AddComponent<Gambling.GamblingAlgorithmTester>().module = gambling.AddComponent<Gambling.GamblingModule>();
-                    GameObject reward = new GameObject("Everyday Reward");
-                    EverydayReward.Test rewardTest = reward.AddComponent<EverydayReward.Test>();
-                    rewardTest.popup = reward.AddComponent<EverydayReward.Popup>();
-                    rewardTime = rewardTest.popup.timeLabel = Prefabs.Label(reward, "Time");
-
-                    falling = new GameObject("Falling Body").AddComponent<Rigidbody>();
-                    keys.AddComponent<CharacterRecorder>().bodies.Add(new RecordingRigidbody { body = falling });
-
-                    launcher = new GameObject("Launcher");
-                    CharacterLauncherSpring spring = launcher.AddComponent<CharacterLauncherSpring>();
-                    rotationalPivot = spring.rotationalPivot = Prefabs.Child(launcher, "Rotational Pivot").transform;
-                    spring.launchingPivot = Prefabs.Child(launcher, "Launching Pivot").transform;
-                    spring.launchingPivot.position = new Vector3(3f, 1f, 0f);
-                    player = new GameObject("Player");
-                    player.SetActive(false);
-                    // Only the character's object is switched on here.
-                    (spring.playerComponent = player.AddComponent<PlayableCharacter>()).enabled = false;
-                    playerBody = spring.playerPhysics = player.AddComponent<Rigidbody>();
-                    playerBody.isKinematic = true;
-
-                    walker = new GameObject("Walker");
-                    walker.AddComponent<Animator>();
-                    walker.AddComponent<CharacterMotion>();
-                    spinning = new GameObject("Spinner").AddComponent<Rigidbody>();
-                    spinning.useGravity = false;
-                    spinning.gameObject.AddComponent<ConstantRotationTEST>().rb = spinning;
-                });
-                Engine.Boot();
+                SceneManager.LoadScene(reloaders[i]);
                 Engine.Frame();
-                string nl = Environment.NewLine;
-                Assert.Equal("1080 x 1920", resolution.text);
-                Assert.Equal("00:05:00", rewardTime.text);
-                Assert.Contains("average total games played: ", log.ToString());
-                Assert.Contains("5" + nl + "PassableLevel05" + nl + "PassableLevel02" + nl, log.ToString());
-
-                // CharacterTesterScript logs one line every 301 frames; meanwhile the endless debrief
-                // shown at Start has its button up and FPSCounter shows the frame rate.
-                int logged = log.ToString().Length;
-                Engine.Wait(5f);
-                Assert.Single(log.ToString().Substring(logged).Split(nl, StringSplitOptions.RemoveEmptyEntries));
-                Assert.True(endlessButton.activeSelf);
-                Assert.InRange(int.Parse(fps.text), 59, 60);
-
-                Press(KeyCode.P);
-                Assert.Equal(0f, Time.timeScale);
-                Press(KeyCode.P);
-                Assert.Equal(1f, Time.timeScale);
-
-                Press(KeyCode.Alpha1);
-                Engine.Wait(0.3f);
-                Assert.True(noAds.activeSelf && passablePanel.activeSelf && passableButton.activeSelf);
-                Assert.False(video.activeSelf);
-                Assert.Equal(0f, noAds.transform.position.x);
-                Press(KeyCode.Alpha3);
-                Engine.Wait(0.5f);
-                Assert.Equal(-2f, noAds.transform.position.x);
-                Assert.Equal(2f, video.transform.position.x);
-
-                // Space: the ribbon and the passable debrief hide, Tester makes a menu, and
-                // CharacterRecorder rewinds the falling body by one frame.
-                float earlier = falling.position.y;
-                Press(KeyCode.Space);
-                Engine.Frame();
-                Assert.Equal(earlier, falling.position.y);
-                Assert.False(noAds.activeSelf || video.activeSelf || passablePanel.activeSelf || passableButton.activeSelf);
-                GameObject menu = tester.temp;
-                Assert.NotNull(menu.GetComponent<TestPrefab>());
-
-                Press(KeyCode.D);
-                Assert.True(menu == null);
-                Assert.False(endlessButton.activeSelf);
-                Press(KeyCode.A);
-                Engine.Wait(0.2f);
-                Assert.True(endlessButton.activeSelf);
-                Assert.Equal(180f, walker.transform.localEulerAngles.y, 3);
-                Press(KeyCode.D);
-                Assert.Equal(0f, walker.transform.localEulerAngles.y, 3);
-
-                Press(KeyCode.Space);
-                tester.temp.GetComponent<TestPrefab>().DestroyObject();
-                Engine.Frame();
-                Assert.True(tester.temp == null);
-
-                Press(KeyCode.W);
-                Press(KeyCode.S);
-                Assert.Equal(2, Engine.ActiveObjects().Count(go => go.GetComponent<CanvasLogoTransition>() != null));
-                Press(KeyCode.H);
-                Press(KeyCode.E);
-                Assert.False(bindMarker.activeSelf || eventMarker.activeSelf);
-
-                IronSource.SetRewardedVideoAvailable(true);
-                IronSource.SetInterstitialReady(true);
-                Assert.Contains("ADSTESTOnRewardedVideoLoaded", log.ToString());
-                Assert.Contains("ADSTESTOnInterstitialLoaded", log.ToString());
-
-                x.text = "120";
-                y.text = "-40";
-                Press("Update Point");
-                Assert.Equal(new Vector2(120f, -40f), point.anchoredPosition);
-                Press("Show Square");
-                Assert.False(indicator.activeSelf);
-                Assert.Contains("Ketchapp: no cross-promo square to show at", log.ToString());
-                Press("Square Ready");
-                Assert.True(indicator.activeSelf);
-
-                // CharacterLauncherSpring: held with A for ten frames the angle grows to 1 degree;
-                // the release launches the player from the launching pivot.
-                for (int i = 0; i < 10; i++)
-                {
-                    Engine.Key(KeyCode.A);
-                    Engine.Drag(540, 960);
-                    Engine.Frame();
-                }
-                Assert.Equal(1f, rotationalPivot.eulerAngles.z, 3);
-                Engine.Frame();
-                Assert.False(launcher.activeSelf);
-                Assert.True(player.activeSelf);
-                Assert.Equal(new Vector3(3f, 1f, 0f), player.transform.position);
-                Engine.Frame();
-                Assert.True(playerBody.velocity.x > 0f && playerBody.angularVelocity.z < 0f);
-                Assert.True(spinning.angularVelocity.z < 0f);
-                Assert.Empty(Engine.exceptions);
+                int before = builds[i];
+                Press(KeyCode.R);
+                Assert.Equal(before + 1, builds[i]);
+                Assert.Equal(reloaders[i], SceneManager.GetActiveScene().name);
             }
-            finally
+
+            Engine.Start(TestData.NewFolder());
+            IronSource.Reset();
+            GameObject noAds = null, video = null, endlessButton = null, passablePanel = null, passableButton = null;
+            GameObject bindMarker = null, eventMarker = null, indicator = null, launcher = null, player = null, walker = null;
+            Text resolution = null, rewardTime = null, fps = null;
+            Tester tester = null;
+            Rigidbody falling = null, spinning = null, playerBody = null;
+            Transform rotationalPivot = null;
+            RectTransform point = null;
+            InputField x = null, y = null;
+            Engine.RegisterScene("Harness", () =>
             {
-                Console.SetOut(console);
+                new GameObject("Procedures").AddComponent<Procedures>();
+                new GameObject("Gameplay Data").AddComponent<GameplayData>();
+
+                var ribbonObject = new GameObject("Ads Ribbon");
+                var ribbon = ribbonObject.AddComponent<AdsRibbon>();
+                ribbon.objOfAdsPanel = Child(ribbonObject, "Panel");
+                noAds = ribbon.objOfNoadsButton = Child(ribbonObject, "No Ads");
+                video = ribbon.objOfVideoButtons = Child(ribbonObject, "Video");
+                ribbon.pointOfLeftAds = Point(ribbonObject, -2f);
+                ribbon.pointOfMiddleAds = Point(ribbonObject, 0f);
+                ribbon.pointOfRightAds = Point(ribbonObject, 2f);
+                ribbonObject.AddComponent<AdsRibbon_TEST>().adsRibbon = ribbon;
+
+                var endless = new GameObject("Debrief Endless");
+                var endlessDebrief = endless.AddComponent<DebriefEndlessLite>();
+                endlessDebrief.buttons.Add(endlessButton = Child(endless, "Replay"));
+                endlessDebrief.buttonsManagerObject = Child(endless, "Buttons Manager");
+                endlessDebrief.intervalAfterPanel = endlessDebrief.intervalBetweenButtons = 0.1f;
+                endless.AddComponent<DebriefEndlessLite_TEST>().debrief = endlessDebrief;
+
+                var passable = new GameObject("Debrief Passable");
+                var passableDebrief = passable.AddComponent<DebriefPassableLite>();
+                passablePanel = Child(passable, "Panel");
+                passableDebrief.panelAnimation = passablePanel.AddComponent<Animation>();
+                passableDebrief.buttons.Add(passableButton = Child(passable, "Next"));
+                passableDebrief.buttonsManagerObject = Child(passable, "Buttons Manager");
+                GameObject price = Child(passable, "Price");
+                passableDebrief.priceLabelAlignment = price.AddComponent<AlignObjectWithTextMesh>();
+                passableDebrief.priceLabel = price.AddComponent<TextMesh>();
+                passableDebrief.nextBtnSpriteRenderer = passableButton.AddComponent<SpriteRenderer>();
+                passableDebrief.nextButtonComponent = passableButton.AddComponent<Button3DSwapObject>();
+                passableDebrief.intervalAfterPanel = passableDebrief.intervalBetweenButtons = 0.1f;
+                passable.AddComponent<DebriefPassableLite_TEST>().debriefObject = passableDebrief;
+
+                tester = new GameObject("Tester").AddComponent<Tester>();
+                tester.levelsMenuPrefab = Engine.Prefab("Levels Menu", go => go.AddComponent<TestPrefab>());
+                new GameObject("Logo Tester").AddComponent<LogoTransitionTester>().transition =
+                    Engine.Prefab("Logo Transition", go => go.AddComponent<CanvasLogoTransition>().animatorComponent = go.AddComponent<Animator>());
+
+                var keys = new GameObject("Keys");
+                bindMarker = Marker("Keybind Marker", out UnityEvent hideBindMarker);
+                keys.AddComponent<HelperKeybinds>().keybinds = new[] { new Keybind { name = "hide", key = KeyCode.H, action = hideBindMarker } };
+                eventMarker = Marker("Key Event Marker", out UnityEvent hideEventMarker);
+                keys.AddComponent<CylaLin.Input.KeyEvents>().events.Add(new CylaLin.Input.KeyEvent { key = KeyCode.E, responce = hideEventMarker });
+                keys.AddComponent<CharacterTesterScript>();
+                keys.AddComponent<TestClient>();
+                keys.AddComponent<LevelRegistryTest>();
+                keys.AddComponent<FPSCounter>().fpsTextMesh = fps = Label(keys, "FPS");
+
+                var ads = new GameObject("IronSource");
+                var handler = ads.AddComponent<IronSourceHandler>();
+                var adsTester = ads.AddComponent<IronSourceTester>();
+                Listen(ads, handler.onRewardedVideoLoaded = ScriptableObject.CreateInstance<GameEvent>(), adsTester.OnRewardedVideoLoaded);
+                Listen(ads, handler.onInterstitialLoaded = ScriptableObject.CreateInstance<GameEvent>(), adsTester.OnInterstitialLoaded);
+
+                new GameObject("Ketchapp Square").AddComponent<UIKetchappSquareManager>();
+                var promo = new GameObject("Crosspromo Test");
+                var promoTest = promo.AddComponent<KetchappCrosspromoTest>();
+                resolution = promoTest.resolutionLabel = Label(promo, "Resolution");
+                x = promoTest.x = Child(promo, "X").AddComponent<InputField>();
+                y = promoTest.y = Child(promo, "Y").AddComponent<InputField>();
+                indicator = promoTest.indicator = Child(promo, "Indicator");
+                point = promoTest.point = Child(promo, "Point").AddComponent<RectTransform>();
+                Prefabs.Button(promo, "Update Point", promoTest.UpdatePointPosition);
+                Prefabs.Button(promo, "Show Square", promoTest.ShowSquare);
+                Prefabs.Button(promo, "Square Ready", promoTest.SetIndicatorReady);
+
+                var gambling = new GameObject("Gambling");
+                gambling.AddComponent<Gambling.GamblingAlgorithmTester>().module = gambling.AddComponent<Gambling.GamblingModule>();
+                var reward = new GameObject("Everyday Reward");
+                var rewardTest = reward.AddComponent<EverydayReward.Test>();
+                rewardTest.popup = reward.AddComponent<EverydayReward.Popup>();
+                rewardTime = rewardTest.popup.timeLabel = Label(reward, "Time");
+
+                falling = new GameObject("Falling Body").AddComponent<Rigidbody>();
+                keys.AddComponent<CharacterRecorder>().bodies.Add(new RecordingRigidbody { body = falling });
+
+                launcher = new GameObject("Launcher");
+                var spring = launcher.AddComponent<CharacterLauncherSpring>();
+                rotationalPivot = spring.rotationalPivot = Child(launcher, "Rotational Pivot").transform;
+                spring.launchingPivot = Child(launcher, "Launching Pivot").transform;
+                spring.launchingPivot.position = new Vector3(3f, 1f, 0f);
+                player = new GameObject("Player");
+                player.SetActive(false);
+                // Only the character's object is switched on here.
+                (spring.playerComponent = player.AddComponent<PlayableCharacter>()).enabled = false;
+                playerBody = spring.playerPhysics = player.AddComponent<Rigidbody>();
+                playerBody.isKinematic = true;
+
+                walker = new GameObject("Walker");
+                walker.AddComponent<Animator>();
+                walker.AddComponent<CharacterMotion>();
+                spinning = new GameObject("Spinner").AddComponent<Rigidbody>();
+                spinning.useGravity = false;
+                spinning.gameObject.AddComponent<ConstantRotationTEST>().rb = spinning;
+            });
+            Engine.Boot();
+            Engine.Frame();
+            string nl = Environment.NewLine;
+            Assert.Equal("1080 x 1920", resolution.text);
+            Assert.Equal("00:05:00", rewardTime.text);
+            Assert.Contains("average total games played: ", log.ToString());
+            Assert.Contains("5" + nl + "PassableLevel05" + nl + "PassableLevel02" + nl, log.ToString());
+
+            // CharacterTesterScript logs one line every 301 frames; meanwhile the endless debrief
+            // shown at Start has its button up and FPSCounter shows the frame rate.
+            int logged = log.ToString().Length;
+            Engine.Wait(5f);
+            Assert.Single(log.ToString().Substring(logged).Split(nl, StringSplitOptions.RemoveEmptyEntries));
+            Assert.True(endlessButton.activeSelf);
+            Assert.InRange(int.Parse(fps.text), 59, 60);
+
+            Press(KeyCode.P);
+            Assert.Equal(0f, Time.timeScale);
+            Press(KeyCode.P);
+            Assert.Equal(1f, Time.timeScale);
+
+            Press(KeyCode.Alpha1);
+            Engine.Wait(0.3f);
+            Assert.True(noAds.activeSelf && passablePanel.activeSelf && passableButton.activeSelf);
+            Assert.False(video.activeSelf);
+            Assert.Equal(0f, noAds.transform.position.x);
+            Press(KeyCode.Alpha3);
+            Engine.Wait(0.5f);
+            Assert.Equal(-2f, noAds.transform.position.x);
+            Assert.Equal(2f, video.transform.position.x);
+
+            // Space: the ribbon and the passable debrief hide, Tester makes a menu, and
+            // CharacterRecorder rewinds the falling body by one frame.
+            float earlier = falling.position.y;
+            Press(KeyCode.Space);
+            Engine.Frame();
+            Assert.Equal(earlier, falling.position.y);
+            Assert.False(noAds.activeSelf || video.activeSelf || passablePanel.activeSelf || passableButton.activeSelf);
+            GameObject menu = tester.temp;
+            Assert.NotNull(menu.GetComponent<TestPrefab>());
+
+            Press(KeyCode.D);
+            Assert.True(menu == null);
+            Assert.False(endlessButton.activeSelf);
+            Press(KeyCode.A);
+            Engine.Wait(0.2f);
+            Assert.True(endlessButton.activeSelf);
+            Assert.Equal(180f, walker.transform.localEulerAngles.y, 3);
+            Press(KeyCode.D);
+            Assert.Equal(0f, walker.transform.localEulerAngles.y, 3);
+
+            Press(KeyCode.Space);
+            tester.temp.GetComponent<TestPrefab>().DestroyObject();
+            Engine.Frame();
+            Assert.True(tester.temp == null);
+
+            Press(KeyCode.W);
+            Press(KeyCode.S);
+            Assert.Equal(2, Engine.ActiveObjects().Count(go => go.GetComponent<CanvasLogoTransition>() != null));
+            Press(KeyCode.H);
+            Press(KeyCode.E);
+            Assert.False(bindMarker.activeSelf || eventMarker.activeSelf);
+
+            IronSource.SetRewardedVideoAvailable(true);
+            IronSource.SetInterstitialReady(true);
+            Assert.Contains("ADSTESTOnRewardedVideoLoaded", log.ToString());
+            Assert.Contains("ADSTESTOnInterstitialLoaded", log.ToString());
+
+            x.text = "120";
+            y.text = "-40";
+            Press("Update Point");
+            Assert.Equal(new Vector2(120f, -40f), point.anchoredPosition);
+            Press("Show Square");
+            Assert.False(indicator.activeSelf);
+            Assert.Contains("Ketchapp: no cross-promo square to show at", log.ToString());
+            Press("Square Ready");
+            Assert.True(indicator.activeSelf);
+
+            // CharacterLauncherSpring: held with A for ten frames the angle grows to 1 degree;
+            // the release launches the player from the launching pivot.
+            for (int i = 0; i < 10; i++)
+            {
+                Engine.Key(KeyCode.A);
+                Engine.Drag(540, 960);
+                Engine.Frame();
             }
+            Assert.Equal(1f, rotationalPivot.eulerAngles.z, 3);
+            Engine.Frame();
+            Assert.False(launcher.activeSelf);
+            Assert.True(player.activeSelf);
+            Assert.Equal(new Vector3(3f, 1f, 0f), player.transform.position);
+            Engine.Frame();
+            Assert.True(playerBody.velocity.x > 0f && playerBody.angularVelocity.z < 0f);
+            Assert.True(spinning.angularVelocity.z < 0f);
+            Assert.Empty(Engine.exceptions);
+            Console.SetOut(console);
         }
 
         [Fact]
@@ -386,23 +383,23 @@ namespace Game.Tests
             Camera camera = null;
             Transform pivot = null, baked = null;
             HighlightNearestFace mover = null;
-            var mapped = new System.Collections.Generic.Dictionary<Axis, pb_Object>();
+            var mapped = new Dictionary<Axis, pb_Object>();
             PbAssignMaterial assigner = null;
-            AnimationClip clip = new AnimationClip();
+            var clip = new AnimationClip();
             Engine.RegisterScene("Level Editor", () =>
             {
                 pivot = new GameObject("Camera Pivot").transform;
                 camera = GameScenes.MainCamera();
                 camera.transform.SetParent(pivot);
-                EditorCamera editorCamera = pivot.gameObject.AddComponent<EditorCamera>();
+                var editorCamera = pivot.gameObject.AddComponent<EditorCamera>();
                 editorCamera.cameraPivot = pivot;
                 editorCamera.zoomValues = new[] { 3f, 5f, 8f };
                 editorCamera.zoomIndex = 1;
-                GameObject canvas = new GameObject("Editor Canvas");
-                EditorCanvas buttons = canvas.AddComponent<EditorCanvas>();
+                var canvas = new GameObject("Editor Canvas");
+                var buttons = canvas.AddComponent<EditorCanvas>();
                 Prefabs.Button(canvas, "Zoom In", buttons.OnBtnZoomIn);
                 Prefabs.Button(canvas, "Zoom Out", buttons.OnBtnZoomOut);
-                GameObject ground = new GameObject("Ground");
+                var ground = new GameObject("Ground");
                 ground.AddComponent<BoxCollider>();
                 ground.AddComponent<EditorGround>();
             });
@@ -419,13 +416,13 @@ namespace Game.Tests
                 assigner = mapped[Axis.Up].gameObject.AddComponent<PbAssignMaterial>();
                 assigner.pbObject = mapped[Axis.Up];
                 assigner.material = new Material();
-                Transform parent = new GameObject("Rotated Parent").transform;
+                var parent = new GameObject("Rotated Parent").transform;
                 parent.rotation = Quaternion.Euler(0f, 0f, 90f);
                 baked = new GameObject("Baked").transform;
                 baked.SetParent(parent);
                 baked.localRotation = Quaternion.identity;
                 baked.localPosition = new Vector3(1f, 0f, 0f);
-                RunTimeAnimationBaker baker = parent.gameObject.AddComponent<RunTimeAnimationBaker>();
+                var baker = parent.gameObject.AddComponent<RunTimeAnimationBaker>();
                 baker.interval = 0.1f;
                 baker.targetTransform = baked;
                 baker._clip = clip;
@@ -491,12 +488,12 @@ namespace Game.Tests
 
             // The gizmo drawers, called as the editor calls them on objects in edit mode.
             BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-            var drawers = new System.Collections.Generic.List<(Component, MethodInfo)>();
+            var drawers = new List<(Component, MethodInfo)>();
             Engine.Prefab("Gizmos", root =>
             {
                 foreach (Type type in typeof(Procedures).Assembly.GetTypes())
                     foreach (MethodInfo draw in type.GetMethods(flags).Where(m => m.Name == "OnDrawGizmos" || m.Name == "OnDrawGizmosSelected"))
-                        drawers.Add((Prefabs.Child(root, type.Name).AddComponent(type), draw));
+                        drawers.Add((Child(root, type.Name).AddComponent(type), draw));
                 foreach (var (drawer, _) in drawers)
                 {
                     if (drawer is ArcadeLearningCheckpoint) drawer.gameObject.AddComponent<BoxCollider>();
