@@ -13,6 +13,16 @@ namespace Host
             Engine.RegisterScene("First", First);
             Engine.RegisterScene("Title Adventure scene", () => { });
             Engine.RegisterScene("_monoScene_random", () => { });
+            // LevelStores
+            Engine.RegisterScene("PassableLevelsStore", () => LevelsStore(LevelsType.Chicken));
+            Engine.RegisterScene("HardcoreLevelsStore", () => LevelsStore(LevelsType.Hardcore));
+            Engine.RegisterScene("ArcadeLevelsStore", () => LevelsStore(LevelsType.Arcade));
+            // Stores
+            Engine.RegisterScene("ItemsStore", ItemsStoreScene);
+            Engine.RegisterScene("CharactersStore", SlidingCharactersStoreScene);
+            Engine.RegisterScene("Coins Store", CoinsStoreScene);
+            Engine.RegisterScene("GambleMachine", GambleMachineScene);
+            Engine.RegisterScene("Gift", GiftScene);
             // Tools
             Engine.RegisterScene("Tutorial Screen", TutorialScreen);
             Engine.RegisterScene("CalmPhoneTutorial", CalmPhoneTutorial);

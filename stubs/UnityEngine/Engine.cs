@@ -17,7 +17,8 @@ namespace UnityEngine
         /// <summary>Logged exceptions of this world (game code throwing inside a message).</summary>
         public static IReadOnlyList<Exception> exceptions { get { return Debug.exceptions; } }
 
-        /// <summary>A fresh world that saves under the data folder; no scene is registered yet.</summary>
+        /// <summary>A fresh world that saves under the data folder, on the default screen, language and
+        /// quality level; no scene is registered yet.</summary>
         public static void Start(string dataPath)
         {
             World.Reset();
@@ -26,6 +27,9 @@ namespace UnityEngine
             Input.EndFrame();
             Debug.exceptions.Clear();
             Application.persistentDataPath = dataPath;
+            SetScreen(1080, 1920);
+            SetLanguage(SystemLanguage.English);
+            QualitySettings.SetQualityLevel(5);
             System.IO.Directory.CreateDirectory(dataPath);
         }
 
@@ -98,6 +102,18 @@ namespace UnityEngine
         {
             Screen.width = width;
             Screen.height = height;
+        }
+
+        /// <summary>The device's language (Application.systemLanguage).</summary>
+        public static void SetLanguage(SystemLanguage language)
+        {
+            Application.systemLanguage = language;
+        }
+
+        /// <summary>How long each frame lasts, unscaled: a slow device takes longer than 1/60 s.</summary>
+        public static void SetFrameTime(float seconds)
+        {
+            Time.frameTime = seconds;
         }
 
         /// <summary>Delivers a contact as the physics engine would: OnTrigger{phase} when either
