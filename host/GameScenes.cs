@@ -27,6 +27,9 @@ namespace Host
             Engine.RegisterScene("Coins Store", CoinsStoreScene);
             Engine.RegisterScene("GambleMachine", GambleMachineScene);
             Engine.RegisterScene("Gift", GiftScene);
+            // Tools
+            Engine.RegisterScene("Tutorial Screen", TutorialScreen);
+            Engine.RegisterScene("CalmPhoneTutorial", CalmPhoneTutorial);
         }
 
         /// <summary>The first scene: the game's scenario with the sets it instantiates.</summary>
