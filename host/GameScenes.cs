@@ -37,6 +37,7 @@ namespace Host
             InstantiationSet set = ScriptableObject.CreateInstance<InstantiationSet>();
             set.objects.Add(new CylaLin.Containers.Internal.InstantiatedObject { name = "Audio", gameObject = Prefabs.audioController });
             scenario.instantiationSets = new List<InstantiationSet> { set };
+            AdsServices();
         }
 
         /// <summary>The scene's main camera, orthographic, looking along +z from z = -10.</summary>

@@ -28,13 +28,13 @@ public class AdsManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The first instance is kept and duplicates destroyed immediately; it is not marked
-	/// DontDestroyOnLoad.
+	/// The first instance is kept across scene loads and duplicates destroyed immediately.
 	/// </summary>
 	private void Singleton ()
 	{
 		if (instance == null) {
 			instance = this;
+			DontDestroyOnLoad (gameObject);
 		} else {
 			DestroyImmediate (gameObject);
 		}
@@ -94,6 +94,8 @@ public class AdsManager : MonoBehaviour
 	// Inits
 	private void InstantiateIronSource()
 	{
+		Instantiate (ironsourceHandler);
+		Instantiate (ironsourceEventHandler);
 	}
 
 	// -------------------------------------------
@@ -117,13 +119,12 @@ public class AdsManager : MonoBehaviour
 	// -------------------------------------------
 	public bool IsRewardedVideoLoaded()
 	{
-		// Requires IronSourceHandler.instance to be set; there is no null check.
 		return IronSourceHandler.instance.IsRewardedVideoAvailable ();
 	}
 
 	public void ShowRewardedVideo()
 	{
-		
+		IronSourceHandler.instance.ShowRewardedVideo ();
 	}
 
 	public bool IsInterstitialLoaded()
@@ -131,14 +132,17 @@ public class AdsManager : MonoBehaviour
 		return IronSourceHandler.instance.IsInterstitialAvailable ();
 	}
 
+	/// <summary>
+	/// The transition covers the screen first; its fade-in brings OnInterstitialTransitionComplete.
+	/// </summary>
 	public void ShowInterstitial()
 	{
-		
+		Instantiate (interstitialTransition);
 	}
 
 	public void OnInterstitialTransitionComplete()
 	{
-		
+		IronSourceHandler.instance.ShowInterstitial ();
 	}
 
 	public void ShowBanner()

@@ -36,13 +36,17 @@ public class AdventureLoseScenario : MonoBehaviour
 			}
 		}
 
-		// Reached when no offer was chosen; the lose menu follows.
+		// Reached when no offer was chosen; an interstitial, when due, comes before the lose menu.
 		InterstitialAndMenu ();
 	}
 
 	private void InterstitialAndMenu ()
 	{
-		ShowMenu ();
+		if (IsAdsIntervalReached () && IsInterstitialLoaded ()) {
+			ShowInterstitial ();
+		} else {
+			ShowMenu ();
+		}
 	}
 
 	private void ShowMenu ()
@@ -71,7 +75,12 @@ public class AdventureLoseScenario : MonoBehaviour
 	// -------------------------------------------
 	private bool IsVideoLoaded ()
 	{
-		return false;
+		return AdsManager.instance != null && AdsManager.instance.IsRewardedVideoLoaded ();
+	}
+
+	private bool IsInterstitialLoaded ()
+	{
+		return AdsManager.instance != null && AdsManager.instance.IsInterstitialLoaded ();
 	}
 
 	private bool IsItTimeForSkipOffer ()
@@ -142,7 +151,8 @@ public class AdventureLoseScenario : MonoBehaviour
 	private IEnumerator Coroutine_ShowInterstitial ()
 	{
 		yield return new WaitForSeconds (1f);
-
+		wasInterstitialShown = true;
+		AdsManager.instance.ShowInterstitial ();
 		yield return null;
 	}
 
@@ -185,7 +195,7 @@ public class AdventureLoseScenario : MonoBehaviour
 
 	private bool IsItTimeForRewardedVideo ()
 	{
-		return false;
+		return IsVideoLoaded () && MonetizationMetrics.instance.IsItTimeForRewardedVideo ();
 	}
 
 	private void ShowRewardedVideoForCoinsButton ()

@@ -44,7 +44,7 @@ public class VideoRibbon : MonoBehaviour
 
     void ShowVideo()
     {
-
+        AdsManager.instance.ShowRewardedVideo();
     }
 
     void DisableControl()

@@ -8,7 +8,15 @@ namespace Host
 
     public static partial class Prefabs
     {
-        public static GameObject adventureLoseScenario => Make("Adventure Lose Scenario", root => Fill(root.AddComponent<AdventureLoseScenario>()));
+        /// <summary>The lose scenario, back to its menu when an interstitial or an offer closes.</summary>
+        public static GameObject adventureLoseScenario => Make("Adventure Lose Scenario", root =>
+        {
+            AdventureLoseScenario scenario = root.AddComponent<AdventureLoseScenario>();
+            Fill(scenario);
+            OnAd(root, "onInterstitialClosed", scenario.OnInterstitialClosed);
+            OnAd(root, "onReviveOfferClosed", scenario.OnReviveOfferClosed);
+            OnAd(root, "onSkipOfferClosed", scenario.OnSkipOfferClosed);
+        });
 
         /// <summary>The adventure menu (game over after a loss): it fades in, then its buttons act; "hide" fades it out.</summary>
         public static GameObject adventureNavigationMenu => Make("Adventure Navigation Menu", root =>

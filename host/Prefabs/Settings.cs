@@ -19,6 +19,7 @@ namespace Host
             Engine.AttachAnimationEvent(root, "hide", "OnFadedOut");
             GameObject ads = Child(root, "Ads Settings"), inApp = Child(root, "In-App Settings");
             var adsSettings = ads.AddComponent<Menu.AdsSettings>();
+            adsSettings.NoAdsOfferPerfab = noAdsOfferPerfab;
             var gdpr = ads.AddComponent<GDPRSettings>();
             adsSettings.buttonNoAds = SettingsButton(ads, "No Ads", adsSettings.OnRemoveAdsButton);
             adsSettings.buttonRestore = SettingsButton(ads, "Restore Purchases", inApp.AddComponent<Menu.InAppSettings>().OnRestorePurchasesButton);

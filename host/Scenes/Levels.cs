@@ -18,8 +18,6 @@ namespace Host
         {
             Object.Instantiate(Prefabs.modules);
             new GameObject("Eggs Storage").AddComponent<EggsStorage>();
-            // The least of the ads area's metrics that the lose scenario asks.
-            new GameObject("Monetization Metrics").AddComponent<MonetizationMetrics>().levelProgress = Prefabs.Asset<FloatParameter>("levelProgress");
 
             GameObject character = Character(new Vector3(0f, 1f, 0f));
             CameraRig(character.transform);
@@ -85,6 +83,9 @@ namespace Host
             Prefabs.Button(debrief.buttons, "Home", debrief.OnHome);
             debrief.backButton = Prefabs.Button(root, "Back", debrief.OnBackButton).gameObject;
             debrief.rewardedVideoButton = Prefabs.Child(root, "Rewarded Video Button");
+            CylaLin.Components.ConstantVerticalScale scale = root.AddComponent<CylaLin.Components.ConstantVerticalScale>();
+            scale.rectTransform = Prefabs.Child(debrief.buttons, "myvideoPanel").AddComponent<RectTransform>();
+            Prefabs.Button(scale.rectTransform.gameObject, "RewardedVideoButton", scale.OnClickADFunc);
             debrief.prefabOfRateUsPopup = Prefabs.rateApp;
             debrief.onPassableDebriefShown = Prefabs.Asset<GameEvent>("onPassableDebriefShown");
             debrief.isArcadeEnabled = Prefabs.Asset<BoolParameter>("isArcadeEnabled");

@@ -74,6 +74,9 @@ namespace Host
             ChickensStore chickensStore = canvas.AddComponent<ChickensStore>();
             chickensStore.isArcadeEnabled = ScriptableObject.CreateInstance<BoolParameter>();
             chickensStore.rewardedVideoButton = Prefabs.Child(canvas, "Rewarded Video Button");
+            CylaLin.Components.ConstantVerticalScale scale = canvas.AddComponent<CylaLin.Components.ConstantVerticalScale>();
+            scale.rectTransform = StoreParts.Rect(canvas, "VideoPanel");
+            Prefabs.Button(scale.rectTransform.gameObject, "RewardedVideoButton", scale.OnStoreClickADFunc);
             Prefabs.Button(canvas, "Back Button", chickensStore.OnBackButton);
 
             Postprocess postprocess = canvas.AddComponent<Postprocess>();

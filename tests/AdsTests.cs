@@ -1,0 +1,243 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using CylaLin;
+using CylaLin.GameEvents;
+using GameAnalyticsSDK;
+using Host;
+using Ketchapp;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class AdsTests
+    {
+        const string Level = "plvl_long_line";
+
+        /// <summary>Starts the game on fresh ad network and remote config stand-ins, with the "Ads"
+        /// scene (the lite debrief and the AdsManager) registered.</summary>
+        static void Boot(params string[] remoteConfig)
+        {
+            IronSource.Reset();
+            GameAnalytics.ResetCommandCenter();
+            for (int i = 0; i < remoteConfig.Length; i += 2) GameAnalytics.SetCommandCenterValue(remoteConfig[i], remoteConfig[i + 1]);
+            GameAnalytics.SetCommandCenterReady(remoteConfig.Length > 0);
+            GameHost.Start(TestData.NewFolder());
+            Engine.RegisterScene("Ads", GameScenes.Ads);
+            Engine.Wait(0.5f);
+        }
+
+        static void Load(string scene)
+        {
+            SceneManager.LoadScene(scene);
+            Engine.Wait(0.5f);
+        }
+
+        /// <summary>From the Ads scene (whose AdsManager stays), into the second level as the levels
+        /// menu enters it.</summary>
+        static void PlayLevel()
+        {
+            Load("Ads");
+            GameModeMessage.Create(GameMode.Passable);
+            LevelSummaryMessage.GenerateLevelSummaryMessage(LevelsSequence.GetPassableLevelsSequence()[1]);
+            if (MonoInitializator.instance != null) MonoInitializator.instance.statement = MonoEnumState.Next;
+            Load(Level);
+        }
+
+        /// <summary>Launches the chicken, puts it at x (the finish is at 50) and runs it into the saw.</summary>
+        static void Die(float x)
+        {
+            Engine.Tap(200f, 400f);
+            Engine.Frame();
+            GameObject character = GameObject.Find("Character");
+            character.transform.position = new Vector3(x, 1f, 0f);
+            Engine.Frame();
+            Engine.Contact(character, GameObject.Find("Saw"));
+            Engine.Wait(2f);
+        }
+
+        static void Press(string button)
+        {
+            Assert.True(GameHost.Press(button, TextWriter.Null), button);
+            Engine.Frame();
+        }
+
+        static void Watch(bool toTheEnd)
+        {
+            IronSource.FinishRewardedVideo(toTheEnd);
+            Engine.Wait(1.5f);
+        }
+
+        static string SavedCoins => Serializer.Deserialize<CoinsSerializableData>(Application.persistentDataPath + "/coinsdata")?.value;
+
+        static StringWriter Log()
+        {
+            var log = new StringWriter();
+            Console.SetOut(log);
+            return log;
+        }
+
+        static int Count(StringWriter log, string text) => Regex.Matches(log.ToString(), Regex.Escape(text)).Count;
+
+        [Fact]
+        public void AWatchedVideoRevivesTheChickenNearTheFinishAndPaysTheGameOverCoins()
+        {
+            Boot();
+            IronSource.SetRewardedVideoAvailable(true);
+            PlayLevel();
+
+            Die(45f);
+            Press("Watch");
+            Watch(true);
+            Assert.Equal(Level, SceneManager.GetActiveScene().name);
+            Assert.NotNull(ReviveMessage.instance);
+            Assert.True(GameplayData.instance.isHeroAlive);
+
+            // The third round start since the title is the one whose game over offers coins.
+            Die(5f);
+            Assert.NotNull(GameObject.Find("Play"));
+            Press("Video Button");
+            Watch(true);
+            Assert.Equal("100", SavedCoins);
+            Assert.Null(GameObject.Find("Video Button"));
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void AVideoClosedEarlyGivesNothing()
+        {
+            Boot();
+            Load("Ads");
+            IronSource.SetRewardedVideoAvailable(true);
+            Press("Video");
+            Watch(false);
+            Engine.Wait(6f);
+
+            Assert.Null(SavedCoins);
+            Assert.Equal(0, CoinsStorage.instance.GetCoins());
+            Assert.Null(GameObject.Find("Video Ribbon"));
+            Assert.Null(GameObject.Find("Reward Coins Popup"));
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void AdEventsBecomeGameEventsAndADueInterstitialComesBeforeTheGameOverMenu()
+        {
+            Boot("intAd_timer", "1");
+            Load("Ads");
+            Assert.False(AdsSerializableData.Load().isNoAdsPurchased);
+            int loaded = 0;
+            var response = new UnityEvent();
+            response.AddListener(() => loaded++);
+            Prefabs.Asset<GameEvent>("onRewardedVideoLoaded").RegisterListener(response);
+            IronSource.SetRewardedVideoAvailable(true);
+            Assert.Equal(1, loaded);
+
+            IronSource.SetInterstitialReady(true);
+            PlayLevel();
+            TextWriter stdout = Console.Out;
+            StringWriter log = Log();
+            Die(5f);
+            Engine.Wait(1f);
+            Console.SetOut(stdout);
+
+            Assert.Equal(1, Count(log, "IronSource: showInterstitial"));
+            Assert.Null(GameObject.Find("Interstitial Transition(Clone)"));
+            Assert.NotNull(GameObject.Find("Play"));
+            Assert.False(MonetizationMetrics.instance.IsInterstitialIntervalReached());
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void AnInterstitialWaitsForTheRemoteIntervalOfPlayAndTheIntervalStartsAgainAfterIt()
+        {
+            Boot("intAd_timer", "4");
+            IronSource.SetInterstitialReady(true);
+            PlayLevel();
+            TextWriter stdout = Console.Out;
+            StringWriter log = Log();
+
+            Die(5f);
+            Assert.Equal(0, Count(log, "IronSource: showInterstitial"));
+            Press("Play");
+            Engine.Wait(3f);
+            Die(5f);
+            Engine.Wait(1f);
+            Assert.Equal(1, Count(log, "IronSource: showInterstitial"));
+            Press("Play");
+            Engine.Wait(0.5f);
+            Die(5f);
+            Engine.Wait(1f);
+            Console.SetOut(stdout);
+
+            Assert.Equal(1, Count(log, "IronSource: showInterstitial"));
+            Assert.NotNull(GameObject.Find("Play"));
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void ForcedNativeAdFailuresStopAtTheDailyCapAndCountAgainTheNextDay()
+        {
+            var server = new AdConfigServer("{\"aderrorrate\":1,\"addelay\":0,\"aderrormaxcount\":2}");
+            string saved = SDKManager.configUrl;
+            SDKManager.configUrl = server.Url;
+            TextWriter stdout = Console.Out;
+            try
+            {
+                GameHost.Start(TestData.NewFolder());
+                Engine.Wait(0.5f);
+                StringWriter log = Log();
+                for (int i = 0; i < 3; i++)
+                {
+                    SDKManager.Instance.Native(AdFormat.Interstitial);
+                    Engine.Wait(0.1f);
+                }
+                Assert.Equal(2, Count(log, "showNativeAd(-1)"));
+                Assert.Equal(1, Count(log, "showNativeAd(0)"));
+                Assert.Equal(2, PlayerPrefs.GetInt("ToDayErrorCount", 0));
+
+                PlayerPrefs.SetString("CurrentDataTime", DateTime.Now.AddDays(-1).ToString("yyyy.MM.dd"));
+                SDKManager.Instance.Native(AdFormat.Interstitial);
+                Engine.Wait(0.1f);
+                Assert.Equal(3, Count(log, "showNativeAd(-1)"));
+                Assert.Equal(1, PlayerPrefs.GetInt("ToDayErrorCount", 0));
+            }
+            finally
+            {
+                Console.SetOut(stdout);
+                SDKManager.configUrl = saved;
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ConsentIsKeptAndStartsAnalyticsAndTheClosedPromotionLeadsIntoTheGame()
+        {
+            IronSource.Reset();
+            GameAnalytics.ResetCommandCenter();
+            Engine.Start(TestData.NewFolder());
+            Engine.RegisterScene("Promo", GameScenes.Promo);
+            GameScenes.Register();
+            Engine.Boot();
+            Engine.Frame();
+            var promo = UnityEngine.Object.FindObjectOfType<KetchappPromotionController>();
+
+            promo.OnGDPRResult(new KetchappPromo.OnGDPRResultArgs(true));
+            promo.OnPromotionLoadResult(new KetchappPromo.OnPromotionResultArgs(KetchappPromo.OnPromotionResultArgs.PromotionResultEnum.LOAD_SUCCESS));
+            Engine.Wait(0.2f);
+            Assert.Equal("Promo", SceneManager.GetActiveScene().name);
+            Assert.True(Prefabs.Asset<BoolParameter>("globalOptIn").value);
+            Assert.True(GDPRController.instance.OptIn);
+            Assert.NotNull(GameObject.Find("Analytics(Clone)"));
+            Assert.NotNull(GameObject.Find("Facebook Holder(Clone)"));
+
+            promo.OnPromotionClosed();
+            Engine.Wait(0.5f);
+            Assert.Equal("Title Adventure scene", SceneManager.GetActiveScene().name);
+            Assert.Empty(Engine.exceptions);
+        }
+    }
+}
