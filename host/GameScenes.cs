@@ -30,6 +30,8 @@ namespace Host
             // Tools
             Engine.RegisterScene("Tutorial Screen", TutorialScreen);
             Engine.RegisterScene("CalmPhoneTutorial", CalmPhoneTutorial);
+            // Title: the intro, which no scene switch reaches (SceneLoader maps Scenes.Intro to no name).
+            Engine.RegisterScene("Intro", Intro);
         }
 
         /// <summary>The first scene: the game's scenario with the sets it instantiates.</summary>
@@ -38,6 +40,9 @@ namespace Host
             GameScenario scenario = new GameObject("GameScenario").AddComponent<GameScenario>();
             scenario.isArcadeEnabled = ScriptableObject.CreateInstance<BoolParameter>();
             InstantiationSet set = ScriptableObject.CreateInstance<InstantiationSet>();
+            // Modules awake first: MonoInitializator spawns the managers through it.
+            set.objects.Add(new CylaLin.Containers.Internal.InstantiatedObject { name = "Modules", gameObject = Prefabs.modules });
+            set.objects.Add(new CylaLin.Containers.Internal.InstantiatedObject { name = "MonoInitializator", gameObject = Prefabs.monoInitializator });
             set.objects.Add(new CylaLin.Containers.Internal.InstantiatedObject { name = "Audio", gameObject = Prefabs.audioController });
             scenario.instantiationSets = new List<InstantiationSet> { set };
         }

@@ -55,9 +55,12 @@ public class AdventureNavigationMenu : MonoBehaviour
 		} else {
 			StopMusic ();
 
-			// An existing summary is kept; a new one is made only when none exists.
-			if (LevelSummaryMessage.instance == null) {
-				GenerateSummaries ();
+			// Any earlier summary (the start's endless one, the last level played) is replaced.
+			DestroyLevelSummaries ();
+			GenerateSummaries ();
+			// The level is entered as a round, not as a title (as a levels menu item does).
+			if (MonoInitializator.instance != null) {
+				MonoInitializator.instance.statement = MonoEnumState.Next;
 			}
 
 			TransitionController.Instance.SwitchScene (Scenes.Gameplay);
@@ -105,12 +108,14 @@ public class AdventureNavigationMenu : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns the first passable level with no save file, or null when every level has one.
+	/// Returns the first passable level not yet passed (no save file, or one written on unlock
+	/// with no stars), or null when every level is passed.
 	/// </summary>
 	private LevelSummary GetCorrectLevel ()
 	{
 		foreach (var l in LevelsSequence.GetPassableLevelsSequence()) {
-			if (AdventureLevelSerializableData.Load (l.filename) == null) {
+			AdventureLevelSerializableData _data = AdventureLevelSerializableData.Load (l.filename);
+			if (_data == null || _data.starsAchieved == 0) {
 				return l;
 			}
 		}

@@ -50,12 +50,13 @@ public class AdventureTitle : MonoBehaviour
 
 	private void ProcessCompletionBar()
 	{
-		// Fraction of passable levels with a save file, e.g. 3 of 12 gives 0.25.
+		// Fraction of passable levels passed (saved with a star), e.g. 3 of 12 gives 0.25.
 		int levelsCount = LevelsSequence.GetPassableLevelsSequence ().Length;
 		int validFileCount = 0;
 
 		foreach (LevelSummary l in LevelsSequence.GetPassableLevelsSequence()) {
-			if (Serializer.IsFileExist (Application.persistentDataPath + "/" + l.filename)) {
+			AdventureLevelSerializableData _data = AdventureLevelSerializableData.Load (l.filename);
+			if (_data != null && _data.starsAchieved > 0) {
 				validFileCount++;
 			}
 		}

@@ -29,9 +29,9 @@ public class TitleHighscoreLabel : MonoBehaviour
         // Only the first entry of the endless sequence is read, and its file supplies the shown
         // score.
         EndlessLevelSerializableData _data = EndlessLevelSerializableData.Load(CylaLin.LevelsSequence.GetEndlessLevelsSequence()[0].filename);
-        // The score is a string, so only the exact text "0" counts as no score; a missing save
-        // also removes the label.
-        if (_data != null && _data.highscore != "0")
+        // The score is a string: "0" or none (the file written on unlock) counts as no score; a
+        // missing save also removes the label.
+        if (_data != null && !string.IsNullOrEmpty(_data.highscore) && _data.highscore != "0")
         {
             UpdateLabel(_data.highscore);
         }

@@ -1,4 +1,5 @@
-// Stand-in for Unity's Behaviour (UnityEngine): a component that can be enabled and disabled.
+// Stand-in for Unity's Behaviour (UnityEngine): a component that can be enabled and disabled; an
+// Animator that is enabled enters its default state, as it starts playing.
 namespace UnityEngine
 {
     public class Behaviour : Component
@@ -13,6 +14,7 @@ namespace UnityEngine
                 if (_enabled == value) return;
                 _enabled = value;
                 if (this is MonoBehaviour mb && owner != null) World.Refresh(mb);
+                else if (this is Animator animator && owner != null && !World.loading) animator.Refresh();
             }
         }
 
