@@ -20,6 +20,11 @@ namespace Game.Tests
             Assert.Equal(1, PlayerStatistics.GetData().GetAmountOfLaunches());
             Assert.Equal(60, Application.targetFrameRate);
             Assert.Equal("Title Adventure scene", SceneManager.GetActiveScene().name);
+            // MonoInitializator's managers, and the endless level's summary it leaves.
+            Assert.NotNull(ServicesManager.instance);
+            Assert.NotNull(CylaLin.BillingManager.instance);
+            Assert.Equal("_monoScene_random", LevelSummaryMessage.instance.summary.sceneName);
+            Assert.Equal(MonoEnumState.First, MonoInitializator.instance.statement);
 
             GameHost.Start(data);
             Engine.Wait(0.5f);

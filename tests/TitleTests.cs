@@ -1,0 +1,198 @@
+using System;
+using System.IO;
+using System.Linq;
+using CylaLin;
+using Host;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class TitleTests
+    {
+        /// <summary>Starts the game on the data folder and waits for the title to settle.</summary>
+        static void Launch(string data)
+        {
+            GameHost.Start(data);
+            Engine.Wait(1f);
+        }
+
+        static void Press(string button)
+        {
+            Assert.True(GameHost.Press(button, TextWriter.Null), button);
+            Engine.Frame();
+        }
+
+        static bool Showing(string name) => Engine.ActiveObjects().Any(o => o.name == name);
+
+        static string Scene => SceneManager.GetActiveScene().name;
+
+        static float Bar => GameObject.Find("Completion Bar").GetComponent<Image>().fillAmount;
+
+        static string SavedCoins => Serializer.Deserialize<CoinsSerializableData>(Application.persistentDataPath + "/coinsdata").value;
+
+        [Fact]
+        public void TheTitleShowsItsBarAndMusicThenTheDailyRewardThenTheMenuWhosePlayStartsTheFirstLevel()
+        {
+            Launch(TestData.NewFolder());
+            Assert.Equal("Title Adventure scene", Scene);
+            Assert.Equal(0f, Bar);
+            Assert.True(AudioController.instance.IsPlaying("MusicTitle"));
+            Assert.True(Showing("Everyday Reward Popup"));
+            Assert.False(Showing("Play"));
+
+            Press("Collect");
+            Engine.Wait(1f);
+            Assert.False(Showing("Everyday Reward Popup"));
+            Assert.True(Showing("Play") && Showing("Levels") && Showing("Characters") && Showing("Settings"));
+
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal("plvl_straign_outta_cooptown", Scene);
+            Assert.Equal(MonoEnumState.Next, MonoInitializator.instance.statement);
+            Assert.False(Showing("Play"));
+            Assert.True(MobileUserInput.instance.gameObject.activeSelf);
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void TheBarCountsThePassedLevelsAndPlayTakesTheFirstLevelNotPassed()
+        {
+            string data = TestData.NewFolder();
+            Engine.Start(data);
+            LevelSummary[] levels = LevelsSequence.GetPassableLevelsSequence();
+            // The first two passed; the third only unlocked (its file saved with no stars).
+            for (int i = 0; i < 3; i++)
+                AdventureLevelSerializableData.Save(new AdventureLevelSerializableData { isUnlocked = true, starsAchieved = 2 - i }, levels[i].filename);
+
+            Launch(data);
+            Assert.Equal(2f / levels.Length, Bar, 5);
+            Press("Collect");
+            Engine.Wait(1f);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal(levels[2].sceneName, Scene);
+        }
+
+        [Fact]
+        public void TheServicesAreSpawnedOnlyOnceOverTwoTitleLoads()
+        {
+            Launch(TestData.NewFolder());
+            Press("Collect");
+            Engine.Wait(1f);
+            Press("Characters");
+            Engine.Wait(1f);
+            Assert.Equal("ItemsStore", Scene);
+            Press("Back Button");
+            Engine.Wait(1f);
+
+            Assert.Equal("Title Adventure scene", Scene);
+            Assert.True(Showing("Play"));
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<ServicesManager>());
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<BillingManager>());
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<GameService>());
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<MonoInitializator>());
+            Assert.Single(UnityEngine.Object.FindObjectsOfType<Modules>());
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void TheDailyRewardPaysOncePerDayAndAgainAfterTheNextdayCheat()
+        {
+            string data = TestData.NewFolder();
+            Launch(data);
+            Press("Collect");
+            Press("Collect");
+            Engine.Wait(1f);
+            Assert.Equal("10", SavedCoins);
+            Assert.Equal(DateTime.Today, EverydayReward.SerializableData.Load().LastTimePoint.Date);
+
+            Launch(data);
+            Assert.False(Showing("Everyday Reward Popup"));
+            Assert.True(Showing("Play"));
+            Assert.Equal("10", SavedCoins);
+
+            Press("Settings");
+            for (int i = 0; i < 5; i++) Press("Cheat");
+            GameHost.Command("type nextday", TextWriter.Null);
+            Press("OK");
+            Assert.Equal("Wellcome back, Dog", GameObject.Find("Message").GetComponent<Text>().text);
+
+            Launch(data);
+            Assert.True(Showing("Everyday Reward Popup"));
+            Press("Collect");
+            Engine.Wait(1f);
+            Assert.Equal("30", SavedCoins);
+            Assert.True(Showing("Play"));
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void TheAudioBuildsASourcePerSoundAndPlaysTheMusicByName()
+        {
+            Launch(TestData.NewFolder());
+            AudioController audio = AudioController.instance;
+            foreach (Sound sound in audio.sounds)
+            {
+                Assert.Equal("AudioSource " + sound.name, sound.Source.gameObject.name);
+                Assert.Same(audio.transform, sound.Source.transform.parent);
+            }
+            Assert.Equal(3, audio.sources[SoundType.Music].Count);
+            Engine.Wait(2.5f);
+            Assert.True(audio.IsPlaying("MusicTitle"));
+            Assert.False(audio.IsPlaying("MusicGameplay"));
+
+            Press("Collect");
+            Engine.Wait(1f);
+            Press("Play");
+            Engine.Wait(2.5f);
+            Assert.True(audio.IsPlaying("MusicGameplay"));
+            Assert.False(audio.IsPlaying("MusicTitle"));
+            Assert.True(AudioSerializableData.Load().isMusicEbabled);
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void TheMuteStateIsKeptAcrossARestart()
+        {
+            string data = TestData.NewFolder();
+            Launch(data);
+            Press("Collect");
+            Engine.Wait(1f);
+            Press("Settings");
+            Press("Sfx");
+            Press("Music");
+
+            Launch(data);
+            Assert.False(AudioController.instance.IsSfxEnabled() || AudioController.instance.IsMusicEnabled());
+            Assert.True(AudioController.instance.FindSoundByName("MusicTitle").Source.mute);
+            Assert.True(AudioController.instance.uiButtonsSource.mute);
+        }
+
+        [Fact]
+        public void TheIntroPlaysItsScenesAndHandsOverAndTheTitleShowsTheBestArcadeScore()
+        {
+            string data = TestData.NewFolder();
+            Engine.Start(data);
+            EndlessLevelSerializableData.Save(new EndlessLevelSerializableData { isUnlocked = true, highscore = "42" }, LevelsSequence.GetEndlessLevelsSequence()[0].filename);
+            Launch(data);
+            Assert.NotNull(GameTitle.instance);
+            Assert.Equal("42", GameObject.Find("Highscore").GetComponent<Text>().text);
+
+            GameHost.Command("load Intro", TextWriter.Null);
+            Engine.Frame();
+            Assert.True(Showing("Flight Chicken"));
+            Assert.False(Showing("Fader"));
+            Assert.False(MobileUserInput.instance.gameObject.activeSelf);
+            Engine.Wait(0.15f);
+            Assert.True(Showing("Fader"));
+            Assert.True(Showing("Intro Label"));
+            Engine.Wait(0.15f);
+            Assert.False(Showing("Intro Label"));
+            Assert.True(MobileUserInput.instance.gameObject.activeSelf);
+            Assert.Empty(Engine.exceptions);
+        }
+    }
+}
