@@ -10,7 +10,7 @@ namespace Host
         /// <summary>The holder of the Facebook SDK, which the game's code never calls: an empty object.</summary>
         public static GameObject facebookHolder => Make("Facebook Holder", root => { });
 
-        public static GameObject adsManager => Make("Ads Manager", root => root.AddComponent<AdsManager>());
+        public static GameObject adsManager => Make("Ads Manager", AdsManagerParts);
 
         public static GameObject servicesManager => Make("Services Manager", root => root.AddComponent<ServicesManager>());
 
