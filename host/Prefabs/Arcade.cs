@@ -1,6 +1,6 @@
 // The arcade's prefabs: its menu, the lose scenario with the score achievements, the new-highscore
-// debrief, the score summary, the daily challenge's popup, the transitions to and from the arcade
-// scene, and the pieces of its track (the ground segment of the loop, the sky).
+// debrief, the score summary, the daily challenge's popup, and the pieces of its track (the ground
+// segment of the loop, the sky). The transitions to and from the arcade are in Title.cs.
 namespace Host
 {
     using System.Linq;
@@ -90,22 +90,6 @@ namespace Host
             popup.animatorComponent = Animated(root, "hide", "OnFadedOut");
             Label(root, "Challenge Message", "CHALLENGE COMPLETE");
             Button(root, "Close", popup.OnCloseButton);
-        });
-
-        /// <summary>The canvas that covers the screen and, at the end of its clip, loads the arcade scene.</summary>
-        public static GameObject transitionBackToArcade => Make("Transition Back To Arcade", root =>
-        {
-            root.AddComponent<Canvas>();
-            root.AddComponent<LoadSpecificScene>().sceneName = "_monoScene_random";
-            Animated(root, Engine.DefaultState, "LoadScene");
-        });
-
-        /// <summary>The canvas that uncovers the arcade scene and goes at the end of its clip.</summary>
-        public static GameObject transitionBackToArcadeOut => Make("Transition Back To Arcade Out", root =>
-        {
-            root.AddComponent<Canvas>();
-            root.AddComponent<DestroyOnRequest>();
-            Animated(root, Engine.DefaultState, "DestroyObject");
         });
 
         /// <summary>A ground segment of the arcade's loop, 40 long.</summary>

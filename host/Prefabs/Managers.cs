@@ -12,7 +12,13 @@ namespace Host
 
         public static GameObject adsManager => Make("Ads Manager", AdsManagerParts);
 
-        public static GameObject servicesManager => Make("Services Manager", root => root.AddComponent<ServicesManager>());
+        /// <summary>The game service's front, posting to the arcade's leaderboard, with the achievements
+        /// unlocked again on each connection.</summary>
+        public static GameObject servicesManager => Make("Services Manager", root =>
+        {
+            root.AddComponent<ServicesManager>().leaderboardId = "arcade";
+            root.AddComponent<AchievementsManager>().achievements = new System.Collections.Generic.List<CylaLin.Achievements.Achievement>(ScoreAchievements());
+        });
 
         public static GameObject billingManager => Make("Billing Manager", root => root.AddComponent<BillingManager>());
     }

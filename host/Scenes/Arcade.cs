@@ -23,7 +23,6 @@ namespace Host
         /// </summary>
         public static void Arcade()
         {
-            StandInsUntilMerged();
             Object.Instantiate(Prefabs.modules);
             new GameObject("Mono Initializator").AddComponent<MonoInitializator>();
             new GameObject("Eggs Storage").AddComponent<EggsStorage>();
@@ -79,7 +78,6 @@ namespace Host
             instantiator.firstLoadSet = ScriptableObject.CreateInstance<InstantiationSet>();
             instantiator.analytics = ScriptableObject.CreateInstance<InstantiationSet>();
             instantiator.onLevelStart = Prefabs.Asset<GameEvent>("onLevelStart");
-            if (instantiator.gameTitleObject == null) instantiator.gameTitleObject = Engine.Prefab("Game Title", go => go.AddComponent<RectTransform>());  // until merged, see below
         }
 
         /// <summary>
@@ -146,26 +144,6 @@ namespace Host
             ProceduralBackground background = go.AddComponent<ProceduralBackground>();
             background.settings = new ProceduralBackgroundSettings { maxSegments = 6, spacing = 4f, spacingVariation = 0.3f, verticalVariation = 1f, patterns = new[] { hill } };
             return background;
-        }
-
-        /// <summary>
-        /// Until the start and title areas' prefabs are merged, what the arcade's start spawns from
-        /// them: the managers MonoInitializator spawns (facebook, ads and billing blank, and the
-        /// least services manager J21 needs) and the title's parts, blank. Each is taken only where
-        /// Modules or the instantiator has none; the integrator drops this.
-        /// </summary>
-        static void StandInsUntilMerged()
-        {
-            Modules modules = (Modules.instance != null ? Modules.instance.gameObject : Prefabs.modules).GetComponent<Modules>();
-            if (modules.facebookHolder == null) modules.facebookHolder = Engine.Prefab("Facebook Holder");
-            if (modules.adsManager == null) modules.adsManager = Engine.Prefab("Ads Manager");
-            if (modules.billingManager == null) modules.billingManager = Engine.Prefab("Billing Manager");
-            if (modules.titleHighscoreLabel == null) modules.titleHighscoreLabel = Engine.Prefab("Title Highscore Label", go => go.AddComponent<RectTransform>());
-            if (modules.servicesManager == null) modules.servicesManager = Engine.Prefab("Services Manager", go =>
-            {
-                go.AddComponent<ServicesManager>().leaderboardId = "arcade";
-                go.AddComponent<AchievementsManager>().achievements = Prefabs.ScoreAchievements().ToList();
-            });
         }
     }
 }
