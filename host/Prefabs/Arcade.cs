@@ -33,7 +33,7 @@ namespace Host
             root.AddComponent<Canvas>();
             ArcadeNavMenu menu = root.AddComponent<ArcadeNavMenu>();
             menu.animatorComponent = Animated(root, Engine.DefaultState, "OnFadedIn", "hide", "OnFadedOut");
-            menu.characterNotification = Child(root, "Affordable Chicken");
+            menu.characterNotification = Label(root, "Affordable Chicken", "!").gameObject;
             menu.onButtonPlay = Asset<GameEvent>("onButtonPlay");
             menu.onEachButtonPlay = Asset<GameEvent>("onEachButtonPlay");
             Button(root, "Play", menu.OnPlayButton);

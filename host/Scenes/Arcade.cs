@@ -81,9 +81,9 @@ namespace Host
         }
 
         /// <summary>
-        /// A pattern 20 long: a coin, a saw, spikes (hard only), three everyday items on layer 24,
-        /// and a decorator that picks bombs, more coins or nothing; its background planes, copied
-        /// at start, come back with it.
+        /// A pattern 20 long: a coin, a saw, spikes (hard only), a pit, three everyday items on
+        /// layer 24, and a decorator that picks bombs, more coins or nothing; its background
+        /// planes, copied at start, come back with it.
         /// </summary>
         static GameObject Pattern(int n, ArcadePatternDifficulty difficulty)
         {
@@ -99,6 +99,7 @@ namespace Host
             saw.meshTransform = Prefabs.Child(saw.gameObject, "Blade").transform;
             GameObject spikes = Body(track, "Spikes" + n, 17, new Vector3(16f, 0.5f, 0f));
             spikes.SetActive(false);
+            Body(track, "Pit" + n, 16, new Vector3(18f, -10f, 0f), true).AddComponent<PitTrigger>();
             difficulty.easy.hideList.Add(saw.gameObject);
             difficulty.normal.hideList.Add(spikes);
             for (int i = 1; i <= 3; i++)
