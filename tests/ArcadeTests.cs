@@ -201,7 +201,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void EverydayItemsCountOverTheDaysRunsAndTheCompletedChallengePaysBeforeTheMenu()
+        public void TheDaysEverydayItemsAddUpOverRunsAndTheCompletedChallengePaysBeforeTheMenu()
         {
             string data = StartArcade(("coinsdata", new CoinsSerializableData { value = "7" }));
             Press("Play");
@@ -254,10 +254,13 @@ namespace Game.Tests
             Assert.True(GameObject.Find("Affordable Chicken").activeSelf);
 
             Press("Settings");
+            Assert.NotNull(Object.FindObjectOfType<SettingsMenu.SettingsMenu>());
             Press("Back");
             Press("Levels");
+            Assert.NotNull(Object.FindObjectOfType<LevelsSelectingMenu.LevelsMenu>());
             Press("Close");
             Engine.Wait(0.3f);
+            Assert.Null(Object.FindObjectOfType<SettingsMenu.SettingsMenu>());
             Assert.Null(Object.FindObjectOfType<LevelsSelectingMenu.LevelsMenu>());
 
             Press("Chicks");
