@@ -39,7 +39,7 @@ namespace Host
         static void First()
         {
             GameScenario scenario = new GameObject("GameScenario").AddComponent<GameScenario>();
-            scenario.isArcadeEnabled = ScriptableObject.CreateInstance<BoolParameter>();
+            scenario.isArcadeEnabled = Prefabs.Asset<BoolParameter>("isArcadeEnabled");
             InstantiationSet set = ScriptableObject.CreateInstance<InstantiationSet>();
             // Modules awake first: MonoInitializator spawns the managers through it.
             set.objects.Add(new CylaLin.Containers.Internal.InstantiatedObject { name = "Modules", gameObject = Prefabs.modules });
