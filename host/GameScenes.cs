@@ -31,6 +31,8 @@ namespace Host
             // Tools
             Engine.RegisterScene("Tutorial Screen", TutorialScreen);
             Engine.RegisterScene("CalmPhoneTutorial", CalmPhoneTutorial);
+            // GameMode: the main menu where Home leads.
+            Engine.RegisterScene("GameMode scene", GameModeScene);
             // Title: the intro, which no scene switch reaches (SceneLoader maps Scenes.Intro to no name).
             Engine.RegisterScene("Intro", Intro);
         }

@@ -161,7 +161,10 @@ namespace Host
         });
 
         /// <summary>The default chicken: faces, head, skin and the fragments it breaks into; it drops eggs.</summary>
-        public static GameObject defaultAvatar => Make("Chicken Avatar", root =>
+        public static GameObject defaultAvatar => Make("Chicken Avatar", AvatarBody);
+
+        /// <summary>A chicken's body in play: faces, a head, the parts it breaks into and its egg ability.</summary>
+        public static void AvatarBody(GameObject root)
         {
             RagdollCharacterAvatar avatar = root.AddComponent<RagdollCharacterAvatar>();
             avatar.defaultFace = Child(root, "Default Face").AddComponent<MeshRenderer>();
@@ -183,7 +186,7 @@ namespace Host
                 fragment.SetActive(false);
             }
             root.AddComponent<Abilities_Egg>().eggPrefab = eggPrefab;
-        });
+        }
 
         /// <summary>The egg the chicken drops, with the shell halves and the liquid it cracks into.</summary>
         public static GameObject eggPrefab => Make("Falling Egg", root =>

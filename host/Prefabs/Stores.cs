@@ -51,26 +51,9 @@ namespace Host
             return Make("Model " + _character, root => root.AddComponent<ChickenModel>().meshRenderer = Child(root, "Mesh").AddComponent<MeshRenderer>());
         }
 
-        /// <summary>The chicken's body in play: faces, a head and the parts it breaks into.</summary>
         static AbstractAvatar StoreAvatar(UniqueCharacter _character)
         {
-            return Make("Avatar " + _character, root =>
-            {
-                RagdollCharacterAvatar avatar = root.AddComponent<RagdollCharacterAvatar>();
-                avatar.defaultFace = Child(root, "Default Face").AddComponent<MeshRenderer>();
-                avatar.actionFace = Child(root, "Action Face").AddComponent<MeshRenderer>();
-                avatar.headOfAvatar = Child(root, "Head").transform;
-                avatar.headRigidBody = avatar.headOfAvatar.gameObject.AddComponent<Rigidbody>();
-                avatar.headRigidBody.isKinematic = true;
-                avatar.skinObjects = new[] { Child(root, "Skin") };
-                avatar.breakingBodyFragments = new[] { "Wing", "Leg" }.Select(_name =>
-                {
-                    GameObject part = Child(root, _name);
-                    part.AddComponent<MeshRenderer>();
-                    part.SetActive(false);
-                    return part.AddComponent<Rigidbody>();
-                }).ToArray();
-            }).GetComponent<AbstractAvatar>();
+            return Make("Avatar " + _character, AvatarBody).GetComponent<AbstractAvatar>();
         }
 
         /// <summary>A kit's buttons in the sliding store: buy for coins or play, and the price.</summary>

@@ -1,0 +1,44 @@
+// "GameMode scene", where the Home and main-menu buttons lead (Scenes.GameMode): the main menu with
+// its coins (MainMenuCoins), the endless game's button (EndlessGameButton) and a button for each
+// mode, each loading its scene by name (LoadSpecificScene).
+namespace Host
+{
+    using UnityEngine;
+
+    public static partial class GameScenes
+    {
+        public static void GameModeScene()
+        {
+            Camera camera = MainCamera();
+            Object.Instantiate(Prefabs.transitionController);
+            new GameObject("Buttons Manager").AddComponent<Button3DManager>();
+
+            GameObject menu = new GameObject("Main Menu");
+            MainMenuCoins coins = menu.AddComponent<MainMenuCoins>();
+            coins.coinsTextMesh = Prefabs.Child(menu, "Coins").AddComponent<TextMesh>();
+            coins.coinsUIMeshRenderer = coins.coinsTextMesh.gameObject.AddComponent<MeshRenderer>();
+            coins.coinIconSpriteRenderer = Prefabs.Child(menu, "Coin Icon").AddComponent<SpriteRenderer>();
+            coins.cameraAnimation = camera.gameObject.AddComponent<Animation>();
+
+            GameObject endless = Prefabs.Child(menu, "Endless Game Button");
+            EndlessGameButton endlessButton = endless.AddComponent<EndlessGameButton>();
+            endlessButton.lockedGraphics = Prefabs.Child(endless, "Locked");
+            endlessButton.defaultGraphics = Prefabs.Child(endless, "Default");
+            endlessButton.popupAnimationComponent = endless.AddComponent<Animation>();
+            CameraTwoKeyAnimator cameraAnimator = endlessButton.cameraAnimator = menu.AddComponent<CameraTwoKeyAnimator>();
+            cameraAnimator.targetCamera = camera;
+            cameraAnimator.firstKey = new CameraKey { position = camera.transform.position, size = camera.orthographicSize };
+            cameraAnimator.secondKey = new CameraKey { position = camera.transform.position + Vector3.up * 5f, size = camera.orthographicSize };
+
+            ModeButton(menu, "Adventure", "Title Adventure scene", new Vector3(0f, 1f, 0f));
+            ModeButton(endless, "Arcade", "_monoScene_random", new Vector3(0f, -1f, 0f));
+        }
+
+        static void ModeButton(GameObject parent, string name, string scene, Vector3 position)
+        {
+            LoadSpecificScene loader = parent.AddComponent<LoadSpecificScene>();
+            loader.sceneName = scene;
+            Prefabs.Button3D(parent, name, loader.LoadScene).transform.position = position;
+        }
+    }
+}
