@@ -1,15 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Keyboard control, the desktop twin of MobileUserInput: the right arrow jumps and the left arrow
-/// slows the spin, as taps on the right and left halves of the screen do.
+/// The desktop twin of MobileUserInput, switched off and on with it by the intro, the arcade menu
+/// and the navigation popup.
 /// </summary>
 public class StandaloneUserInput : MonoBehaviour
 {
     public static StandaloneUserInput instance;
-
-    public KeyCode jumpKey = KeyCode.RightArrow;
-    public KeyCode slowdownKey = KeyCode.LeftArrow;
 
     private void Awake()
     {
@@ -29,30 +26,6 @@ public class StandaloneUserInput : MonoBehaviour
             {
                 gameObject.SetActive(false);
             }
-        }
-    }
-
-    private void Update()
-    {
-        ProcessKeyboardInput();
-    }
-
-    private void ProcessKeyboardInput()
-    {
-        // Keys are ignored while a GameplayMenu exists.
-        if (GameplayMenu.instance != null)
-        {
-            return;
-        }
-
-        if (Input.GetKeyDown(jumpKey))
-        {
-            Procedures.instance.CharacterJump();
-        }
-
-        if (Input.GetKeyDown(slowdownKey))
-        {
-            Procedures.instance.CharacterSlowdownRotation();
         }
     }
 }
