@@ -143,8 +143,14 @@ namespace Game.Tests
             Engine.Wait(0.5f);
             Assert.Equal("ItemsStore", SceneManager.GetActiveScene().name);
 
-            SceneManager.LoadScene("ArcadeLevelsStore");
+            // In the arcade the pause popup's Levels leads to the arcade store.
+            GameModeMessage.Create(GameMode.Endless);
+            SceneManager.LoadScene("_monoScene_random");
             Engine.Wait(0.5f);
+            GameHost.Command("press Pause", TextWriter.Null);
+            Object.FindObjectOfType<NavigationPopup>().Levels();
+            Engine.Wait(1f);
+            Assert.Equal("ArcadeLevelsStore", SceneManager.GetActiveScene().name);
             ArcadeLevelsStoreItem card = ArcadeLevelsStorePostProcess.instance.arcadeItems[0];
             Assert.True(card.isUnlocked && card.isSelected);
             TapCard(0, true);

@@ -104,9 +104,17 @@ namespace Game.Tests
             Assert.True(Owned(UniqueCharacter.ChickenCop));
             Assert.Equal(300, SavedCoins());
 
-            // The chosen chicken goes to the next level.
+            // The chosen chicken is the avatar in the next level, through Back and the title's Play.
             Assert.Equal(UniqueCharacter.ChickenCop, AvatarMessage.instance.character);
-            Assert.Equal("Avatar ChickenCop", AvatarMessage.instance.avatarPrefab.name);
+            Press("Back Button");
+            Engine.Wait(1f);
+            Assert.Equal("Title Adventure scene", Scene());
+            Press("Collect");
+            Engine.Wait(2f);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal("plvl_straign_outta_cooptown", Scene());
+            Assert.Equal("Avatar ChickenCop(Clone)", Object.FindObjectOfType<AbstractAvatar>().name);
             Assert.Empty(Engine.exceptions);
         }
 
@@ -216,7 +224,12 @@ namespace Game.Tests
         [Fact]
         public void TheGambleMachineDrawsForCoinsAndTooFewLeadToTheCoinsStore_TheGiftGivesCoins()
         {
-            Open(Seed(150), "GambleMachine");
+            // The main menu's ribbon leads to the machine.
+            Open(Seed(150), "GameMode scene");
+            Engine.Wait(0.3f);
+            Press("Gamble");
+            Engine.Wait(0.5f);
+            Assert.Equal("GambleMachine", Scene());
             Press("Play Button");
             Assert.Equal(50, SavedCoins());
             Assert.Equal("50", GameObject.Find("Coins").GetComponent<Text>().text);

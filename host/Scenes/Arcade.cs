@@ -19,7 +19,8 @@ namespace Host
         /// "_monoScene_random": Modules and MonoInitializator first (dropped again when the game
         /// has them), the chicken with its camera and launcher, the player's experience, the
         /// procedural hills, the sky, the ground loop, three patterns with their difficulty sets,
-        /// RandomPatterns, and last the GameplayInstantiator, in Endless mode as there is no finish.
+        /// RandomPatterns, the pause button, and last the GameplayInstantiator, in Endless mode as
+        /// there is no finish.
         /// </summary>
         public static void Arcade()
         {
@@ -73,6 +74,7 @@ namespace Host
             difficulty.normal.showList.AddRange(difficulty.easy.hideList);
             difficulty.hard.showList.AddRange(difficulty.easy.hideList.Concat(difficulty.normal.hideList));
 
+            Object.Instantiate(Prefabs.pauseButtonObject);
             GameplayInstantiator instantiator = new GameObject("Gameplay Instantiator").AddComponent<GameplayInstantiator>();
             Prefabs.Fill(instantiator);
             instantiator.firstLoadSet = ScriptableObject.CreateInstance<InstantiationSet>();

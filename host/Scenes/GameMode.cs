@@ -1,6 +1,6 @@
 // "GameMode scene", where the Home and main-menu buttons lead (Scenes.GameMode): the main menu with
-// its coins (MainMenuCoins), the endless game's button (EndlessGameButton) and a button for each
-// mode, each loading its scene by name (LoadSpecificScene).
+// its coins (MainMenuCoins), the endless game's button (EndlessGameButton), a button for each
+// mode, each loading its scene by name (LoadSpecificScene), and the gamble ribbon (GambleRibbon).
 namespace Host
 {
     using UnityEngine;
@@ -11,7 +11,8 @@ namespace Host
         {
             Camera camera = MainCamera();
             Object.Instantiate(Prefabs.transitionController);
-            new GameObject("Buttons Manager").AddComponent<Button3DManager>();
+            GameObject buttons = new GameObject("Buttons Manager");
+            buttons.AddComponent<Button3DManager>();
 
             GameObject menu = new GameObject("Main Menu");
             MainMenuCoins coins = menu.AddComponent<MainMenuCoins>();
@@ -32,6 +33,15 @@ namespace Host
 
             ModeButton(menu, "Adventure", "Title Adventure scene", new Vector3(0f, 1f, 0f));
             ModeButton(endless, "Arcade", "_monoScene_random", new Vector3(0f, -1f, 0f));
+
+            // The map's ribbon with the gamble machine's button; its Awake hides the button.
+            GameObject ribbon = Prefabs.Child(menu, "Gamble Ribbon");
+            ribbon.SetActive(false);
+            GambleRibbon gamble = ribbon.AddComponent<GambleRibbon>();
+            gamble.buttonsManagerObject = buttons;
+            gamble.gambleButtonObject = Prefabs.Button3D(ribbon, "Gamble", gamble.OnGambleButton).gameObject;
+            gamble.gambleButtonObject.transform.position = new Vector3(0f, -3f, 0f);
+            ribbon.SetActive(true);
         }
 
         static void ModeButton(GameObject parent, string name, string scene, Vector3 position)

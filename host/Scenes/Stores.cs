@@ -81,6 +81,8 @@ namespace Host
 
             Postprocess postprocess = canvas.AddComponent<Postprocess>();
             StoreParts.Listen(canvas, catalogue.onCatalogueCreated, postprocess.OnCatalogueCreated, coins.UpdateCoins);
+            // Each cell is named by its chicken, so that `press ChickenPale` picks it.
+            StoreParts.Listen(canvas, catalogue.onCatalogueCreated, () => { foreach (ChickenPageItem item in canvas.GetComponentsInChildren<ChickenPageItem>()) item.name = item.GetData().uniqCharacter.ToString(); });
             StoreParts.Listen(canvas, catalogue.onPageSelectedEvent, bookmarks.OnPageSelected);
             StoreParts.Listen(canvas, factory.pageItemPrefab.GetComponent<ChickenPageItem>().onPageItemPicked, sounds.PlayButtonUI);
             StoreParts.Listen(canvas, view.onChickenPurchased, coins.UpdateCoins, sounds.PlayPurchasing, postprocess.UpdateAvailability);
