@@ -136,6 +136,11 @@ namespace Game.Tests
             Press("Close");
             Engine.Wait(1f);
 
+            // The levels menu opened from the debrief and closed again gives its buttons back.
+            Press("Levels");
+            Engine.Wait(1f);
+            Press("Close");
+            Engine.Wait(1f);
             Press("Next");
             Engine.Wait(0.5f);
             Assert.Equal("plvl_calm_your_flip", SceneManager.GetActiveScene().name);
