@@ -59,10 +59,11 @@ namespace Game.Tests
             }
         }
 
-        /// <summary>The chicken runs into the first pattern's saw; the end of the run plays out.</summary>
-        static void Die()
+        /// <summary>The chicken runs into the first pattern's saw (or falls into its pit); the end of
+        /// the run plays out.</summary>
+        static void Die(string hazard = "Saw1")
         {
-            Touch("Saw1");
+            Touch(hazard);
             Engine.Wait(5f);
         }
 
@@ -152,7 +153,7 @@ namespace Game.Tests
             StartArcade();
             Press("Play");
             Run(9);
-            Die();
+            Die("Pit1");
             Assert.Equal(0, PlayerExperienceData.Load().experience);
 
             Press("Play");

@@ -91,56 +91,30 @@ namespace Game.Tests
             Assert.Equal(level.sceneName, SceneManager.GetActiveScene().name);
             Assert.Empty(Engine.exceptions);
 
-            // The arcade learning area: the checkpoint, the slowdown tutorial and the learning chicken.
-            Engine.Start(TestData.NewFolder());
-            var entered = ScriptableObject.CreateInstance<GameEvent>();
-            // jumped and slowed stand for the character's eventOnPlayerJump and eventOnPlayerSlowdown.
-            var jumped = ScriptableObject.CreateInstance<GameEvent>();
-            var slowed = ScriptableObject.CreateInstance<GameEvent>();
-            GameObject character = null, checkpoint = null, advice = null, chicken = null;
-            Engine.RegisterScene("Arcade Learning", () =>
-            {
-                var modules = new GameObject("Modules").AddComponent<Modules>();
-                modules.facebookHolder = modules.adsManager = modules.servicesManager = modules.billingManager = Engine.Prefab("Blank");
-                new GameObject("Mono Initializator").AddComponent<MonoInitializator>();
-                new GameObject("Gameplay Data").AddComponent<GameplayData>();
-                UnityEngine.Object.Instantiate(Prefabs.audioController);
-                new GameObject("Procedures").AddComponent<Procedures>();
-                new GameObject("Handles").AddComponent<Handles>();
-                // Only the character's identity and time scale are read here.
-                character = new GameObject("Character");
-                character.AddComponent<PlayableCharacter>().enabled = false;
-                checkpoint = new GameObject("Checkpoint");
-                checkpoint.layer = 16;
-                checkpoint.AddComponent<BoxCollider>().isTrigger = true;
-                checkpoint.AddComponent<ArcadeLearningCheckpoint>().eventOnTriggered = entered;
-                var learning = new GameObject("Learning");
-                var tutorial = learning.AddComponent<ArcadeSlowdownTutorial>();
-                advice = tutorial.adviceLabel = Child(learning, "Advice");
-                advice.SetActive(false);
-                var learningChicken = learning.AddComponent<ArcadeLearningChicken>();
-                chicken = learningChicken.chickenObject = new GameObject("Learning Chicken");
-                Listen(learning, entered, tutorial.OnEnter, learningChicken.ShowChicken);
-                Listen(learning, jumped, tutorial.OnPlayerFirstJump);
-                Listen(learning, slowed, tutorial.OnPlayerSlowdown);
-            });
-            Engine.Boot();
-            Engine.Frame();
-            Assert.False(chicken.activeSelf);
-
-            Engine.Contact(character, checkpoint);
+            // The arcade's learning area: the learning chicken shows after Play; after the launch the
+            // checkpoint slows time and shows the advice, and a slowdown tap ends the slow motion.
+            GameHost.Start(TestData.NewFolder());
+            SceneManager.LoadScene("_monoScene_random");
             Engine.Wait(0.5f);
-            Assert.True(advice.activeSelf);
-            Assert.Equal(0.2f, Time.timeScale);
-            slowed.OnEvent();
-            Assert.Equal(0.2f, Time.timeScale);
-            jumped.OnEvent();
-            slowed.OnEvent();
-            Assert.Equal(1f, Time.timeScale);
-            Engine.Wait(1f);
+            Transform learning = GameObject.Find("Arcade Learning").transform;
+            GameObject chicken = learning.Find("Learning Chicken").gameObject, advice = learning.Find("Slowdown Advice").gameObject;
+            Assert.False(chicken.activeSelf);
+            Press("Play");
+            Engine.Wait(0.5f);
             Assert.True(chicken.activeSelf);
 
-            Engine.Contact(character, checkpoint);
+            GameObject character = GameObject.Find("Character");
+            Engine.Tap(800, 400);
+            Engine.Wait(0.2f);
+            Engine.Contact(character, GameObject.Find("LearningCheckpoint"));
+            Engine.Wait(0.3f);
+            Assert.True(advice.activeSelf);
+            Assert.Equal(0.2f, Time.timeScale);
+            Engine.Tap(200, 400);
+            Engine.Frame();
+            Assert.Equal(1f, Time.timeScale);
+
+            Engine.Contact(character, GameObject.Find("LearningCheckpoint"));
             Engine.Wait(0.5f);
             Assert.Equal(1f, Time.timeScale);
             Assert.Empty(Engine.exceptions);

@@ -19,7 +19,8 @@ namespace Host
         /// "_monoScene_random": Modules and MonoInitializator first (dropped again when the game
         /// has them), the chicken with its camera and launcher, the player's experience, the
         /// procedural hills, the sky, the ground loop, three patterns with their difficulty sets,
-        /// RandomPatterns, and last the GameplayInstantiator, in Endless mode as there is no finish.
+        /// RandomPatterns, the learning area, and last the GameplayInstantiator, in Endless mode as
+        /// there is no finish.
         /// </summary>
         public static void Arcade()
         {
@@ -73,6 +74,22 @@ namespace Host
             difficulty.normal.showList.AddRange(difficulty.easy.hideList);
             difficulty.hard.showList.AddRange(difficulty.easy.hideList.Concat(difficulty.normal.hideList));
 
+            // The learning area at the start: its checkpoint slows time and advises the slowdown tap,
+            // which ends the slow motion once the chicken is launched; the learning chicken, hidden
+            // under the title, shows after Play.
+            GameObject learning = new GameObject("Arcade Learning");
+            ArcadeLearningCheckpoint checkpoint = Body(learning, "LearningCheckpoint", 16, new Vector3(8f, 1f, 0f), true).AddComponent<ArcadeLearningCheckpoint>();
+            checkpoint.eventOnTriggered = Prefabs.Asset<GameEvent>("onLearningCheckpoint");
+            ArcadeSlowdownTutorial tutorial = learning.AddComponent<ArcadeSlowdownTutorial>();
+            tutorial.adviceLabel = Prefabs.Label(learning, "Slowdown Advice", "TAP LEFT TO SLOW DOWN").gameObject;
+            tutorial.adviceLabel.SetActive(false);
+            ArcadeLearningChicken learningChicken = learning.AddComponent<ArcadeLearningChicken>();
+            learningChicken.chickenObject = Prefabs.Child(learning, "Learning Chicken");
+            Prefabs.OnAd(learning, "onLearningCheckpoint", tutorial.OnEnter);
+            Prefabs.OnAd(learning, "onPlayerFirstJump", tutorial.OnPlayerFirstJump);
+            Prefabs.OnAd(learning, "eventOnPlayerSlowdown", tutorial.OnPlayerSlowdown);
+            Prefabs.OnAd(learning, "onButtonPlay", learningChicken.ShowChicken);
+
             GameplayInstantiator instantiator = new GameObject("Gameplay Instantiator").AddComponent<GameplayInstantiator>();
             Prefabs.Fill(instantiator);
             instantiator.firstLoadSet = ScriptableObject.CreateInstance<InstantiationSet>();
@@ -81,7 +98,8 @@ namespace Host
         }
 
         /// <summary>
-        /// A pattern 20 long: a coin, a saw, spikes (hard only), a pit, three everyday items on
+        /// A pattern 20 long: a coin, a saw, spikes (hard only), a pit (a deadly trigger on layer 0,
+        /// as the arcade's lose path starts from the character's death), three everyday items on
         /// layer 24, and a decorator that picks bombs, more coins or nothing; its background
         /// planes, copied at start, come back with it.
         /// </summary>
@@ -99,7 +117,7 @@ namespace Host
             saw.meshTransform = Prefabs.Child(saw.gameObject, "Blade").transform;
             GameObject spikes = Body(track, "Spikes" + n, 17, new Vector3(16f, 0.5f, 0f));
             spikes.SetActive(false);
-            Body(track, "Pit" + n, 16, new Vector3(18f, -10f, 0f), true).AddComponent<PitTrigger>();
+            Body(track, "Pit" + n, 0, new Vector3(18f, -10f, 0f), true);
             difficulty.easy.hideList.Add(saw.gameObject);
             difficulty.normal.hideList.Add(spikes);
             for (int i = 1; i <= 3; i++)
