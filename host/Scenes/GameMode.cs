@@ -32,7 +32,7 @@ namespace Host
             cameraAnimator.secondKey = new CameraKey { position = camera.transform.position + Vector3.up * 5f, size = camera.orthographicSize };
 
             ModeButton(menu, "Adventure", "Title Adventure scene", new Vector3(0f, 1f, 0f));
-            ModeButton(endless, "Arcade", "_monoScene_random", new Vector3(0f, -1f, 0f));
+            ModeButton(endless, "Arcade", "ArcadeLevelsStore", new Vector3(0f, -1f, 0f));
 
             // The map's ribbon with the gamble machine's button; its Awake hides the button.
             GameObject ribbon = Prefabs.Child(menu, "Gamble Ribbon");
