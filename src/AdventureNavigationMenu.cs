@@ -215,14 +215,14 @@ public class AdventureNavigationMenu : MonoBehaviour
 		List<Characters.CharacterRarity> unpurchasedRarities = new List<Characters.CharacterRarity> ();
 
 		for (int i = 0; i < characters.Length; i++) {
-			if (!characters[i].IsPurchased ()) {
+			// Social characters are unlocked by following, not bought with coins.
+			if (!characters[i].IsPurchased () && !characters[i].isSocial) {
 				unpurchasedRarities.Add (characters [i].characterRarity);
 			}
 		}
 
-		// With every character bought the bound stays 10000, so the badge then needs at least
-		// 10000 coins.
-		int minimalPrice = 10000;
+		// Starts above any balance, so with every character bought the badge stays hidden.
+		int minimalPrice = int.MaxValue;
 		foreach (Characters.CharacterRarity rarity in unpurchasedRarities) {
 			int price = Characters.Prices.Get (rarity);
 			if (price < minimalPrice) {

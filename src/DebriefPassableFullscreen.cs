@@ -160,15 +160,8 @@ public class DebriefPassableFullscreen : MonoBehaviour
 		if( Modules.instance != null )
 		{
 			LevelsSelectingMenu.LevelsMenu _newMenu = Modules.instance.InstantiateLevelsSelectingMenu();
-			// Only in this case is a close callback set. Otherwise controls stay disabled after
-			// the menu closes.
-			if(MonoInitializator.instance == null)
-			{
-				// this object was started in tiny sandbox
-				// it means this object is at the main scene
-				// when Levels Menu closed, need to enable buttons
-				_newMenu.OnCloseDelegate = OnLevelsClosed;
-			}
+			// when Levels Menu closed, need to enable buttons
+			_newMenu.OnCloseDelegate = OnLevelsClosed;
 			isControlEnabled = false;
 		}
 	}

@@ -94,8 +94,15 @@ public class Modules : MonoBehaviour
         Instantiate(transitionBackToArcade);
     }
 
+    /// <summary>
+    /// The adventure title is entered as a title (NextAsNew), so it shows its menu again.
+    /// </summary>
     public void InstantiateTransitionBackToAdventure()
     {
+        if (MonoInitializator.instance != null)
+        {
+            MonoInitializator.instance.statement = MonoEnumState.NextAsNew;
+        }
         Instantiate(transitionBackToAdventure);
     }
 

@@ -30,6 +30,18 @@ namespace Game.Tests
             Engine.Wait(0.5f);
             Assert.Equal(2, PlayerStatistics.GetData().GetAmountOfLaunches());
             Assert.Empty(Engine.exceptions);
+
+            // The arcade build starts in the arcade scene, with the managers and its menu.
+            Engine.Start(data);
+            GameScenes.Register();
+            Prefabs.Asset<BoolParameter>("isArcadeEnabled").value = true;
+            Engine.Boot();
+            Engine.Wait(1f);
+            Assert.Equal(3, PlayerStatistics.GetData().GetAmountOfLaunches());
+            Assert.Equal("_monoScene_random", SceneManager.GetActiveScene().name);
+            Assert.NotNull(ServicesManager.instance);
+            Assert.NotNull(ArcadeNavMenu.instance);
+            Assert.Empty(Engine.exceptions);
         }
     }
 }

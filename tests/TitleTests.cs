@@ -77,6 +77,37 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheLevelsMenuOfTheDebriefAndTheGameplayMenuClosesBackToAWorkingMenu()
+        {
+            Launch(TestData.NewFolder());
+            Press("Collect");
+            Engine.Wait(1f);
+            Press("Play");
+            Engine.Wait(1f);
+            Engine.Tap(600f, 400f);
+            Engine.Frame();
+            Engine.Contact(GameObject.Find("Character"), GameObject.Find("Finish"), "Enter");
+            Engine.Wait(4f);
+            Press("Levels");
+            Engine.Wait(1f);
+            Press("Close");
+            Engine.Wait(1f);
+            Press("Replay");
+            Engine.Wait(2f);
+            Assert.Equal("plvl_straign_outta_cooptown", Scene);
+
+            Press("Menu");
+            Engine.Wait(1f);
+            Press("Return");
+            Engine.Wait(1f);
+            Press("Close");
+            Engine.Wait(3f);
+            Assert.Equal("Title Adventure scene", Scene);
+            Assert.True(Showing("Play"));
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
         public void TheServicesAreSpawnedOnlyOnceOverTwoTitleLoads()
         {
             Launch(TestData.NewFolder());
@@ -107,6 +138,7 @@ namespace Game.Tests
             Press("Collect");
             Engine.Wait(1f);
             Assert.Equal("10", SavedCoins);
+            Assert.Equal("10", CoinsUIGameplay.instance.coinsText.text);
             Assert.Equal(DateTime.Today, EverydayReward.SerializableData.Load().LastTimePoint.Date);
 
             Launch(data);

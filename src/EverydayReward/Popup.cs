@@ -36,6 +36,10 @@ namespace EverydayReward
 
             isCollected = true;
             rewards[day].RewardCoins();
+            if (CoinsUIGameplay.instance != null)
+            {
+                CoinsUIGameplay.instance.UpdateUI();
+            }
 
             if (OnRewarded != null)
             {
