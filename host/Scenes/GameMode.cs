@@ -31,7 +31,8 @@ namespace Host
             cameraAnimator.firstKey = new CameraKey { position = camera.transform.position, size = camera.orthographicSize };
             cameraAnimator.secondKey = new CameraKey { position = camera.transform.position + Vector3.up * 5f, size = camera.orthographicSize };
 
-            ModeButton(menu, "Adventure", "Title Adventure scene", new Vector3(0f, 1f, 0f));
+            // Back to the adventure title as the game's other ways back go, through Modules.
+            Prefabs.Button3D(menu, "Adventure", () => Modules.instance.InstantiateTransitionBackToAdventure()).transform.position = new Vector3(0f, 1f, 0f);
             ModeButton(endless, "Arcade", "ArcadeLevelsStore", new Vector3(0f, -1f, 0f));
 
             // The map's ribbon with the gamble machine's button; its Awake hides the button.
