@@ -34,7 +34,6 @@ namespace UnityEngine
         {
             Vector3 pos = position, scale = lossyScale;
             Quaternion rot = rotation;
-            bool wasAsset = !gameObject.InWorld;
             if (_parent != null) _parent.children.Remove(this);
             _parent = parent;
             if (parent != null) parent.children.Add(this);
@@ -45,7 +44,7 @@ namespace UnityEngine
                 Vector3 ps = parent == null ? Vector3.one : parent.lossyScale;
                 localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
             }
-            if (wasAsset != !gameObject.InWorld || parent != null) World.RefreshHierarchy(gameObject);
+            World.RefreshHierarchy(gameObject);
         }
 
         static float Div(float a, float b) { return b == 0 ? a : a / b; }
