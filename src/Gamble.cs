@@ -39,6 +39,7 @@ public class RecordingRigidbody
 
     public void PopFrame()
     {
+        if (data.Count == 0) return;
         var d = data.Pop();
         body.position = d.position;
         body.rotation = d.rotation;
