@@ -136,6 +136,32 @@ namespace Game.Tests
             Assert.Equal(1, After(2, 40));
         }
 
+        [Fact]
+        public void TheGamesScenesTakeTheRegionsLogoAndFontTheScreensWidthAndTheQualityLeavingASlowLevel()
+        {
+            IronSource.Reset();
+            GameAnalyticsSDK.GameAnalytics.ResetCommandCenter();
+            Engine.Start(TestData.NewFolder());
+            Engine.SetLanguage(SystemLanguage.Russian);
+            Engine.SetScreen(1080, 2160);
+            GameScenes.Register();
+            Engine.Boot();
+            Engine.Wait(1f);
+            Assert.NotNull(GameObject.Find("Logo Russian"));
+            Assert.Null(GameObject.Find("Logo English"));
+            Do("press Collect", "wait 1", "press Levels", "wait 1");
+            Assert.Equal("Cyrillic", GameObject.Find("Title").GetComponent<Text>().font.name);
+
+            Do("press Close", "wait 1", "press Play", "wait 1");
+            Assert.Equal(5.625f, Camera.main.orthographicSize, 3);
+            Assert.Equal("Coin High", GameObject.Find("Coin1").transform.Find("Coin Mesh").GetComponent<MeshRenderer>().sharedMaterial.name);
+            Engine.SetFrameTime(1f / 30f);
+            Do("tap 200 400", "wait 2", "contact Character Saw", "wait 2", "press Characters", "wait 1");
+            Assert.Equal("ItemsStore", SceneManager.GetActiveScene().name);
+            Assert.Equal(4, QualitySettings.GetQualityLevel());
+            Assert.Empty(Engine.exceptions);
+        }
+
         [Theory]
         [InlineData(SystemLanguage.Russian, "Logo Russian", "Cyrillic", "УРОВЕНЬ 0")]
         [InlineData(SystemLanguage.ChineseSimplified, "Logo EasyChinese", "Chinese", "等级 0")]

@@ -163,7 +163,8 @@ namespace Host
         /// <summary>The default chicken: faces, head, skin and the fragments it breaks into; it drops eggs.</summary>
         public static GameObject defaultAvatar => Make("Chicken Avatar", AvatarBody);
 
-        /// <summary>A chicken's body in play: faces, a head, the parts it breaks into and its egg ability.</summary>
+        /// <summary>A chicken's body in play: faces, a head, the parts it breaks into and its egg ability;
+        /// its shadows by the quality level.</summary>
         public static void AvatarBody(GameObject root)
         {
             RagdollCharacterAvatar avatar = root.AddComponent<RagdollCharacterAvatar>();
@@ -176,6 +177,9 @@ namespace Host
             GameObject skin = Child(root, "Skin");
             skin.AddComponent<MeshRenderer>();
             avatar.skinObjects = new[] { skin };
+            AvatarOptimizer optimizer = root.AddComponent<AvatarOptimizer>();
+            optimizer.avatarElements = new[] { avatar.defaultFace, avatar.actionFace, skin.GetComponent<MeshRenderer>() };
+            optimizer.shadowBox = Child(root, "Shadow Box");
             avatar.breakingBodyFragments = new Rigidbody[3];
             for (int i = 0; i < 3; i++)
             {
@@ -192,6 +196,7 @@ namespace Host
         public static GameObject eggPrefab => Make("Falling Egg", root =>
         {
             FallingEgg egg = root.AddComponent<FallingEgg>();
+            root.AddComponent<EggOptimizer>();
             egg.rb = root.AddComponent<Rigidbody>();
             root.AddComponent<BoxCollider>();
             egg.eggRenderer = root.AddComponent<MeshRenderer>();

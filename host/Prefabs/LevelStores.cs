@@ -34,7 +34,13 @@ namespace Host
             menu.pageItemPrefab = Engine.Prefab("Page", page =>
             {
                 page.AddComponent<RectTransform>();
-                page.AddComponent<PageRepresentation>().label = Label(page, "Title");
+                TextFontException fonts = page.AddComponent<TextFontException>();
+                page.AddComponent<PageRepresentation>().label = fonts.textComponent = Label(page, "Title");
+                fonts.exceptions = new[]
+                {
+                    new FontException { language = RegionLanguage.Russian, font = new Font { name = "Cyrillic" } },
+                    new FontException { language = RegionLanguage.EasyChinese, font = new Font { name = "Chinese" } }
+                };
             });
             menu.pageIconPrefab = Engine.Prefab("Page Icon", icon => PageIcon(icon));
             menu.pageIconLockedPrefab = Engine.Prefab("Page Icon Locked", icon => PageIcon(icon).defaultIconObject.name = "Lock");

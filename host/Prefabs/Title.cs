@@ -4,6 +4,7 @@
 // transitions that cover the screen and load a mode's scene or uncover it.
 namespace Host
 {
+    using System.Linq;
     using EverydayReward;
     using UnityEngine;
     using UnityEngine.UI;
@@ -12,10 +13,12 @@ namespace Host
     {
         public static GameObject monoInitializator => Make("MonoInitializator", root => root.AddComponent<MonoInitializator>());
 
-        /// <summary>The game's title at the top of the HUD; "hide" ends by taking it down.</summary>
+        /// <summary>The game's title at the top of the HUD, its logo the region's; "hide" ends by taking it down.</summary>
         public static GameObject gameTitleObject => Make("Game Title", root =>
         {
             root.AddComponent<RectTransform>();
+            root.AddComponent<RegionBasedGameObject>().objects = ((CylaLin.RegionLanguage[])System.Enum.GetValues(typeof(CylaLin.RegionLanguage)))
+                .Select(language => new RegionGameObject { name = language.ToString(), language = language, gameObject = Child(root, "Logo " + language) }).ToArray();
             GameTitle title = root.AddComponent<GameTitle>();
             title.parent = root;
             title.animatorComponent = Animated(root, "hide", "OnHide");

@@ -12,7 +12,7 @@ namespace Host
         /// An adventure level: the game-wide objects a level relies on (dropped again by their
         /// singletons when the game already has them), the camera, the chicken and its launcher, the
         /// track (ground, coins, a trampoline, a saw, a spiked wall, a bomb, a pit and the finish),
-        /// and last the GameplayInstantiator that builds the round around them.
+        /// the light, and last the GameplayInstantiator that builds the round around them.
         /// </summary>
         public static void Level(string levelName)
         {
@@ -27,7 +27,9 @@ namespace Host
             launcher.onPlayerFirstJump = Prefabs.Asset<GameEvent>("onPlayerFirstJump");
 
             GameObject track = new GameObject(levelName);
-            Body(track, "Ground", 0, new Vector3(40f, -0.5f, 0f)).GetComponent<BoxCollider>().size = new Vector3(120f, 1f, 1f);
+            GameObject ground = Body(track, "Ground", 0, new Vector3(40f, -0.5f, 0f));
+            ground.GetComponent<BoxCollider>().size = new Vector3(120f, 1f, 1f);
+            track.AddComponent<LevelMeshOptimizer>().meshRenders = new[] { ground.AddComponent<MeshRenderer>() };
             for (int i = 1; i <= 3; i++) Coin(track, "Coin" + i, new Vector3(6f * i, 2f, 0f));
             Trampoline trampoline = Body(track, "Trampoline", 18, new Vector3(22f, 0.2f, 0f)).AddComponent<Trampoline>();
             trampoline.animation = trampoline.gameObject.AddComponent<Animation>();
@@ -41,6 +43,7 @@ namespace Host
             Body(track, "Pit", 16, new Vector3(40f, -10f, 0f), true).AddComponent<PitTrigger>();
             Finish(track, new Vector3(50f, 1f, 0f));
             new GameObject("Passable Parameters").AddComponent<PassableParametersObject>().amountOfCoins = 3;
+            Sun();
 
             Object.Instantiate(Prefabs.pauseButtonObject);
             GameplayInstantiator instantiator = new GameObject("Gameplay Instantiator").AddComponent<GameplayInstantiator>();
@@ -121,7 +124,8 @@ namespace Host
         }
 
         /// <summary>"CameraTransform" following the target, as the character's death looks for it,
-        /// with the main camera and its shakes.</summary>
+        /// with the main camera, which keeps the track's width on any screen (size 5 on the default
+        /// one), and its shakes.</summary>
         public static void CameraRig(Transform target)
         {
             GameObject rig = new GameObject("CameraTransform");
@@ -129,7 +133,18 @@ namespace Host
             rig.GetComponent<FollowToObject>().speed = 5f;
             Camera camera = MainCamera();
             camera.transform.SetParent(rig.transform);
+            AspectRatioCameraSize size = camera.gameObject.AddComponent<AspectRatioCameraSize>();
+            size.cam = camera;
+            size.autoStart = true;
+            size.desiredSize = 2.8125f;
             camera.gameObject.AddComponent<CameraControl>().shakingAnimation = camera.gameObject.AddComponent<Animation>();
+        }
+
+        /// <summary>The scene's directional light.</summary>
+        static void Sun()
+        {
+            GameObject sun = new GameObject("Directional Light");
+            sun.AddComponent<LightOptimizer>().lightComponent = sun.AddComponent<Light>();
         }
 
         /// <summary>A box on the track; solid unless trigger.</summary>
@@ -142,13 +157,18 @@ namespace Host
             return go;
         }
 
-        /// <summary>A coin on layer 14: its trigger collider on the coin, its mesh on a child that goes when taken.</summary>
+        /// <summary>A coin on layer 14: its trigger collider on the coin, its mesh on a child that goes when taken,
+        /// its material by the quality level.</summary>
         static void Coin(GameObject track, string name, Vector3 position)
         {
             GameObject go = Body(track, name, 14, position, true);
             CollectableCoin coin = go.AddComponent<CollectableCoin>();
             coin.coinCollider = go.GetComponent<BoxCollider>();
             coin.objToDestroy = Prefabs.Child(go, "Coin Mesh");
+            CoinOptimizer optimizer = go.AddComponent<CoinOptimizer>();
+            optimizer.coin = coin.objToDestroy.AddComponent<MeshRenderer>();
+            optimizer.materialHigh = new Material { name = "Coin High" };
+            optimizer.materialLow = new Material { name = "Coin Low" };
             coin.animationComponent = go.AddComponent<Animation>();
         }
 
