@@ -146,21 +146,33 @@ namespace Game.Tests
             Assert.Empty(Engine.exceptions);
         }
 
+        /// <summary>Counts the interstitial-closed events that EventGenerator's W fakes.</summary>
+        class InterstitialClosedListener : GameplayEvents.IEventListener
+        {
+            public int heard;
+
+            public void OnEvent(GameplayEvents.EVENT_TYPE _eventType, Component _sender, UnityEngine.Object _param)
+            {
+                heard++;
+            }
+        }
+
         [Fact]
         public void J26_EachHarnessKeyDoesWhatItsScriptSays()
         {
             TextWriter console = Console.Out;
             var log = new StringWriter();
             Console.SetOut(log);
-            // R reloads the scene of BasicSceneController, DebugRestarter and ResetScene.
+            // R reloads the scene of BasicSceneController, DebugRestarter, ResetScene and EventGenerator.
             Engine.Start(TestData.NewFolder());
-            string[] reloaders = { "Basic", "Restarter", "Reset" };
-            int[] builds = new int[3];
+            string[] reloaders = { "Basic", "Restarter", "Reset", "Generator" };
+            int[] builds = new int[4];
             Engine.RegisterScene("Basic", () => { builds[0]++; new GameObject("R").AddComponent<BasicSceneController>(); });
             Engine.RegisterScene("Restarter", () => { builds[1]++; new GameObject("R").AddComponent<DebugRestarter>(); });
             Engine.RegisterScene("Reset", () => { builds[2]++; new GameObject("R").AddComponent<ResetScene>(); });
+            Engine.RegisterScene("Generator", () => { builds[3]++; new GameObject("R").AddComponent<EventGenerator>(); });
             Engine.Boot();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < 4; i++)
             {
                 SceneManager.LoadScene(reloaders[i]);
                 Engine.Frame();
@@ -222,6 +234,8 @@ namespace Game.Tests
                     Engine.Prefab("Logo Transition", go => go.AddComponent<CanvasLogoTransition>().animatorComponent = go.AddComponent<Animator>());
 
                 var keys = new GameObject("Keys");
+                new GameObject("Event Manager").AddComponent<GameplayEvents.EventManager>();
+                keys.AddComponent<EventGenerator>();
                 bindMarker = Marker("Keybind Marker", out UnityEvent hideBindMarker);
                 keys.AddComponent<HelperKeybinds>().keybinds = new[] { new Keybind { name = "hide", key = KeyCode.H, action = hideBindMarker } };
                 eventMarker = Marker("Key Event Marker", out UnityEvent hideEventMarker);
@@ -280,6 +294,8 @@ namespace Game.Tests
             });
             Engine.Boot();
             Engine.Frame();
+            var closed = new InterstitialClosedListener();
+            GameplayEvents.EventManager.Instance.AddListener(GameplayEvents.EVENT_TYPE.OnInterstitialClosed, closed);
             string nl = Environment.NewLine;
             Assert.Equal("1080 x 1920", resolution.text);
             Assert.Equal("00:05:00", rewardTime.text);
@@ -337,6 +353,7 @@ namespace Game.Tests
             Press(KeyCode.W);
             Press(KeyCode.S);
             Assert.Equal(2, Engine.ActiveObjects().Count(go => go.GetComponent<CanvasLogoTransition>() != null));
+            Assert.Equal(1, closed.heard);
             Press(KeyCode.H);
             Press(KeyCode.E);
             Assert.False(bindMarker.activeSelf || eventMarker.activeSelf);
