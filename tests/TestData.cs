@@ -1,9 +1,18 @@
 using System.IO;
+using System.Runtime.CompilerServices;
 
 namespace Game.Tests
 {
     static class TestData
     {
+        /// <summary>No test reaches the address written in SDKManager: tests without a config server
+        /// of their own point it at a closed port of this machine.</summary>
+        [ModuleInitializer]
+        internal static void PointAdConfigAtThisMachine()
+        {
+            SDKManager.configUrl = "http://127.0.0.1:9/Nativegame/Get";
+        }
+
         /// <summary>A new empty data folder for one world.</summary>
         public static string NewFolder()
         {
