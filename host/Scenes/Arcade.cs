@@ -164,14 +164,7 @@ namespace Host
             go.transform.position = new Vector3(0f, 0f, depth);
             PointsSequence hill = ScriptableObject.CreateInstance<PointsSequence>();
             hill.points = new List<Vector3> { Vector3.zero, new Vector3(0.5f, 0.15f, 0f), new Vector3(1f, 0f, 0f) };
-            MaterialAndShadowsOptimizer optimizer = go.AddComponent<MaterialAndShadowsOptimizer>();
-            optimizer.meshRenderer = new[] { go.AddComponent<MeshRenderer>() };
-            optimizer.fastest = Preset("Fastest", false);
-            optimizer.fast = Preset("Fast", false);
-            optimizer.simple = Preset("Simple", false);
-            optimizer.good = Preset("Good", false);
-            optimizer.beautiful = Preset("Beautiful", false);
-            optimizer.fantastic = Preset("Fantastic", false);
+            QualityMaterials(go, false);
             ProceduralBackground background = go.AddComponent<ProceduralBackground>();
             background.settings = new ProceduralBackgroundSettings { maxSegments = 6, spacing = 4f, spacingVariation = 0.3f, verticalVariation = 1f, patterns = new[] { hill } };
             return background;

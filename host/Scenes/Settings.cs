@@ -66,15 +66,7 @@ namespace Host
             new GameObject("Egg").AddComponent<EggOptimizer>();
             GameObject ground = new GameObject("Ground");
             ground.AddComponent<LevelMeshOptimizer>().meshRenders = new[] { ground.AddComponent<MeshRenderer>() };
-            GameObject hills = new GameObject("Hills");
-            var hillsOptimizer = hills.AddComponent<MaterialAndShadowsOptimizer>();
-            hillsOptimizer.meshRenderer = new[] { hills.AddComponent<MeshRenderer>() };
-            hillsOptimizer.fastest = Preset("Fastest", false);
-            hillsOptimizer.fast = Preset("Fast", false);
-            hillsOptimizer.simple = Preset("Simple", false);
-            hillsOptimizer.good = Preset("Good", true);
-            hillsOptimizer.beautiful = Preset("Beautiful", true);
-            hillsOptimizer.fantastic = Preset("Fantastic", true);
+            QualityMaterials(new GameObject("Hills"), true);
             GameObject sun = new GameObject("Directional Light");
             sun.AddComponent<LightOptimizer>().lightComponent = sun.AddComponent<Light>();
 
@@ -88,6 +80,20 @@ namespace Host
         static RegionGameObject RegionObject(GameObject parent, RegionLanguage language)
         {
             return new RegionGameObject { name = language.ToString(), language = language, gameObject = Prefabs.Child(parent, "Logo " + language) };
+        }
+
+        /// <summary>A mesh whose material (named "Hills LEVEL") follows the quality level; with
+        /// shadowsFromGood its shadows are on from "Good" up.</summary>
+        static void QualityMaterials(GameObject go, bool shadowsFromGood)
+        {
+            var optimizer = go.AddComponent<MaterialAndShadowsOptimizer>();
+            optimizer.meshRenderer = new[] { go.AddComponent<MeshRenderer>() };
+            optimizer.fastest = Preset("Fastest", false);
+            optimizer.fast = Preset("Fast", false);
+            optimizer.simple = Preset("Simple", false);
+            optimizer.good = Preset("Good", shadowsFromGood);
+            optimizer.beautiful = Preset("Beautiful", shadowsFromGood);
+            optimizer.fantastic = Preset("Fantastic", shadowsFromGood);
         }
 
         static RendererQualityLevel Preset(string name, bool shadows)
