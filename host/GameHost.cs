@@ -1,5 +1,6 @@
 // The host: plays Unity's part. It registers the scenes, loads the first one, runs frames and
-// carries out the commands it reads (tap, key, press, contact, wait, screen, quit).
+// carries out the commands it reads (tap, key, hold, release, drag, press, contact, wait, screen,
+// quit).
 namespace Host
 {
     using System;
@@ -43,7 +44,23 @@ namespace Host
                     Engine.Frame();
                     break;
                 case "key":
-                    Engine.Key((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                    Engine.Key(Key(arg));
+                    Engine.Frame();
+                    break;
+                case "hold":
+                    // Down on this frame, held on the frames after, until release.
+                    Engine.Key(Key(arg));
+                    Engine.Frame();
+                    Engine.Hold(Key(arg), true);
+                    break;
+                case "release":
+                    Engine.Hold(Key(arg), false);
+                    Engine.Frame();
+                    break;
+                case "drag":
+                    // The touch held at X Y for a frame; drags on the frames after move it, else it lifts.
+                    string[] to = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    Engine.Drag(Number(to[0]), Number(to[1]));
                     Engine.Frame();
                     break;
                 case "press":
@@ -81,6 +98,11 @@ namespace Host
                     break;
             }
             return true;
+        }
+
+        static KeyCode Key(string name)
+        {
+            return (KeyCode)Enum.Parse(typeof(KeyCode), name, true);
         }
 
         static float Number(string s)

@@ -31,6 +31,14 @@ namespace Host
             // Tools
             Engine.RegisterScene("Tutorial Screen", TutorialScreen);
             Engine.RegisterScene("CalmPhoneTutorial", CalmPhoneTutorial);
+            // Debug harnesses: R reloads the first four; editor tools.
+            Engine.RegisterScene("Basic", () => new GameObject("Reloader").AddComponent<BasicSceneController>());
+            Engine.RegisterScene("Restarter", () => new GameObject("Reloader").AddComponent<DebugRestarter>());
+            Engine.RegisterScene("Reset", () => new GameObject("Reloader").AddComponent<ResetScene>());
+            Engine.RegisterScene("Generator", () => new GameObject("Reloader").AddComponent<EventGenerator>());
+            Engine.RegisterScene("Harness", Harness);
+            Engine.RegisterScene("Level Editor", LevelEditor);
+            Engine.RegisterScene("ProBuilder", ProBuilder);
             // GameMode: the main menu where Home leads.
             Engine.RegisterScene("GameMode scene", GameModeScene);
             // Title: the intro, which no scene switch reaches (SceneLoader maps Scenes.Intro to no name).

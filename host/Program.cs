@@ -1,6 +1,7 @@
 // Starts the game on the Unity stand-in: dotnet run --project host [data-folder], then commands
-// on standard input (tap X Y, key NAME, press OBJECTNAME, type TEXT (into the showing input field),
-// contact A B [Enter|Stay|Exit], wait SECONDS, screen, load SCENE, quit).
+// on standard input (tap X Y, key NAME, hold NAME, release NAME, drag X Y, press OBJECTNAME, type
+// TEXT (into the showing input field), contact A B [Enter|Stay|Exit], wait SECONDS, screen, load
+// SCENE, quit).
 namespace Host
 {
     using System;

@@ -88,6 +88,18 @@ namespace UnityEngine
             Input.PressKey(key);
         }
 
+        /// <summary>Keeps a key pressed with Key held on the frames after; with held false, lets it go:
+        /// it is up on the next frame.</summary>
+        public static void Hold(KeyCode key, bool held)
+        {
+            if (held)
+            {
+                Input.held.Add(key);
+                Input.up.Remove(key);
+            }
+            else if (Input.held.Remove(key)) Input.up.Add(key);
+        }
+
         /// <summary>Touches the screen at (x, y) pixels, from the bottom left, for the next frame.</summary>
         public static void Tap(float x, float y)
         {
