@@ -91,6 +91,8 @@ namespace Game.Tests
             Engine.Wait(0.05f);
             Assert.Equal(1, Jumps);
             Assert.True(Body.velocity.y > rising + 5f);
+            // The jump's action turns the avatar's head by its torque.
+            Assert.True(GameObject.Find("Head").GetComponent<Rigidbody>().angularVelocity.z < 0f);
 
             Press("Menu");
             Assert.Equal(0f, Time.timeScale);

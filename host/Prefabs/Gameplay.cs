@@ -172,8 +172,10 @@ namespace Host
             avatar.actionFace = Child(root, "Action Face").AddComponent<MeshRenderer>();
             GameObject head = Child(root, "Head");
             avatar.headOfAvatar = head.transform;
+            // A free body that the avatar's torque turns; no joint holds it to the body here, so it
+            // has no gravity of its own and goes where the body goes.
             avatar.headRigidBody = head.AddComponent<Rigidbody>();
-            avatar.headRigidBody.isKinematic = true;
+            avatar.headRigidBody.useGravity = false;
             GameObject skin = Child(root, "Skin");
             skin.AddComponent<MeshRenderer>();
             avatar.skinObjects = new[] { skin };
