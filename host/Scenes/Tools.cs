@@ -47,8 +47,8 @@ namespace Host
             // The canvas's default state: the question clip starts with the scene.
             master.canvasAnimator.SetTrigger("question");
         }
-    
-        /// <summary>"Harness": the test scripts and their keys (1, 2, 3, Space, A, D, W, S, E, H, P),
+
+        /// <summary>"Harness": the test scripts and their keys (1, 2, 3, Space, A, D, W, S, E, H, P, R),
         /// the ribbon and debriefs they drive, the ads, cross-promo, gambling and reward testers, the
         /// recorded falling body, the spring launcher (held touch, A) and the walker (A/D).</summary>
         static void Harness()
