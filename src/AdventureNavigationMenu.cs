@@ -55,9 +55,11 @@ public class AdventureNavigationMenu : MonoBehaviour
 		} else {
 			StopMusic ();
 
-			// Any earlier summary (the start's endless one, the last level played) is replaced.
-			DestroyLevelSummaries ();
-			GenerateSummaries ();
+			// An existing summary (a store card's, the last level played) is kept; a new one is made
+			// only when none exists or the start's endless one is left.
+			if (LevelSummaryMessage.instance == null || LevelSummaryMessage.instance.summary == MonoInitializator.startSummary) {
+				GenerateSummaries ();
+			}
 			// The level is entered as a round, not as a title (as a levels menu item does).
 			if (MonoInitializator.instance != null) {
 				MonoInitializator.instance.statement = MonoEnumState.Next;
@@ -109,17 +111,18 @@ public class AdventureNavigationMenu : MonoBehaviour
 
 	/// <summary>
 	/// Returns the first passable level not yet passed (no save file, or one written on unlock
-	/// with no stars), or null when every level is passed.
+	/// with no stars), or the last level when every level is passed.
 	/// </summary>
 	private LevelSummary GetCorrectLevel ()
 	{
-		foreach (var l in LevelsSequence.GetPassableLevelsSequence()) {
+		LevelSummary[] _levels = LevelsSequence.GetPassableLevelsSequence ();
+		foreach (var l in _levels) {
 			AdventureLevelSerializableData _data = AdventureLevelSerializableData.Load (l.filename);
 			if (_data == null || _data.starsAchieved == 0) {
 				return l;
 			}
 		}
-		return null;
+		return _levels [_levels.Length - 1];
 	}
 
 	// -------------------------------------------

@@ -4,6 +4,8 @@ using CylaLin;
 public class MonoInitializator : MonoBehaviour {
 
     public static MonoInitializator instance;
+    /// <summary>The start's endless summary, which the adventure's Play replaces.</summary>
+    public static LevelSummary startSummary;
 
     public bool firstLoad = true;
     public MonoEnumState statement;
@@ -55,6 +57,6 @@ public class MonoInitializator : MonoBehaviour {
         // be empty.
         LevelSummary level = LevelsSequence.GetEndlessLevelsSequence()[0];
         GameModeMessage.Create(GameMode.Endless);
-        LevelSummaryMessage.GenerateLevelSummaryMessage(level);        
+        LevelSummaryMessage.GenerateLevelSummaryMessage(startSummary = level);        
     }
 }

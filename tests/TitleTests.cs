@@ -74,6 +74,61 @@ namespace Game.Tests
             Press("Play");
             Engine.Wait(1f);
             Assert.Equal(levels[2].sceneName, Scene);
+
+            // Every level passed: the last one.
+            foreach (LevelSummary level in levels)
+                AdventureLevelSerializableData.Save(new AdventureLevelSerializableData { isUnlocked = true, starsAchieved = 1 }, level.filename);
+            Launch(data);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal(levels[levels.Length - 1].sceneName, Scene);
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void PlayStartsTheLevelOfAStoreCardAndAtTheStartTheFirstLevelNotPassed()
+        {
+            string data = TestData.NewFolder();
+            Engine.Start(data);
+            LevelSummary[] levels = LevelsSequence.GetPassableLevelsSequence();
+            AdventureLevelSerializableData.Save(new AdventureLevelSerializableData { isUnlocked = true, starsAchieved = 3 }, levels[0].filename);
+            Launch(data);
+            Press("Collect");
+            Engine.Wait(1f);
+            Press("Characters");
+            Engine.Wait(1f);
+            Press("Back Button");
+            Engine.Wait(1f);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal(levels[1].sceneName, Scene);
+
+            // A passable card's Play, then back to the title through the characters store.
+            SceneManager.LoadScene("PassableLevelsStore");
+            Engine.Wait(0.5f);
+            Press("Play");
+            Engine.Wait(1f);
+            Press("Back Button");
+            Engine.Wait(1f);
+            Assert.Equal("1", GameObject.Find("Level Number").GetComponent<Text>().text);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal(levels[0].sceneName, Scene);
+
+            // The arcade card of the main menu's arcade store keeps its endless level.
+            Press("Pause");
+            Press("Main Menu");
+            Engine.Wait(1f);
+            Press("Arcade");
+            Engine.Wait(1f);
+            Press("Play");
+            Engine.Wait(1f);
+            Press("Back Button");
+            Engine.Wait(1f);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal("_monoScene_random", Scene);
+            Assert.Empty(Engine.exceptions);
         }
 
         [Fact]
