@@ -23,8 +23,13 @@ public class Sound
 
     public AudioSource Source { get; set; }
 
+    /// <summary>
+    /// A running fade is stopped first, so it doesn't stop the sound again.
+    /// </summary>
     public void Play(int index)
     {
+        AudioController.instance.StopSoundFading(this);
+        coroutine = null;
         if (clips != null && index < clips.Length)
         {
             Source.clip = clips[index];
@@ -40,8 +45,12 @@ public class Sound
         Source.Stop();
     }
 
+    /// <summary>
+    /// A sound fading out is on its way to stop, so it counts as not playing and may be started
+    /// again.
+    /// </summary>
     public bool IsPlaying()
     {
-        return Source.isPlaying;
+        return Source.isPlaying && coroutine == null;
     }
 }

@@ -242,6 +242,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTitleMusicPlaysAgainAfterTheStoreAndTheLevelsMenuAndALevelStartedAtOnceHasItsMusic()
+        {
+            string data = TestData.NewFolder();
+            Launch(data);
+            Press("Collect");
+            Engine.Wait(0.5f);
+            Press("Play");
+            Engine.Wait(2.5f);
+            Assert.True(AudioController.instance.IsPlaying("MusicGameplay"));
+
+            Launch(data);
+            Press("Characters");
+            Engine.Wait(1f);
+            Press("Back Button");
+            Engine.Wait(3f);
+            Assert.True(AudioController.instance.IsPlaying("MusicTitle"));
+            Press("Levels");
+            Engine.Wait(1f);
+            Press("Close");
+            Engine.Wait(3f);
+            Assert.Equal("Title Adventure scene", Scene);
+            Assert.True(AudioController.instance.IsPlaying("MusicTitle"));
+            Assert.False(AudioController.instance.IsPlaying("MusicGameplay") || AudioController.instance.IsPlaying("MusicDynamic"));
+        }
+
+        [Fact]
         public void TheMuteStateIsKeptAcrossARestart()
         {
             string data = TestData.NewFolder();

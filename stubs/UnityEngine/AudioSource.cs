@@ -5,9 +5,12 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float pitch = 1f;
-        public float volume = 1f;
+        float _volume = 1f;
         public bool mute;
         public bool loop;
+
+        /// <summary>Clamped to 0..1, as in Unity.</summary>
+        public float volume { get { return _volume; } set { _volume = Mathf.Clamp01(value); } }
 
         /// <summary>Stays true until Stop, since no clip ever ends here.</summary>
         public bool isPlaying { get; private set; }
