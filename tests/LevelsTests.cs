@@ -61,6 +61,8 @@ namespace Game.Tests
             return CylaLin.Serializer.Deserialize<T>(Application.persistentDataPath + "/" + file);
         }
 
+        static AudioSource ChickenSound => GameObject.Find("Character").GetComponent<SoundComponent>().source;
+
         static string SavedCoins => Load<CoinsSerializableData>("coinsdata")?.value;
 
         [Fact]
@@ -91,6 +93,8 @@ namespace Game.Tests
             Engine.Wait(0.05f);
             Assert.Equal(1, Jumps);
             Assert.True(Body.velocity.y > rising + 5f);
+            Assert.Equal("jump", ChickenSound.clip.name);
+            Assert.True(ChickenSound.isPlaying);
 
             Press("Menu");
             Assert.Equal(0f, Time.timeScale);
@@ -122,6 +126,7 @@ namespace Game.Tests
             Touch("Coin2");
             Touch("Coin3");
             Touch("Finish");
+            Assert.Equal("finish", ChickenSound.clip.name);
             Engine.Wait(2.5f);
             Assert.Equal("Debrief_Passable_Fullscreen", SceneManager.GetActiveScene().name);
             Engine.Wait(7f);

@@ -120,6 +120,14 @@ namespace Host
             character.eventOnPlayerDie = Prefabs.Asset<GameEvent>("eventOnPlayerDie");
             character.eventOnPlayerJump = Prefabs.Asset<GameEvent>("eventOnPlayerJump");
             character.eventOnPlayerSlowdown = Prefabs.Asset<GameEvent>("eventOnPlayerSlowdown");
+            // The chicken's own sounds on its own source, answering its jumps and the level's completion.
+            SoundComponent sound = go.AddComponent<SoundComponent>();
+            sound.source = go.AddComponent<AudioSource>();
+            sound.jump = new AudioClip { name = "jump" };
+            sound.landing = new AudioClip { name = "landing" };
+            sound.finish = new AudioClip { name = "finish" };
+            Prefabs.OnAd(go, "eventOnPlayerJump", sound.PlayJump);
+            Prefabs.OnAd(go, "onLevelComplete", sound.PlayFinish);
             return go;
         }
 
