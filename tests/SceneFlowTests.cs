@@ -1,5 +1,7 @@
+using System.IO;
 using CylaLin.GameEvents;
 using CylaLin.GameEvents.Internal;
+using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -42,44 +44,28 @@ namespace Game.Tests
         [Fact]
         public void SwitchSceneTellsTheSceneControllersThenLoadsTheMappedScene()
         {
-            Engine.Start(TestData.NewFolder());
-            GameObject transitionCanvas = Engine.Prefab("Transition Canvas", go =>
-            {
-                go.AddComponent<CanvasLogoTransition>().animatorComponent = go.AddComponent<Animator>();
-                go.AddComponent<SimpleCanvasTransition>();
-            });
-            Engine.AttachAnimationEvent(transitionCanvas, "show", "OnFinished");
-
-            GameObject touchListener = null, animatedCamera = null;
-            bool cameraFreedBeforeLoad = false;
-            Engine.RegisterScene("Intro", () =>
-            {
-                new GameObject("Transition Controller").AddComponent<TransitionController>().transitionCanvas = transitionCanvas;
-
-                GameObject controllers = new GameObject("Scene Controller");
-                PassableStoreSceneController store = controllers.AddComponent<PassableStoreSceneController>();
-                touchListener = store.touchListener = new GameObject("Touch Listener");
-                store.buttonsManager = new GameObject("Buttons Manager");
-                SceneControllerIntro intro = controllers.AddComponent<SceneControllerIntro>();
-                intro.sceneA = new GameObject("Scene A");
-                intro.sceneB = new GameObject("Scene B");
-                animatedCamera = intro.animatedCamera = new GameObject("Animated Camera");
-                animatedCamera.transform.SetParent(intro.sceneA.transform);
-                animatedCamera.SetActive(false);
-            });
-            // SceneLoader maps Scenes.CoinsStore to "Coins Store".
-            Engine.RegisterScene("Coins Store", () => { cameraFreedBeforeLoad = animatedCamera.activeSelf; });
-            Engine.Boot();
-            Engine.Frame();
-
-            TransitionController.Instance.SwitchScene(Scenes.CoinsStore);
+            GameHost.Start(TestData.NewFolder());
+            SceneManager.LoadScene("PassableLevelsStore");
+            Engine.Wait(0.5f);
+            GameObject touchListener = GameObject.Find("Touch Listener");
+            // The first card's Play switches to the characters store.
+            Assert.True(GameHost.Press("Play", TextWriter.Null));
             Engine.Frame();
             Assert.False(touchListener.activeSelf);
-            Assert.Equal("Intro", SceneManager.GetActiveScene().name);
-
+            Assert.Equal("PassableLevelsStore", SceneManager.GetActiveScene().name);
             Engine.Wait(0.5f);
-            Assert.Equal("Coins Store", SceneManager.GetActiveScene().name);
-            Assert.True(cameraFreedBeforeLoad);
+            Assert.Equal("ItemsStore", SceneManager.GetActiveScene().name);
+
+            // The intro over the first level: the pause popup's switch frees the intro's scenes first.
+            GameHost.Command("load Intro", TextWriter.Null);
+            Engine.Wait(0.5f);
+            SceneControllerIntro intro = Object.FindObjectOfType<SceneControllerIntro>();
+            GameHost.Command("press Pause", TextWriter.Null);
+            GameHost.Command("press Main Menu", TextWriter.Null);
+            Engine.Wait(0.5f);
+            Assert.Null(intro.sceneA);
+            Assert.Null(intro.sceneB);
+            Assert.Equal("GameMode scene", SceneManager.GetActiveScene().name);
             Assert.Empty(Engine.exceptions);
         }
     }

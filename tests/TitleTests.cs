@@ -305,6 +305,10 @@ namespace Game.Tests
             Engine.Wait(0.15f);
             Assert.False(Showing("Intro Label"));
             Assert.True(MobileUserInput.instance.gameObject.activeSelf);
+            // The hand-over starts play: a tap launches the chicken.
+            Engine.Tap(600f, 400f);
+            Engine.Wait(0.1f);
+            Assert.False(GameObject.Find("Character").GetComponent<Rigidbody>().isKinematic);
             Assert.Empty(Engine.exceptions);
         }
     }

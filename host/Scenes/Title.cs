@@ -1,5 +1,5 @@
-// The intro scene. The first scene and the title are built in GameScenes.cs and Levels.cs; their
-// title prefabs are in Prefabs/Title.cs.
+// The intro scene, over the first level's. The first scene and the title are built in GameScenes.cs
+// and Levels.cs; their title prefabs are in Prefabs/Title.cs.
 namespace Host
 {
     using UnityEngine;
@@ -7,15 +7,15 @@ namespace Host
     public static partial class GameScenes
     {
         /// <summary>
-        /// The intro: the flight scene, then the smash scene (each scene's observer reports the end
-        /// of its clip, and the flight's end starts the smash), under the intro window that a tap
-        /// skips once ready. The smash's end hides the window, which hands over to the gameplay
-        /// input; a scene switch frees both scenes through SceneControllerIntro.
+        /// The intro, over the first level's scene: the flight scene, then the smash scene (each
+        /// scene's observer reports the end of its clip, and the flight's end starts the smash), under
+        /// the intro window that a tap skips once ready. The smash's end hides the window, which hands
+        /// over to the level's input, launcher and tap advice; a scene switch frees both scenes
+        /// through SceneControllerIntro.
         /// </summary>
         public static void Intro()
         {
-            Object.Instantiate(Prefabs.transitionController);
-            Object.Instantiate(Prefabs.mobileUserControl);
+            Level(CylaLin.LevelsSequence.GetPassableLevelsSequence()[0].sceneName);
             IntroLabel label = Object.Instantiate(Prefabs.introCanvas).GetComponent<IntroLabel>();
 
             GameObject flightScene = new GameObject("Flight Scene");
