@@ -6,6 +6,7 @@ namespace Host
     using System.Globalization;
     using System.IO;
     using System.Linq;
+    using System.Text.RegularExpressions;
     using UnityEngine;
     using UnityEngine.SceneManagement;
     using UnityEngine.UI;
@@ -57,8 +58,9 @@ namespace Host
                     Engine.Frame();
                     break;
                 case "contact":
-                    // Two objects touching, as physics would report it: contact A B [Enter|Stay|Exit].
-                    string[] ab = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    // Two objects touching, as physics would report it: contact A B [Enter|Stay|Exit];
+                    // a name with spaces goes in double quotes.
+                    string[] ab = Regex.Matches(arg, "\"[^\"]*\"|\\S+").Select(m => m.Value.Trim('"')).ToArray();
                     GameObject a = GameObject.Find(ab[0]), b = ab.Length > 1 ? GameObject.Find(ab[1]) : null;
                     if (a == null || b == null) output.WriteLine("no objects " + arg);
                     else Engine.Contact(a, b, ab.Length > 2 ? ab[2] : "Enter");

@@ -1,6 +1,7 @@
 // Starts the game on the Unity stand-in: dotnet run --project host [data-folder], then commands
 // on standard input (tap X Y, key NAME, press OBJECTNAME, type TEXT (into the showing input field),
-// contact A B [Enter|Stay|Exit], wait SECONDS, screen, load SCENE, quit).
+// contact A B [Enter|Stay|Exit] (a name with spaces in double quotes), wait SECONDS, screen,
+// load SCENE, quit).
 namespace Host
 {
     using System;

@@ -66,7 +66,7 @@ namespace Game.Tests
             Assert.True(items[8].lockSprite.activeSelf);
             Assert.Equal("Page Icon Locked(Clone)", menu.iconsPivot.GetChild(1).name);
 
-            GameHost.Command("press Next", TextWriter.Null);
+            GameHost.Command("press Next Page", TextWriter.Null);
             Engine.Wait(0.5f);
             Assert.Equal(0f, menu.pagesPivot.anchoredPosition.x + ((RectTransform)menu.pagesPivot.GetChild(1)).anchoredPosition.x, 3);
             GameHost.Command("press Close", TextWriter.Null);
@@ -76,7 +76,7 @@ namespace Game.Tests
 
             Modules.instance.InstantiateLevelsSelectingMenu();
             Engine.Wait(1f);
-            Object.FindObjectOfType<LevelsMenu>().GetComponentsInChildren<ItemRepresentation>()[2].GetComponent<Button>().onClick.Invoke();
+            GameHost.Command("press plvl_meet_the_box", TextWriter.Null);
             Assert.Equal("plvl_meet_the_box", LevelSummaryMessage.instance.summary.sceneName);
             Assert.Equal(GameMode.Passable, GameModeMessage.instance.currentGameMode);
             Assert.Empty(Engine.exceptions);

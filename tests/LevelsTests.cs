@@ -200,6 +200,9 @@ namespace Game.Tests
             Assert.Equal("1", Load<EggsSerializableData>("edata").value);
             Assert.Equal("1", GameObject.Find("Eggs").GetComponent<TextMesh>().text);
             Assert.True(Object.FindObjectOfType<FallingEgg>().eggRenderer.enabled);
+            // It cracks on the ground (layer 0), named in quotes as it has a space.
+            GameHost.Command("contact \"Falling Egg(Clone)\" Ground", System.IO.TextWriter.Null);
+            Assert.False(Object.FindObjectOfType<FallingEgg>().eggRenderer.enabled);
             Assert.Empty(Engine.exceptions);
         }
 

@@ -145,6 +145,9 @@ namespace Game.Tests
             Engine.Wait(4f);
             Press("Levels");
             Engine.Wait(1f);
+            Press("Next Page");
+            Engine.Wait(0.5f);
+            Assert.True(Showing("plvl_cozy_place"));
             Press("Close");
             Engine.Wait(1f);
             Press("Replay");

@@ -24,8 +24,8 @@ namespace Host
             menu.animatorComponent = root.AddComponent<Animator>();
             menu.pagesPivot = Child(root, "Pages").AddComponent<RectTransform>();
             menu.iconsPivot = Child(root, "Page Icons").AddComponent<RectTransform>();
-            menu.buttonNext = Button(root, "Next", menu.OnNextButton).gameObject;
-            menu.buttonPrevious = Button(root, "Previous", menu.OnPreviousButton).gameObject;
+            menu.buttonNext = Button(root, "Next Page", menu.OnNextButton).gameObject;
+            menu.buttonPrevious = Button(root, "Previous Page", menu.OnPreviousButton).gameObject;
             Button(root, "Close", menu.OnCloseButton);
             menu.labelOfStarsStatistics = Label(root, "Stars");
             menu.pageColorDefault = Color.white;

@@ -280,6 +280,7 @@ namespace LevelsSelectingMenu
                 foreach (var _item in _page.items)
                 {
                     GameObject _levelItem = Instantiate(levelItemPrefab);
+                    _levelItem.name = _item.Summary.sceneName;
                     RectTransform _itemTransform = _levelItem.GetComponent<RectTransform>();
                     _itemTransform.SetParent(_pageTransform);
                     _itemTransform.anchoredPosition = new Vector2(0, _bottomOffset - (_itemSpacing * _itemIndex));
