@@ -274,9 +274,10 @@ namespace Game.Tests
         [Fact]
         public void ANewChickenIsDrawnFromTheMissingOnesByTheWeightOfItsRarity()
         {
-            // Only Pale (regular, weight 15) and Ufo (epic, weight 1) are missing.
+            // Only Pale (regular, weight 15) and Ufo (epic, weight 1) are missing, beside the social
+            // Cop and Blondy, which only following unlocks.
             UniqueCharacter[] owned = System.Enum.GetValues(typeof(UniqueCharacter)).Cast<UniqueCharacter>()
-                .Where(c => c != UniqueCharacter.ChickenPale && c != UniqueCharacter.ChickenUfo).ToArray();
+                .Where(c => c != UniqueCharacter.ChickenPale && c != UniqueCharacter.ChickenUfo && c != UniqueCharacter.ChickenCop && c != UniqueCharacter.ChickenBlondy).ToArray();
             Open(Seed(0, owned), "GambleMachine");
 
             int ufoWins = 0;

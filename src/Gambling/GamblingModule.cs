@@ -93,6 +93,8 @@ namespace Gambling
 
             foreach (CharactersStoreKit _kit in Characters.Storage.Instance.characters)
             {
+                // Social chickens are unlocked by following only, so they are never drawn.
+                if (_kit.isSocial) continue;
                 CharactersList.instance.listOfCharacters.Add(new CharacterItem(_kit.uniqCharacter, _kit.IsPurchased(), _kit.characterRarity,
                     Characters.Files.GetFilenameByConcreteResultType(_kit.uniqCharacter)));
             }
