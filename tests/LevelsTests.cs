@@ -61,6 +61,8 @@ namespace Game.Tests
             return CylaLin.Serializer.Deserialize<T>(Application.persistentDataPath + "/" + file);
         }
 
+        static AudioSource ChickenSound => GameObject.Find("Character").GetComponent<SoundComponent>().source;
+
         static string SavedCoins => Load<CoinsSerializableData>("coinsdata")?.value;
 
         [Fact]
@@ -93,6 +95,8 @@ namespace Game.Tests
             Assert.True(Body.velocity.y > rising + 5f);
             // The jump's action turns the avatar's head by its torque.
             Assert.True(GameObject.Find("Head").GetComponent<Rigidbody>().angularVelocity.z < 0f);
+            Assert.Equal("jump", ChickenSound.clip.name);
+            Assert.True(ChickenSound.isPlaying);
 
             Press("Menu");
             Assert.Equal(0f, Time.timeScale);
@@ -124,6 +128,7 @@ namespace Game.Tests
             Touch("Coin2");
             Touch("Coin3");
             Touch("Finish");
+            Assert.Equal("finish", ChickenSound.clip.name);
             Engine.Wait(2.5f);
             Assert.Equal("Debrief_Passable_Fullscreen", SceneManager.GetActiveScene().name);
             Engine.Wait(7f);
@@ -197,6 +202,9 @@ namespace Game.Tests
             Assert.Equal("1", Load<EggsSerializableData>("edata").value);
             Assert.Equal("1", GameObject.Find("Eggs").GetComponent<TextMesh>().text);
             Assert.True(Object.FindObjectOfType<FallingEgg>().eggRenderer.enabled);
+            // It cracks on the ground (layer 0), named in quotes as it has a space.
+            GameHost.Command("contact \"Falling Egg(Clone)\" Ground", System.IO.TextWriter.Null);
+            Assert.False(Object.FindObjectOfType<FallingEgg>().eggRenderer.enabled);
             Assert.Empty(Engine.exceptions);
         }
 

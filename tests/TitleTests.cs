@@ -74,6 +74,61 @@ namespace Game.Tests
             Press("Play");
             Engine.Wait(1f);
             Assert.Equal(levels[2].sceneName, Scene);
+
+            // Every level passed: the last one.
+            foreach (LevelSummary level in levels)
+                AdventureLevelSerializableData.Save(new AdventureLevelSerializableData { isUnlocked = true, starsAchieved = 1 }, level.filename);
+            Launch(data);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal(levels[levels.Length - 1].sceneName, Scene);
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
+        public void PlayStartsTheLevelOfAStoreCardAndAtTheStartTheFirstLevelNotPassed()
+        {
+            string data = TestData.NewFolder();
+            Engine.Start(data);
+            LevelSummary[] levels = LevelsSequence.GetPassableLevelsSequence();
+            AdventureLevelSerializableData.Save(new AdventureLevelSerializableData { isUnlocked = true, starsAchieved = 3 }, levels[0].filename);
+            Launch(data);
+            Press("Collect");
+            Engine.Wait(1f);
+            Press("Characters");
+            Engine.Wait(1f);
+            Press("Back Button");
+            Engine.Wait(1f);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal(levels[1].sceneName, Scene);
+
+            // A passable card's Play, then back to the title through the characters store.
+            SceneManager.LoadScene("PassableLevelsStore");
+            Engine.Wait(0.5f);
+            Press("Play");
+            Engine.Wait(1f);
+            Press("Back Button");
+            Engine.Wait(1f);
+            Assert.Equal("1", GameObject.Find("Level Number").GetComponent<Text>().text);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal(levels[0].sceneName, Scene);
+
+            // The arcade card of the main menu's arcade store keeps its endless level.
+            Press("Pause");
+            Press("Main Menu");
+            Engine.Wait(1f);
+            Press("Arcade");
+            Engine.Wait(1f);
+            Press("Play");
+            Engine.Wait(1f);
+            Press("Back Button");
+            Engine.Wait(1f);
+            Press("Play");
+            Engine.Wait(1f);
+            Assert.Equal("_monoScene_random", Scene);
+            Assert.Empty(Engine.exceptions);
         }
 
         [Fact]
@@ -90,6 +145,9 @@ namespace Game.Tests
             Engine.Wait(4f);
             Press("Levels");
             Engine.Wait(1f);
+            Press("Next Page");
+            Engine.Wait(0.5f);
+            Assert.True(Showing("plvl_cozy_place"));
             Press("Close");
             Engine.Wait(1f);
             Press("Replay");
@@ -187,6 +245,32 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheTitleMusicPlaysAgainAfterTheStoreAndTheLevelsMenuAndALevelStartedAtOnceHasItsMusic()
+        {
+            string data = TestData.NewFolder();
+            Launch(data);
+            Press("Collect");
+            Engine.Wait(0.5f);
+            Press("Play");
+            Engine.Wait(2.5f);
+            Assert.True(AudioController.instance.IsPlaying("MusicGameplay"));
+
+            Launch(data);
+            Press("Characters");
+            Engine.Wait(1f);
+            Press("Back Button");
+            Engine.Wait(3f);
+            Assert.True(AudioController.instance.IsPlaying("MusicTitle"));
+            Press("Levels");
+            Engine.Wait(1f);
+            Press("Close");
+            Engine.Wait(3f);
+            Assert.Equal("Title Adventure scene", Scene);
+            Assert.True(AudioController.instance.IsPlaying("MusicTitle"));
+            Assert.False(AudioController.instance.IsPlaying("MusicGameplay") || AudioController.instance.IsPlaying("MusicDynamic"));
+        }
+
+        [Fact]
         public void TheMuteStateIsKeptAcrossARestart()
         {
             string data = TestData.NewFolder();
@@ -224,6 +308,10 @@ namespace Game.Tests
             Engine.Wait(0.15f);
             Assert.False(Showing("Intro Label"));
             Assert.True(MobileUserInput.instance.gameObject.activeSelf);
+            // The hand-over starts play: a tap launches the chicken.
+            Engine.Tap(600f, 400f);
+            Engine.Wait(0.1f);
+            Assert.False(GameObject.Find("Character").GetComponent<Rigidbody>().isKinematic);
             Assert.Empty(Engine.exceptions);
         }
     }
