@@ -119,6 +119,7 @@ public class AdsManager : MonoBehaviour
 	// -------------------------------------------
 	public bool IsRewardedVideoLoaded()
 	{
+		// Requires IronSourceHandler.instance to be set; there is no null check.
 		return IronSourceHandler.instance.IsRewardedVideoAvailable ();
 	}
 
@@ -132,9 +133,6 @@ public class AdsManager : MonoBehaviour
 		return IronSourceHandler.instance.IsInterstitialAvailable ();
 	}
 
-	/// <summary>
-	/// The transition covers the screen first; its fade-in brings OnInterstitialTransitionComplete.
-	/// </summary>
 	public void ShowInterstitial()
 	{
 		Instantiate (interstitialTransition);

@@ -75,12 +75,12 @@ public class AdventureLoseScenario : MonoBehaviour
 	// -------------------------------------------
 	private bool IsVideoLoaded ()
 	{
-		return AdsManager.instance != null && AdsManager.instance.IsRewardedVideoLoaded ();
+		return AdsManager.instance.IsRewardedVideoLoaded ();
 	}
 
 	private bool IsInterstitialLoaded ()
 	{
-		return AdsManager.instance != null && AdsManager.instance.IsInterstitialLoaded ();
+		return AdsManager.instance.IsInterstitialLoaded ();
 	}
 
 	private bool IsItTimeForSkipOffer ()

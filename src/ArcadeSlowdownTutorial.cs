@@ -26,7 +26,7 @@ public class ArcadeSlowdownTutorial : MonoBehaviour {
 
     private void ShowTutorial()
     {
-        // Slows time to the warp speed (0.2) for 0.5 scaled seconds and shows the advice label.
+        // Halves game speed while the advice label is shown.
         Procedures.instance.WarpTimeImmediate(0.5f);
         ShowAdvice();
     }

@@ -110,9 +110,6 @@ public class GameplayInstantiator : MonoBehaviour {
         InstantiateArcadeTransitionOut();
     }
 
-    /// <summary>
-    /// The arcade title offers its own menu; the title scenario leads to the adventure's.
-    /// </summary>
     void OnEachTitle() {
         InstantiateGameTitle();
         InstantiateTitleHighscoreLabel();

@@ -94,9 +94,6 @@ public class Modules : MonoBehaviour
         Instantiate(transitionBackToArcade);
     }
 
-    /// <summary>
-    /// The adventure title is entered as a title (NextAsNew), so it shows its menu again.
-    /// </summary>
     public void InstantiateTransitionBackToAdventure()
     {
         if (MonoInitializator.instance != null)
