@@ -1,5 +1,6 @@
-// The host: plays Unity's part. It registers the scenes, loads the first one, runs frames and
-// carries out the commands it reads (tap, key, press, contact, wait, screen, quit).
+// The host: plays Unity's part and the outside world's. It registers the scenes, carries out the
+// start options, loads the first one, runs frames and carries out the commands it reads (tap, key,
+// press, contact, wait, screen, quit; the build, the device, the ad network and the SDKs' answers).
 namespace Host
 {
     using System;
@@ -12,10 +13,16 @@ namespace Host
 
     public static class GameHost
     {
-        public static void Start(string dataPath)
+        /// <summary>A fresh world; the options are commands carried out before the first scene (e.g. "arcade").</summary>
+        public static void Start(string dataPath, params string[] options)
         {
             Engine.Start(Path.GetFullPath(dataPath));
+            // A fresh outside world too: no ads, no remote config, no GDPR country.
+            IronSource.Reset();
+            GameAnalyticsSDK.GameAnalytics.ResetCommandCenter();
+            Telbetor.TelbetorPromo.SetGDPRCountry(false);
             GameScenes.Register();
+            foreach (string option in options) Command(option, Console.Out);
             Engine.Boot();
             Engine.Frame();
         }
@@ -72,6 +79,63 @@ namespace Host
                     break;
                 case "load":
                     SceneManager.LoadScene(arg);
+                    Engine.Frame();
+                    break;
+                case "arcade":
+                    // The arcade build setting, which the first scene reads: a start option.
+                    Prefabs.Asset<BoolParameter>("isArcadeEnabled").value = true;
+                    break;
+                case "language":
+                    Engine.SetLanguage((SystemLanguage)Enum.Parse(typeof(SystemLanguage), arg, true));
+                    break;
+                case "screensize":
+                    string[] wh = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    Engine.SetScreen(int.Parse(wh[0]), int.Parse(wh[1]));
+                    break;
+                case "frametime":
+                    Engine.SetFrameTime(Number(arg));
+                    break;
+                case "quality":
+                    if (arg != "") QualitySettings.SetQualityLevel(int.Parse(arg));
+                    output.WriteLine("quality " + QualitySettings.GetQualityLevel());
+                    break;
+                case "video":
+                    // The ad network, for ironSource and the Android side alike: a rewarded video
+                    // available or none; the one showing watched to the end or closed.
+                    if (arg == "available" || arg == "none")
+                    {
+                        IronSource.SetRewardedVideoAvailable(arg == "available");
+                        Engine.SetVideoAvailable(arg == "available");
+                    }
+                    else
+                    {
+                        IronSource.FinishRewardedVideo(arg == "watched");
+                        Engine.FinishVideo(arg == "watched");
+                    }
+                    Engine.Frame();
+                    break;
+                case "interstitial":
+                    IronSource.SetInterstitialReady(arg == "ready");
+                    break;
+                case "banner":
+                    IronSource.SetBannerReady(arg == "ready");
+                    break;
+                case "config":
+                    // A remote config value, and the remote config ready.
+                    string[] kv = arg.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+                    GameAnalyticsSDK.GameAnalytics.SetCommandCenterValue(kv[0], kv.Length > 1 ? kv[1] : null);
+                    GameAnalyticsSDK.GameAnalytics.SetCommandCenterReady(true);
+                    break;
+                case "gdpr":
+                    // Whether the device is in a GDPR country, as the promo SDK reports it.
+                    Telbetor.TelbetorPromo.SetGDPRCountry(arg == "yes");
+                    break;
+                case "consent":
+                    Ketchapp.KetchappPromo.AnswerGDPR(arg == "yes");
+                    Engine.Frame();
+                    break;
+                case "promo":
+                    Ketchapp.KetchappPromo.AnswerPromotion(arg);
                     Engine.Frame();
                     break;
                 case "quit":

@@ -35,6 +35,9 @@ namespace Host
             Engine.RegisterScene("GameMode scene", GameModeScene);
             // Title: the intro, which no scene switch reaches (SceneLoader maps Scenes.Intro to no name).
             Engine.RegisterScene("Intro", Intro);
+            // Ads: the ad parts no other scene places; the promo SDK's consent and promotion screen.
+            Engine.RegisterScene("Ads", Ads);
+            Engine.RegisterScene("Promo", Promo);
         }
 
         /// <summary>The first scene: the game's scenario with the sets it instantiates.</summary>

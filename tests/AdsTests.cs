@@ -3,9 +3,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using CylaLin;
 using CylaLin.GameEvents;
-using GameAnalyticsSDK;
 using Host;
-using Ketchapp;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
@@ -17,17 +15,16 @@ namespace Game.Tests
     {
         const string Level = "plvl_long_line";
 
-        /// <summary>Starts the game on fresh ad network and remote config stand-ins, with the "Ads"
-        /// scene (the lite debrief and the AdsManager) registered.</summary>
-        static void Boot(params string[] remoteConfig)
+        /// <summary>Starts the game with the host's start options (e.g. a remote config value).</summary>
+        static void Boot(params string[] options)
         {
-            IronSource.Reset();
-            GameAnalytics.ResetCommandCenter();
-            for (int i = 0; i < remoteConfig.Length; i += 2) GameAnalytics.SetCommandCenterValue(remoteConfig[i], remoteConfig[i + 1]);
-            GameAnalytics.SetCommandCenterReady(remoteConfig.Length > 0);
-            GameHost.Start(TestData.NewFolder());
-            Engine.RegisterScene("Ads", GameScenes.Ads);
+            GameHost.Start(TestData.NewFolder(), options);
             Engine.Wait(0.5f);
+        }
+
+        static void Do(params string[] commands)
+        {
+            foreach (string command in commands) GameHost.Command(command, TextWriter.Null);
         }
 
         static void Load(string scene)
@@ -67,8 +64,7 @@ namespace Game.Tests
 
         static void Watch(bool toTheEnd)
         {
-            IronSource.FinishRewardedVideo(toTheEnd);
-            Engine.Wait(1.5f);
+            Do(toTheEnd ? "video watched" : "video closed", "wait 1.5");
         }
 
         static string SavedCoins => Serializer.Deserialize<CoinsSerializableData>(Application.persistentDataPath + "/coinsdata")?.value;
@@ -126,7 +122,7 @@ namespace Game.Tests
         [Fact]
         public void AdEventsBecomeGameEventsAndADueInterstitialComesBeforeTheGameOverMenu()
         {
-            Boot("intAd_timer", "1");
+            Boot("config intAd_timer 1");
             Load("Ads");
             Assert.False(AdsSerializableData.Load().isNoAdsPurchased);
             int loaded = 0;
@@ -154,7 +150,7 @@ namespace Game.Tests
         [Fact]
         public void AnInterstitialWaitsForTheRemoteIntervalOfPlayAndTheIntervalStartsAgainAfterIt()
         {
-            Boot("intAd_timer", "4");
+            Boot("config intAd_timer 4");
             IronSource.SetInterstitialReady(true);
             PlayLevel();
             TextWriter stdout = Console.Out;
@@ -216,17 +212,9 @@ namespace Game.Tests
         [Fact]
         public void ConsentIsKeptAndStartsAnalyticsAndTheClosedPromotionLeadsIntoTheGame()
         {
-            IronSource.Reset();
-            GameAnalytics.ResetCommandCenter();
-            Engine.Start(TestData.NewFolder());
-            Engine.RegisterScene("Promo", GameScenes.Promo);
-            GameScenes.Register();
-            Engine.Boot();
-            Engine.Frame();
-            var promo = UnityEngine.Object.FindObjectOfType<KetchappPromotionController>();
-
-            promo.OnGDPRResult(new KetchappPromo.OnGDPRResultArgs(true));
-            promo.OnPromotionLoadResult(new KetchappPromo.OnPromotionResultArgs(KetchappPromo.OnPromotionResultArgs.PromotionResultEnum.LOAD_SUCCESS));
+            Boot();
+            Load("Promo");
+            Do("consent yes", "promo loaded");
             Engine.Wait(0.2f);
             Assert.Equal("Promo", SceneManager.GetActiveScene().name);
             Assert.True(Prefabs.Asset<BoolParameter>("globalOptIn").value);
@@ -234,8 +222,7 @@ namespace Game.Tests
             Assert.NotNull(GameObject.Find("Analytics(Clone)"));
             Assert.NotNull(GameObject.Find("Facebook Holder(Clone)"));
 
-            promo.OnPromotionClosed();
-            Engine.Wait(0.5f);
+            Do("promo closed", "wait 0.5");
             Assert.Equal("Title Adventure scene", SceneManager.GetActiveScene().name);
             Assert.Empty(Engine.exceptions);
         }

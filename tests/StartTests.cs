@@ -31,11 +31,8 @@ namespace Game.Tests
             Assert.Equal(2, PlayerStatistics.GetData().GetAmountOfLaunches());
             Assert.Empty(Engine.exceptions);
 
-            // The arcade build starts in the arcade scene, with the managers and its menu.
-            Engine.Start(data);
-            GameScenes.Register();
-            Prefabs.Asset<BoolParameter>("isArcadeEnabled").value = true;
-            Engine.Boot();
+            // The arcade build (the host's start option) starts in the arcade scene, with the managers and its menu.
+            GameHost.Start(data, "arcade");
             Engine.Wait(1f);
             Assert.Equal(3, PlayerStatistics.GetData().GetAmountOfLaunches());
             Assert.Equal("_monoScene_random", SceneManager.GetActiveScene().name);

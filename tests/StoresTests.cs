@@ -97,9 +97,14 @@ namespace Game.Tests
             Assert.Equal(300, SavedCoins());
             Assert.False(Owned(UniqueCharacter.ChickenUfo));
 
-            // Cop is unlocked by following on Facebook, after the video.
+            // Cop is unlocked by following on Facebook, after a watched video; with none, not.
             Pick(UniqueCharacter.ChickenCop);
             Press("Follow Facebook Button");
+            Engine.Wait(0.2f);
+            Assert.False(Owned(UniqueCharacter.ChickenCop));
+            GameHost.Command("video available", TextWriter.Null);
+            Press("Follow Facebook Button");
+            GameHost.Command("video watched", TextWriter.Null);
             Engine.Wait(0.2f);
             Assert.True(Owned(UniqueCharacter.ChickenCop));
             Assert.Equal(300, SavedCoins());

@@ -343,7 +343,7 @@ namespace Game.Tests
             Assert.Equal(new Vector2(120f, -40f), point.anchoredPosition);
             Press("Show Square");
             Assert.False(indicator.activeSelf);
-            Assert.Contains("Ketchapp: no cross-promo square to show at", log.ToString());
+            Assert.Contains("Promo SDK: no cross-promo square to show at", log.ToString());
             Press("Square Ready");
             Assert.True(indicator.activeSelf);
 

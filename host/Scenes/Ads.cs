@@ -2,7 +2,7 @@
 // nor "Promo" by name: "Ads" holds the ad parts that no scene the game loads places (the video
 // ribbon, the lite debrief's offers, the reward and cup popups, the no-ads offer, the facebook
 // button) with the least AdsManager they need; "Promo" is the consent and promotion screen that
-// leads into the game. Tests register them themselves.
+// leads into the game. Both are registered, so `load Ads` and `load Promo` reach them.
 namespace Host
 {
     using System.Collections.Generic;
@@ -16,7 +16,7 @@ namespace Host
     {
         /// <summary>
         /// The first scene's ad objects, kept across loads: the monetization metrics, counting the
-        /// events of the rounds, offers and ads, and the Telbetor cross-promo square.
+        /// events of the rounds, offers and ads, and the cross-promo square.
         /// </summary>
         public static void AdsServices()
         {
@@ -32,7 +32,7 @@ namespace Host
             Prefabs.OnAd(go, "onRewardedVideoComplete", metrics.OnRewardedVideoClosed);
             Prefabs.OnAd(go, "onRewardedVideoClosed", metrics.OnRewardedVideoClosed);
             Prefabs.OnAd(go, "onInterstitialClosed", metrics.OnInterstitialClosed);
-            new GameObject("Telbetor Square Manager").AddComponent<UITelbetorSquareManager>();
+            new GameObject("Cross-Promo Square").AddComponent<UITelbetorSquareManager>();
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace Host
         public static void Promo()
         {
             MainCamera();
-            GameObject go = new GameObject("Ketchapp Promotion");
+            GameObject go = new GameObject("Promotion");
             KetchappPromotionController promo = go.AddComponent<KetchappPromotionController>();
             promo.gameSceneName = "First";
             promo.onOptIn = Prefabs.Asset<GameEvent>("onOptIn");

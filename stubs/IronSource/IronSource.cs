@@ -1,5 +1,5 @@
-// Stand-in for the ironSource Unity plugin: IronSource.Agent, plus the controls a test uses
-// in place of the ad network (which ads are available, how a rewarded video ends).
+// Stand-in for the ironSource Unity plugin: IronSource.Agent, plus the controls the host's commands
+// and tests use in place of the ad network (which ads are available, how a rewarded video ends).
 using UnityEngine;
 
 public static class IronSource
@@ -23,7 +23,7 @@ public static class IronSource
     /// </summary>
     public static void SetRewardedVideoAvailable(bool available)
     {
-        Debug.Log("IronSource (test): rewarded video available = " + available);
+        Debug.Log("IronSource (ad network): rewarded video available = " + available);
         agent.rewardedVideoAvailable = available;
         if (IronSourceEvents.onRewardedVideoAvailabilityChangedEvent != null)
             IronSourceEvents.onRewardedVideoAvailabilityChangedEvent(available);
@@ -35,20 +35,31 @@ public static class IronSource
     /// </summary>
     public static void SetInterstitialReady(bool ready)
     {
-        Debug.Log("IronSource (test): interstitial ready = " + ready);
+        Debug.Log("IronSource (ad network): interstitial ready = " + ready);
         agent.interstitialReady = ready;
         if (ready && IronSourceEvents.onInterstitialAdReadyEvent != null)
             IronSourceEvents.onInterstitialAdReadyEvent();
     }
 
     /// <summary>
-    /// Ends the rewarded video being shown: raises onRewardedVideoAdRewardedEvent (when
+    /// Whether the next loadBanner loads one (and raises onBannerAdLoadedEvent).
+    /// </summary>
+    public static void SetBannerReady(bool ready)
+    {
+        Debug.Log("IronSource (ad network): banner ready = " + ready);
+        agent.bannerReady = ready;
+    }
+
+    /// <summary>
+    /// Ends the rewarded video being shown, if any: raises onRewardedVideoAdRewardedEvent (when
     /// rewarded) with an IronSourcePlacement("DefaultRewardedVideo", "Reward", 1), then
     /// onRewardedVideoAdClosedEvent. Availability does not change.
     /// </summary>
     public static void FinishRewardedVideo(bool rewarded)
     {
-        Debug.Log("IronSource (test): rewarded video finished, rewarded = " + rewarded);
+        if (!agent.rewardedVideoShowing) return;
+        agent.rewardedVideoShowing = false;
+        Debug.Log("IronSource (ad network): rewarded video finished, rewarded = " + rewarded);
         if (rewarded && IronSourceEvents.onRewardedVideoAdRewardedEvent != null)
             IronSourceEvents.onRewardedVideoAdRewardedEvent.Raise("DefaultRewardedVideo", "Reward", 1);
         if (IronSourceEvents.onRewardedVideoAdClosedEvent != null)

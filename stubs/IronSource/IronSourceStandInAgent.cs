@@ -1,12 +1,15 @@
 // Stand-in for the ironSource Unity plugin: the agent behind IronSource.Agent. There is no ad
-// network, so nothing is available until a test says so through the controls on IronSource.
+// network, so nothing is available until the host or a test says so through the controls on
+// IronSource.
 // Every call is logged.
 using UnityEngine;
 
 internal class IronSourceStandInAgent : IronSourceIAgent
 {
     internal bool rewardedVideoAvailable;
+    internal bool rewardedVideoShowing;
     internal bool interstitialReady;
+    internal bool bannerReady;
     internal bool bannerLoaded;
     internal bool bannerShowing;
 
@@ -22,7 +25,8 @@ internal class IronSourceStandInAgent : IronSourceIAgent
 
     public void showRewardedVideo()
     {
-        // The video's end is the test's call (IronSource.FinishRewardedVideo).
+        // The video's end is the host's or the test's call (IronSource.FinishRewardedVideo).
+        rewardedVideoShowing = rewardedVideoAvailable;
         Debug.Log("IronSource: showRewardedVideo" + (rewardedVideoAvailable ? "" : " (no video available)"));
     }
 
@@ -50,9 +54,9 @@ internal class IronSourceStandInAgent : IronSourceIAgent
 
     public void loadBanner(IronSourceBannerSize size, IronSourceBannerPosition position)
     {
-        Debug.Log("IronSource: loadBanner(" + size + ", " + position + ")");
-        bannerLoaded = true;
-        if (IronSourceEvents.onBannerAdLoadedEvent != null)
+        Debug.Log("IronSource: loadBanner(" + size + ", " + position + ")" + (bannerReady ? "" : " (no banner)"));
+        bannerLoaded = bannerReady;
+        if (bannerLoaded && IronSourceEvents.onBannerAdLoadedEvent != null)
             IronSourceEvents.onBannerAdLoadedEvent();
     }
 

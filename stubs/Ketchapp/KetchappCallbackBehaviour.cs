@@ -1,4 +1,4 @@
-// Stand-in for the Ketchapp promotion SDK: the base of behaviours that receive its callbacks.
+// Stand-in for the promo SDK: the base of behaviours that receive its callbacks.
 // The callbacks do nothing unless overridden.
 using UnityEngine;
 

@@ -1,9 +1,11 @@
 // Stand-in for Unity's AndroidJavaObject (UnityEngine): stands for the Android activity and the Java
 // objects the game asks it for. Every call is logged and answers default, except: an AndroidJavaObject
 // is answered with a new one standing for what was asked; "currentActivity" is the activity;
-// runOnUiThread runs its runnable; showVideoAd answers VideoSuccessCallBack and doPay answers
-// PayFailourCallBack (unpaid) on the "sdkManager" object, one frame later, as the Java side would
-// through UnitySendMessage.
+// runOnUiThread runs its runnable; showVideoAd shows the video that the host made available
+// (Engine.SetVideoAvailable) until the host ends it (Engine.FinishVideo: VideoSuccessCallBack when
+// watched, VideoFailourCallBack when closed), and answers VideoFailourCallBack at once when there is
+// none; doPay answers PayFailourCallBack (unpaid). Answers reach the "sdkManager" object one frame
+// later, as the Java side would through UnitySendMessage.
 using System;
 using System.Collections;
 using System.Linq;
@@ -13,6 +15,9 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         const string ActivityClass = "com.unity3d.player.UnityPlayerActivity";
+
+        /// <summary>Whether the ad network has a video; whether one is showing.</summary>
+        internal static bool videoAvailable, videoShowing;
 
         /// <summary>What this object stands for on the Java side, for the log.</summary>
         private protected string javaName;
@@ -80,12 +85,20 @@ namespace UnityEngine
                         if (arg is AndroidJavaRunnable runnable) runnable();
                     break;
                 case "showVideoAd":
-                    SendToUnity("sdkManager", "VideoSuccessCallBack", "success");
+                    videoShowing = videoAvailable;
+                    if (!videoAvailable) SendToUnity("sdkManager", "VideoFailourCallBack", "no video");
                     break;
                 case "doPay":
                     SendToUnity("sdkManager", "PayFailourCallBack", "unpaid");
                     break;
             }
+        }
+
+        internal static void FinishVideo(bool watched)
+        {
+            if (!videoShowing) return;
+            videoShowing = false;
+            SendToUnity("sdkManager", watched ? "VideoSuccessCallBack" : "VideoFailourCallBack", watched ? "success" : "closed");
         }
 
         /// <summary>Like UnitySendMessage: the message reaches the object on a later frame, not during the call.</summary>

@@ -1,5 +1,6 @@
 // The host's controls of the Unity stand-in (not Unity API): start a world, register scenes, run
-// frames, press keys, tap or drag on the screen, deliver contacts and attach animation events.
+// frames, press keys, tap or drag on the screen, deliver contacts and attach animation events; the
+// device (screen, language, frame time) and the Android side's rewarded video.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +35,7 @@ namespace UnityEngine
             SetScreen(1080, 1920);
             SetLanguage(SystemLanguage.English);
             QualitySettings.SetQualityLevel(5);
+            AndroidJavaObject.videoAvailable = AndroidJavaObject.videoShowing = false;
             System.IO.Directory.CreateDirectory(dataPath);
         }
 
@@ -118,6 +120,18 @@ namespace UnityEngine
         public static void SetFrameTime(float seconds)
         {
             Time.frameTime = seconds;
+        }
+
+        /// <summary>Whether the Android side's ad network has a video for showVideoAd.</summary>
+        public static void SetVideoAvailable(bool available)
+        {
+            AndroidJavaObject.videoAvailable = available;
+        }
+
+        /// <summary>Ends the Android side's video being shown: watched to the end, or closed.</summary>
+        public static void FinishVideo(bool watched)
+        {
+            AndroidJavaObject.FinishVideo(watched);
         }
 
         /// <summary>Delivers a contact as the physics engine would: OnTrigger{phase} when either

@@ -1,9 +1,7 @@
+// Stand-in for a promo SDK's cross-promo square: fetching and showing are only logged; no square
+// appears, so nothing reports a promotion as shown.
 using UnityEngine;
 
-/// <summary>
-/// Cross-promotion square of the Telbetor SDK, which this build does not carry. Fetching and
-/// showing are only logged: no square appears, so nothing reports a promotion as shown.
-/// </summary>
 public class UITelbetorSquareManager : MonoBehaviour
 {
     public static UITelbetorSquareManager instance;
@@ -23,11 +21,11 @@ public class UITelbetorSquareManager : MonoBehaviour
 
     public void FetchSquare()
     {
-        Debug.Log("Telbetor: no cross-promo square to fetch");
+        Debug.Log("Promo SDK: no cross-promo square to fetch");
     }
 
     public void ShowSquare(Vector2 _position)
     {
-        Debug.Log("Telbetor: no cross-promo square to show at " + _position);
+        Debug.Log("Promo SDK: no cross-promo square to show at " + _position);
     }
 }

@@ -1,9 +1,7 @@
+// Stand-in for the promo SDK's cross-promo square: showing is only logged; no square appears, so
+// nothing reports a promotion as ready.
 using UnityEngine;
 
-/// <summary>
-/// Cross-promotion square of the Ketchapp SDK, whose stand-in serves no promotion. Showing is only
-/// logged: no square appears, so nothing reports a promotion as ready.
-/// </summary>
 public class UIKetchappSquareManager : MonoBehaviour
 {
     public static UIKetchappSquareManager instance;
@@ -23,6 +21,6 @@ public class UIKetchappSquareManager : MonoBehaviour
 
     public void ShowSquare(Vector2 _position)
     {
-        Debug.Log("Ketchapp: no cross-promo square to show at " + _position);
+        Debug.Log("Promo SDK: no cross-promo square to show at " + _position);
     }
 }
