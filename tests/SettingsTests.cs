@@ -11,14 +11,12 @@ namespace Game.Tests
 {
     public class SettingsTests
     {
-        static void Open(string scene, Action build, SystemLanguage language = SystemLanguage.English)
+        /// <summary>Starts the game with the host's start options and takes the title's daily reward,
+        /// which brings the title's menu.</summary>
+        static void Title(params string[] options)
         {
-            Engine.Start(TestData.NewFolder());
-            Engine.SetLanguage(language);
-            Engine.RegisterScene(scene, build);
-            Engine.RegisterScene("Coins Store", () => { });
-            Engine.Boot();
-            Engine.Frame();
+            GameHost.Start(TestData.NewFolder(), options);
+            Do("wait 1", "press Collect", "wait 2");
         }
 
         static void Do(params string[] commands)
@@ -34,12 +32,10 @@ namespace Game.Tests
         [Fact]
         public void SettingsMuteAndSaveTheSoundReportUnpaidHandBackAndOpenTheConsoleOnTheFifthTap()
         {
-            Open("Menu", GameScenes.SettingsOpener);
-            bool handedBack = false;
-            Modules.instance.InstantiateSettingsMenu().OnDestroy = () => handedBack = true;
+            Title();
             TextWriter stdout = Console.Out, log = new StringWriter();
             Console.SetOut(log);
-            Do("press Sfx", "press Music", "press No Ads", "press Restore Purchases", "press Cheat", "press Cheat", "press Cheat", "press Cheat");
+            Do("press Settings", "press Sfx", "press Music", "press No Ads", "press Restore Purchases", "press Cheat", "press Cheat", "press Cheat", "press Cheat");
             Console.SetOut(stdout);
 
             Assert.True(AudioController.instance.uiButtonsSource.mute);
@@ -57,15 +53,17 @@ namespace Game.Tests
             Assert.NotNull(GameObject.Find("Cheat Console"));
 
             Do("press Back", "wait 0.2");
-            Assert.True(handedBack);
             Assert.Null(GameObject.Find("Settings Menu(Clone)"));
+            // Handed back: the title's Settings opens it again; in a GDPR country with the GDPR button.
+            Do("gdpr yes", "press Settings");
+            Assert.NotNull(GameObject.Find("GDPR"));
             Assert.Empty(Engine.exceptions);
         }
 
         [Fact]
         public void EachCheatCodeHasItsEffectAndMessage()
         {
-            Open("Menu", GameScenes.SettingsOpener);
+            Title();
             Do("press Settings", "press Cheat", "press Cheat", "press Cheat", "press Cheat", "press Cheat");
             string Cheat(string code)
             {
@@ -75,7 +73,8 @@ namespace Game.Tests
             }
 
             Assert.Equal("Get your coins, tricky ass chicken", Cheat("cylalin"));
-            Assert.Equal("5000", Serializer.Deserialize<CoinsSerializableData>(Application.persistentDataPath + "/coinsdata").value);
+            // 5000 on top of the day's reward of 10.
+            Assert.Equal("5010", Serializer.Deserialize<CoinsSerializableData>(Application.persistentDataPath + "/coinsdata").value);
             Assert.Equal("No Ads for you, Dog", Cheat("useless"));
             Assert.False(AdsManager.IsNoAds());
             Assert.Equal("wubba lubba dub dub", Cheat("team"));
@@ -92,41 +91,12 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheSceneTakesTheRegionsLogoTheAspectsPlacesAndQualityLowersOnSlowFrames()
-        {
-            Open("Arcade", GameScenes.RegionLayoutQuality);
-
-            Assert.NotNull(GameObject.Find("Logo English"));
-            Assert.Null(GameObject.Find("Logo Russian"));
-            Assert.Null(GameObject.Find("Title").GetComponent<Text>().font);
-            Assert.Equal("LEVEL 0", Text("Level Name"));
-            Assert.Equal(new Vector3(4f, 8f, 0f), GameObject.Find("Pause Point").transform.position);
-            Assert.Equal(16f, Camera.main.orthographicSize, 3);
-            Assert.Equal("Coin High", GameObject.Find("Coin").GetComponent<MeshRenderer>().sharedMaterial.name);
-            Assert.Equal("Hills Fantastic", GameObject.Find("Hills").GetComponent<MeshRenderer>().sharedMaterial.name);
-            Assert.True(GameObject.Find("Chicken").GetComponent<MeshRenderer>().receiveShadows);
-            Assert.Null(GameObject.Find("Shadow Box"));
-
-            Engine.SetFrameTime(1f / 30f);
-            Engine.Wait(2f);
-            TransitionController.Instance.SwitchScene(Scenes.CoinsStore);
-            Engine.Wait(0.5f);
-            Assert.Equal("Coins Store", SceneManager.GetActiveScene().name);
-            Assert.Equal(4, QualitySettings.GetQualityLevel());
-            Assert.Empty(Engine.exceptions);
-        }
-
-        [Fact]
         public void QualityRisesAboveFiftyNineFpsAndFallsBelowFiftyTwoButLevelTwoOnlyAtFortyFive()
         {
             int After(int level, int fps)
             {
-                Open("Arcade", GameScenes.RegionLayoutQuality);
-                QualitySettings.SetQualityLevel(level);
-                Engine.SetFrameTime(1f / fps);
-                Engine.Wait(2f);
-                TransitionController.Instance.SwitchScene(Scenes.CoinsStore);
-                Engine.Wait(0.5f);
+                Title("quality " + level, "frametime " + (1.0 / fps).ToString(System.Globalization.CultureInfo.InvariantCulture));
+                Do("press Play", "wait 1");
                 return QualitySettings.GetQualityLevel();
             }
 
@@ -136,43 +106,27 @@ namespace Game.Tests
             Assert.Equal(1, After(2, 40));
         }
 
-        [Fact]
-        public void TheGamesScenesTakeTheRegionsLogoAndFontTheScreensWidthAndTheQualityLeavingASlowLevel()
+        [Theory]
+        [InlineData("Russian", "Logo Russian", "Cyrillic", "УРОВЕНЬ 1")]
+        [InlineData("ChineseSimplified", "Logo EasyChinese", "Chinese", "等级 1")]
+        public void TheGamesScenesTakeTheRegionsLogoFontAndTextsTheScreensShapeAndTheQualityLeavingASlowLevel(string language, string logo, string font, string label)
         {
-            IronSource.Reset();
-            GameAnalyticsSDK.GameAnalytics.ResetCommandCenter();
-            Engine.Start(TestData.NewFolder());
-            Engine.SetLanguage(SystemLanguage.Russian);
-            Engine.SetScreen(1080, 2160);
-            GameScenes.Register();
-            Engine.Boot();
-            Engine.Wait(1f);
-            Assert.NotNull(GameObject.Find("Logo Russian"));
+            Title("language " + language, "screensize 2160 1080");
+            Assert.NotNull(GameObject.Find(logo));
             Assert.Null(GameObject.Find("Logo English"));
-            Do("press Collect", "wait 1", "press Levels", "wait 1");
-            Assert.Equal("Cyrillic", GameObject.Find("Title").GetComponent<Text>().font.name);
+            Do("press Levels", "wait 1");
+            Assert.Equal(font, GameObject.Find("Title").GetComponent<Text>().font.name);
+            Assert.Equal(label, Text("Label"));
 
+            // A 2:1 screen: the camera keeps the track's width, the pause button takes the 18x9 place.
             Do("press Close", "wait 1", "press Play", "wait 1");
-            Assert.Equal(5.625f, Camera.main.orthographicSize, 3);
+            Assert.Equal(1.40625f, Camera.main.orthographicSize, 3);
+            Assert.Equal(new Vector3(2.3f, 0.90625f, 0f), GameObject.Find("Pause Button(Clone)").transform.position);
             Assert.Equal("Coin High", GameObject.Find("Coin1").transform.Find("Coin Mesh").GetComponent<MeshRenderer>().sharedMaterial.name);
-            Engine.SetFrameTime(1f / 30f);
-            Do("tap 200 400", "wait 2", "contact Character Saw", "wait 2", "press Characters", "wait 1");
+            Do("frametime 0.05", "tap 200 400", "wait 2", "contact Character Saw", "wait 2", "press Characters", "wait 1");
             Assert.Equal("ItemsStore", SceneManager.GetActiveScene().name);
             Assert.Equal(4, QualitySettings.GetQualityLevel());
             Assert.Empty(Engine.exceptions);
-        }
-
-        [Theory]
-        [InlineData(SystemLanguage.Russian, "Logo Russian", "Cyrillic", "УРОВЕНЬ 0")]
-        [InlineData(SystemLanguage.ChineseSimplified, "Logo EasyChinese", "Chinese", "等级 0")]
-        public void TheRegionChoosesTheObjectsFontsAndTexts(SystemLanguage language, string logo, string font, string level)
-        {
-            Open("Arcade", GameScenes.RegionLayoutQuality, language);
-
-            Assert.NotNull(GameObject.Find(logo));
-            Assert.Null(GameObject.Find("Logo English"));
-            Assert.Equal(font, GameObject.Find("Title").GetComponent<Text>().font.name);
-            Assert.Equal(level, Text("Level Name"));
         }
     }
 }

@@ -124,9 +124,18 @@ namespace Host
             Button(root, "Menu", menuButton.OnMenuButton);
         });
 
-        /// <summary>The pause button, also paused by Escape (Android's back key): it opens the navigation popup.</summary>
+        /// <summary>The pause button, also paused by Escape (Android's back key): it opens the navigation
+        /// popup. It is placed per screen shape at the top right of the gameplay camera's first view
+        /// (half width 2.8125, half height 2.8125 * H / W for a W x H ratio).</summary>
         public static GameObject pauseButtonObject => Make("Pause Button", root =>
         {
+            PositionDependAspect place = root.AddComponent<PositionDependAspect>();
+            foreach (FieldInfo field in typeof(PositionDependAspect).GetFields())
+            {
+                if (field.FieldType != typeof(Vector3)) continue;
+                string[] ratio = field.Name.Substring("ratio_".Length).Split('x');
+                field.SetValue(place, new Vector3(2.3f, 2.8125f * int.Parse(ratio[1]) / int.Parse(ratio[0]) - 0.5f, 0f));
+            }
             PauseButton pause = root.AddComponent<PauseButton>();
             pause.buttonComponent = Button3D(root, "Pause", pause.Pause);
             pause.navigationCanvasPrefab = navigationCanvasPrefab;

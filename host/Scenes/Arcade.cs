@@ -164,10 +164,28 @@ namespace Host
             go.transform.position = new Vector3(0f, 0f, depth);
             PointsSequence hill = ScriptableObject.CreateInstance<PointsSequence>();
             hill.points = new List<Vector3> { Vector3.zero, new Vector3(0.5f, 0.15f, 0f), new Vector3(1f, 0f, 0f) };
-            QualityMaterials(go, false);
+            QualityMaterials(go);
             ProceduralBackground background = go.AddComponent<ProceduralBackground>();
             background.settings = new ProceduralBackgroundSettings { maxSegments = 6, spacing = 4f, spacingVariation = 0.3f, verticalVariation = 1f, patterns = new[] { hill } };
             return background;
+        }
+
+        /// <summary>A mesh whose material (named "Hills LEVEL") follows the quality level, with no shadows.</summary>
+        static void QualityMaterials(GameObject go)
+        {
+            var optimizer = go.AddComponent<MaterialAndShadowsOptimizer>();
+            optimizer.meshRenderer = new[] { go.AddComponent<MeshRenderer>() };
+            optimizer.fastest = Preset("Fastest");
+            optimizer.fast = Preset("Fast");
+            optimizer.simple = Preset("Simple");
+            optimizer.good = Preset("Good");
+            optimizer.beautiful = Preset("Beautiful");
+            optimizer.fantastic = Preset("Fantastic");
+        }
+
+        static RendererQualityLevel Preset(string name)
+        {
+            return new RendererQualityLevel { material = new Material { name = "Hills " + name } };
         }
     }
 }
