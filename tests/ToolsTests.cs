@@ -215,7 +215,7 @@ namespace Game.Tests
             Assert.Equal(new Vector2(120f, -40f), promo.point.anchoredPosition);
             Press("Show Square");
             Assert.False(promo.indicator.activeSelf);
-            Assert.Contains("Ketchapp: no cross-promo square to show at", log.ToString());
+            Assert.Contains("Promo SDK: no cross-promo square to show at", log.ToString());
             Press("Square Ready");
             Assert.True(promo.indicator.activeSelf);
 
