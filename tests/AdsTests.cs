@@ -175,9 +175,9 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ForcedNativeAdFailuresStopAtTheDailyCapAndCountAgainTheNextDay()
+        public void ForcedNativeAdFailuresComeAfterTheDelayStopAtTheDailyCapAndCountAgainTheNextDay()
         {
-            var server = new AdConfigServer("{\"aderrorrate\":1,\"addelay\":0,\"aderrormaxcount\":2}");
+            var server = new AdConfigServer("{\"aderrorrate\":1,\"addelay\":1,\"aderrormaxcount\":2}");
             string saved = SDKManager.configUrl;
             SDKManager.configUrl = server.Url;
             TextWriter stdout = Console.Out;
@@ -189,7 +189,10 @@ namespace Game.Tests
                 for (int i = 0; i < 3; i++)
                 {
                     SDKManager.Instance.Native(AdFormat.Interstitial);
-                    Engine.Wait(0.1f);
+                    Engine.Wait(0.5f);
+                    // The configured delay of 1 s comes first.
+                    Assert.Equal(i, Count(log, "showNativeAd("));
+                    Engine.Wait(0.6f);
                 }
                 Assert.Equal(2, Count(log, "showNativeAd(-1)"));
                 Assert.Equal(1, Count(log, "showNativeAd(0)"));
@@ -197,7 +200,7 @@ namespace Game.Tests
 
                 PlayerPrefs.SetString("CurrentDataTime", DateTime.Now.AddDays(-1).ToString("yyyy.MM.dd"));
                 SDKManager.Instance.Native(AdFormat.Interstitial);
-                Engine.Wait(0.1f);
+                Engine.Wait(1.1f);
                 Assert.Equal(3, Count(log, "showNativeAd(-1)"));
                 Assert.Equal(1, PlayerPrefs.GetInt("ToDayErrorCount", 0));
             }

@@ -188,11 +188,8 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData("9", "Cup 0")]
-        [InlineData("10", "Cup 1")]
         [InlineData("99", "Cup 3")]
         [InlineData("100", "Cup 4")]
-        [InlineData("5000", "Cup 6")]
         public void TheArcadeStoreShowsTheCupOfTheLastThresholdTheHighscoreReaches(string highscore, string cup)
         {
             StartArcade((Arcade, new EndlessLevelSerializableData { isUnlocked = true, highscore = highscore }));

@@ -127,6 +127,8 @@ namespace Game.Tests
             Touch("Coin1");
             Touch("Coin2");
             Touch("Coin3");
+            // The coins are saved at the finish, not before.
+            Assert.Null(SavedCoins);
             Touch("Finish");
             Assert.Equal("finish", ChickenSound.clip.name);
             Engine.Wait(2.5f);
@@ -166,6 +168,7 @@ namespace Game.Tests
             Tap(200f);
             Engine.Wait(0.1f);
             Touch("Coin1");
+            Assert.Null(SavedCoins);
             GameObject character = GameObject.Find("Character");
             // The chicken lands on the bomb, which goes off half a second later.
             if (hazard == "Bomb") character.transform.position = GameObject.Find("Bomb").transform.position;
@@ -278,24 +281,6 @@ namespace Game.Tests
             Touch("Coin3");
             Engine.Wait(0.3f);
             Assert.Equal(0.2f, Time.timeScale);
-        }
-
-        [Theory]
-        [InlineData("Spikes")]
-        [InlineData("Finish")]
-        public void CoinsAreSavedAtDeathAndAtTheFinishNotBefore(string end)
-        {
-            PlayLevel(TestData.NewFolder());
-            Tap(200f);
-            Touch("Coin1");
-            Touch("Coin2");
-            Engine.Wait(1f);
-            Assert.Equal(2, CoinsStorage.instance.GetCoins());
-            Assert.Null(SavedCoins);
-
-            Touch(end);
-            Engine.Wait(2f);
-            Assert.Equal("2", SavedCoins);
         }
     }
 }

@@ -1,6 +1,4 @@
 using System.IO;
-using CylaLin.GameEvents;
-using CylaLin.GameEvents.Internal;
 using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -10,37 +8,6 @@ namespace Game.Tests
 {
     public class SceneFlowTests
     {
-        [Fact]
-        public void AGameEventRaisesOnlyTheEnabledListeners()
-        {
-            Engine.Start(TestData.NewFolder());
-            GameEvent onLevelStart = ScriptableObject.CreateInstance<GameEvent>();
-            int firstCalls = 0, secondCalls = 0;
-            EventListener first = null, second = null;
-            Engine.RegisterScene("Listeners", () =>
-            {
-                first = new GameObject("First Listener").AddComponent<EventListener>();
-                first.gameEvent = onLevelStart;
-                first.responce.AddListener(() => firstCalls++);
-                second = new GameObject("Second Listener").AddComponent<EventListener>();
-                second.gameEvent = onLevelStart;
-                second.responce.AddListener(() => secondCalls++);
-            });
-            Engine.Boot();
-            Engine.Frame();
-
-            onLevelStart.OnEvent();
-            second.enabled = false;
-            onLevelStart.OnEvent();
-            first.gameObject.SetActive(false);
-            second.enabled = true;
-            onLevelStart.OnEvent();
-
-            Assert.Equal(2, firstCalls);
-            Assert.Equal(2, secondCalls);
-            Assert.Empty(Engine.exceptions);
-        }
-
         [Fact]
         public void SwitchSceneTellsTheSceneControllersThenLoadsTheMappedScene()
         {

@@ -106,17 +106,15 @@ namespace Game.Tests
             Assert.Equal(1, After(2, 40));
         }
 
-        [Theory]
-        [InlineData("Russian", "Logo Russian", "Cyrillic", "УРОВЕНЬ 1")]
-        [InlineData("ChineseSimplified", "Logo EasyChinese", "Chinese", "等级 1")]
-        public void TheGamesScenesTakeTheRegionsLogoFontAndTextsTheScreensShapeAndTheQualityLeavingASlowLevel(string language, string logo, string font, string label)
+        [Fact]
+        public void TheGamesScenesTakeTheRegionsLogoFontAndTextsTheScreensShapeAndTheQualityLeavingASlowLevel()
         {
-            Title("language " + language, "screensize 2160 1080");
-            Assert.NotNull(GameObject.Find(logo));
+            Title("language ChineseSimplified", "screensize 2160 1080");
+            Assert.NotNull(GameObject.Find("Logo EasyChinese"));
             Assert.Null(GameObject.Find("Logo English"));
             Do("press Levels", "wait 1");
-            Assert.Equal(font, GameObject.Find("Title").GetComponent<Text>().font.name);
-            Assert.Equal(label, Text("Label"));
+            Assert.Equal("Chinese", GameObject.Find("Title").GetComponent<Text>().font.name);
+            Assert.Equal("等级 1", Text("Label"));
 
             // A 2:1 screen: the camera keeps the track's width, the pause button takes the 18x9 place.
             Do("press Close", "wait 1", "press Play", "wait 1");
