@@ -176,7 +176,8 @@ namespace Host
             return float.Parse(s, CultureInfo.InvariantCulture);
         }
 
-        /// <summary>Clicks the showing button (UI or 3D) whose object has that name.</summary>
+        /// <summary>Clicks the showing UI button whose object has that name, or taps the screen point of
+        /// such a 3D button, for Button3DManager to press it (the caller's next frame releases it).</summary>
         public static bool Press(string name, TextWriter output)
         {
             foreach (GameObject go in Engine.ActiveObjects().Where(o => o.name == name))
@@ -187,13 +188,12 @@ namespace Host
                     button.onClick.Invoke();
                     return true;
                 }
-                // A 3D button as Button3DManager presses and releases it under a tap.
                 Button3D button3D = go.GetComponent<Button3D>();
                 if (button3D != null && button3D.isActive)
                 {
-                    button3D.PressingAction();
-                    button3D.ReleasingAction();
-                    button3D.onClick.Invoke();
+                    Vector3 point = Camera.main.WorldToScreenPoint(go.transform.position);
+                    Engine.Tap(point.x, point.y);
+                    Engine.Frame();
                     return true;
                 }
             }

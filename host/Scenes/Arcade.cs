@@ -76,6 +76,7 @@ namespace Host
             difficulty.hard.showList.AddRange(difficulty.easy.hideList.Concat(difficulty.normal.hideList));
 
             Object.Instantiate(Prefabs.pauseButtonObject);
+            new GameObject("Buttons Manager").AddComponent<Button3DManager>();
 
             // The learning area at the start: its checkpoint slows time and advises the slowdown tap,
             // which ends the slow motion once the chicken is launched; the learning chicken, hidden

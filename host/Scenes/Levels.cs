@@ -46,6 +46,7 @@ namespace Host
             Sun();
 
             Object.Instantiate(Prefabs.pauseButtonObject);
+            new GameObject("Buttons Manager").AddComponent<Button3DManager>();
             GameplayInstantiator instantiator = new GameObject("Gameplay Instantiator").AddComponent<GameplayInstantiator>();
             Prefabs.Fill(instantiator);
             instantiator.firstLoadSet = ScriptableObject.CreateInstance<InstantiationSet>();

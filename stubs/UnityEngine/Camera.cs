@@ -53,6 +53,14 @@ namespace UnityEngine
             return transform.position + transform.rotation * local;
         }
 
+        /// <summary>The inverse of ScreenToWorldPoint: z is the distance in front of the camera.</summary>
+        public Vector3 WorldToScreenPoint(Vector3 position)
+        {
+            Vector3 local = transform.InverseTransformPoint(position);
+            Vector2 half = HalfExtentsAt(local.z);
+            return new Vector3((local.x / half.x + 1f) * Screen.width / 2f, (local.y / half.y + 1f) * Screen.height / 2f, local.z);
+        }
+
         /// <summary>As in Unity, the ray starts on the near plane.</summary>
         public Ray ScreenPointToRay(Vector3 pos)
         {
