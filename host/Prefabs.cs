@@ -7,6 +7,8 @@ namespace Host
     using System;
     using System.Collections.Generic;
     using System.Reflection;
+    using CylaLin.GameEvents;
+    using CylaLin.GameEvents.Internal;
     using UnityEngine;
     using UnityEngine.Events;
     using UnityEngine.UI;
@@ -38,6 +40,14 @@ namespace Host
             var child = new GameObject(name);
             child.transform.SetParent(parent.transform);
             return child;
+        }
+
+        /// <summary>An enabled listener on the object answers the event with the responses.</summary>
+        public static void Listen(GameObject on, GameEvent gameEvent, params UnityAction[] responses)
+        {
+            EventListener listener = on.AddComponent<EventListener>();
+            listener.gameEvent = gameEvent;
+            foreach (UnityAction response in responses) listener.responce.AddListener(response);
         }
 
         /// <summary>A UI text under parent.</summary>

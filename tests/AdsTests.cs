@@ -8,6 +8,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -54,12 +55,6 @@ namespace Game.Tests
             Engine.Frame();
             Engine.Contact(character, GameObject.Find("Saw"));
             Engine.Wait(2f);
-        }
-
-        static void Press(string button)
-        {
-            Assert.True(GameHost.Press(button, TextWriter.Null), button);
-            Engine.Frame();
         }
 
         static void Watch(bool toTheEnd)

@@ -6,6 +6,7 @@ using Host;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -23,12 +24,6 @@ namespace Game.Tests
             SceneManager.LoadScene(Arcade);
             Engine.Wait(0.5f);
             return folder;
-        }
-
-        static void Press(string button)
-        {
-            Assert.True(GameHost.Press(button, TextWriter.Null), button);
-            Engine.Wait(0.2f);
         }
 
         static void Touch(string other, string phase = "Enter")
@@ -221,6 +216,7 @@ namespace Game.Tests
             Assert.True(ArcadeNavMenu.instance == null);
 
             Press("Close");
+            Engine.Wait(0.2f);
             Assert.NotNull(Object.FindObjectOfType<ArcadeNavMenu>());
             Assert.Empty(Engine.exceptions);
         }
@@ -254,6 +250,7 @@ namespace Game.Tests
             Press("Settings");
             Assert.NotNull(Object.FindObjectOfType<SettingsMenu.SettingsMenu>());
             Press("Back");
+            Engine.Wait(0.2f);
             Press("Levels");
             Assert.NotNull(Object.FindObjectOfType<LevelsSelectingMenu.LevelsMenu>());
             Press("Close");
@@ -272,6 +269,7 @@ namespace Game.Tests
             Tap(200f);
             Assert.True(GameObject.Find("Character").GetComponent<Rigidbody>().isKinematic);
             Press("Play");
+            Engine.Wait(0.2f);
             Assert.True(ArcadeNavMenu.instance == null);
             Run(1);
             Assert.False(GameObject.Find("Character").GetComponent<Rigidbody>().isKinematic);

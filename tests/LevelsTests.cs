@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -49,12 +50,6 @@ namespace Game.Tests
 
         /// <summary>Jumps so far, the launch not counted (each costs a tap).</summary>
         static int Jumps => -GameplayData.instance.GetNegativeAmountOfTaps() - 1;
-
-        static void Press(string button)
-        {
-            Assert.True(GameHost.Press(button, System.IO.TextWriter.Null), button);
-            Engine.Frame();
-        }
 
         static T Load<T>(string file)
         {

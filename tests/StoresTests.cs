@@ -10,6 +10,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -31,12 +32,6 @@ namespace Game.Tests
             GameHost.Start(_data);
             SceneManager.LoadScene(_scene);
             Engine.Wait(0.2f);
-        }
-
-        static void Press(string _name)
-        {
-            Assert.True(GameHost.Press(_name, TextWriter.Null), "no button " + _name);
-            Engine.Frame();
         }
 
         /// <summary>A finger swipe to the left across the top of the screen: down at the right,

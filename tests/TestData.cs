@@ -1,5 +1,8 @@
 using System.IO;
 using System.Runtime.CompilerServices;
+using Host;
+using UnityEngine;
+using Xunit;
 
 namespace Game.Tests
 {
@@ -19,6 +22,13 @@ namespace Game.Tests
             string path = Path.Combine(Path.GetTempPath(), "game-tests", Path.GetRandomFileName());
             Directory.CreateDirectory(path);
             return path;
+        }
+
+        /// <summary>Presses the showing button of that name, as the host's press command does, and runs a frame.</summary>
+        public static void Press(string button)
+        {
+            Assert.True(GameHost.Press(button, TextWriter.Null), button);
+            Engine.Frame();
         }
     }
 }

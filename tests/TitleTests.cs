@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -17,12 +18,6 @@ namespace Game.Tests
         {
             GameHost.Start(data);
             Engine.Wait(1f);
-        }
-
-        static void Press(string button)
-        {
-            Assert.True(GameHost.Press(button, TextWriter.Null), button);
-            Engine.Frame();
         }
 
         static bool Showing(string name) => Engine.ActiveObjects().Any(o => o.name == name);

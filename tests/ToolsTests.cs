@@ -9,6 +9,7 @@ using ProBuilder2.Common;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -19,13 +20,7 @@ namespace Game.Tests
             return Engine.ActiveObjects().FirstOrDefault(go => go.name == name);
         }
 
-        static void Press(string button)
-        {
-            Assert.True(GameHost.Press(button, TextWriter.Null));
-            Engine.Frame();
-        }
-
-        static void Press(KeyCode key)
+        static void PressKey(KeyCode key)
         {
             Engine.Key(key);
             Engine.Frame();
@@ -123,7 +118,7 @@ namespace Game.Tests
                 SceneManager.LoadScene(scene);
                 Engine.Frame();
                 GameObject reloader = GameObject.Find("Reloader");
-                Press(KeyCode.R);
+                PressKey(KeyCode.R);
                 Assert.True(reloader == null && GameObject.Find("Reloader") != null);
                 Assert.Equal(scene, SceneManager.GetActiveScene().name);
             }
@@ -155,17 +150,17 @@ namespace Game.Tests
             Assert.True(endlessButton.activeSelf);
             Assert.InRange(int.Parse(Find<FPSCounter>().fpsTextMesh.text), 59, 60);
 
-            Press(KeyCode.P);
+            PressKey(KeyCode.P);
             Assert.Equal(0f, Time.timeScale);
-            Press(KeyCode.P);
+            PressKey(KeyCode.P);
             Assert.Equal(1f, Time.timeScale);
 
-            Press(KeyCode.Alpha1);
+            PressKey(KeyCode.Alpha1);
             Engine.Wait(0.3f);
             Assert.True(noAds.activeSelf && passablePanel.activeSelf && passableButton.activeSelf);
             Assert.False(video.activeSelf);
             Assert.Equal(0f, noAds.transform.position.x);
-            Press(KeyCode.Alpha3);
+            PressKey(KeyCode.Alpha3);
             Engine.Wait(0.5f);
             Assert.Equal(-2f, noAds.transform.position.x);
             Assert.Equal(2f, video.transform.position.x);
@@ -182,26 +177,26 @@ namespace Game.Tests
             GameObject menu = tester.temp;
             Assert.NotNull(menu.GetComponent<TestPrefab>());
 
-            Press(KeyCode.D);
+            PressKey(KeyCode.D);
             Assert.True(menu == null);
             Assert.False(endlessButton.activeSelf);
-            Press(KeyCode.A);
+            PressKey(KeyCode.A);
             Engine.Wait(0.2f);
             Assert.True(endlessButton.activeSelf);
             Assert.Equal(180f, Find<CharacterMotion>().transform.localEulerAngles.y, 3);
-            Press(KeyCode.D);
+            PressKey(KeyCode.D);
             Assert.Equal(0f, Find<CharacterMotion>().transform.localEulerAngles.y, 3);
 
-            Press(KeyCode.Space);
+            PressKey(KeyCode.Space);
             Press("Destroy");
             Assert.True(tester.temp == null);
 
-            Press(KeyCode.W);
-            Press(KeyCode.S);
+            PressKey(KeyCode.W);
+            PressKey(KeyCode.S);
             Assert.Equal(2, Engine.ActiveObjects().Count(go => go.GetComponent<CanvasLogoTransition>() != null));
             Assert.Equal(1, closed.heard);
-            Press(KeyCode.H);
-            Press(KeyCode.E);
+            PressKey(KeyCode.H);
+            PressKey(KeyCode.E);
             Assert.Null(GameObject.Find("Keybind Marker") ?? GameObject.Find("Key Event Marker"));
 
             IronSource.SetRewardedVideoAvailable(true);
@@ -298,7 +293,7 @@ namespace Game.Tests
             AnimationClip clip = baker._clip;
             baker.targetTransform.localPosition = new Vector3(2f, 0f, 0f);
             Engine.Wait(0.2f);
-            Press(KeyCode.F);
+            PressKey(KeyCode.F);
             Engine.Wait(0.2f);
             Assert.Equal(7, clip.curves.Count);
             AnimationCurve x = clip.curves.Single(c => c.propertyName == "localPosition.x").curve;

@@ -7,21 +7,11 @@ namespace Host
 {
     using System.Reflection;
     using CylaLin.GameEvents;
-    using CylaLin.GameEvents.Internal;
     using UnityEngine;
-    using UnityEngine.Events;
     using UnityEngine.UI;
 
     public static partial class Prefabs
     {
-        /// <summary>A listener on go that answers the shared event of that name with the responses.</summary>
-        public static void OnAd(GameObject go, string gameEvent, params UnityAction[] responses)
-        {
-            EventListener listener = go.AddComponent<EventListener>();
-            listener.gameEvent = Asset<GameEvent>(gameEvent);
-            foreach (UnityAction response in responses) listener.responce.AddListener(response);
-        }
-
         /// <summary>
         /// AdsManager with its prefabs filled by name, and the listeners through which the video
         /// buttons and offers (onRewardedVideoButton) and the interstitial transition reach it. The
@@ -32,8 +22,8 @@ namespace Host
             AdsManager ads = root.AddComponent<AdsManager>();
             Fill(ads);
             ads.onNoAdsPurchased = Asset<GameEvent>("onNoAdsPurchased");
-            OnAd(root, "onRewardedVideoButton", ads.ShowRewardedVideo);
-            OnAd(root, "onInterstitialTransitionFadedIn", ads.OnInterstitialTransitionComplete);
+            Listen(root, Asset<GameEvent>("onRewardedVideoButton"), ads.ShowRewardedVideo);
+            Listen(root, Asset<GameEvent>("onInterstitialTransitionFadedIn"), ads.OnInterstitialTransitionComplete);
         }
 
         /// <summary>The handler, each of its GameEvent fields given the shared event of its name.</summary>
@@ -54,7 +44,7 @@ namespace Host
             InterstitialTransition transition = root.AddComponent<InterstitialTransition>();
             transition.onFadedIn = Asset<GameEvent>("onInterstitialTransitionFadedIn");
             Animated(root, Engine.DefaultState, "OnFadedIn");
-            OnAd(root, "onInterstitialClosed", transition.OnInterstitialClosed);
+            Listen(root, Asset<GameEvent>("onInterstitialClosed"), transition.OnInterstitialClosed);
         });
 
         /// <summary>The editor's stand-in video: Close before the bar fills is a skip.</summary>
@@ -93,8 +83,8 @@ namespace Host
             offer.onPlayButtonEvent = Asset<GameEvent>("onRewardedVideoButton");
             Button(root, "Watch", offer.OnPlayButton);
             Button(root, "No Thanks", offer.OnCancelButton);
-            OnAd(root, "onRewardedVideoComplete", offer.OnRewardedVideoCompleted);
-            OnAd(root, "onRewardedVideoClosed", offer.OnRewardedVideoClosed);
+            Listen(root, Asset<GameEvent>("onRewardedVideoComplete"), offer.OnRewardedVideoCompleted);
+            Listen(root, Asset<GameEvent>("onRewardedVideoClosed"), offer.OnRewardedVideoClosed);
             return offer;
         }
 
@@ -105,8 +95,8 @@ namespace Host
             RewardedVideoButton button = root.AddComponent<RewardedVideoButton>();
             button.onButtonEvent = Asset<GameEvent>("onRewardedVideoButton");
             Button(root, "Video Button", button.OnButton);
-            OnAd(root, "onRewardedVideoComplete", button.OnVideoEnd);
-            OnAd(root, "onRewardedVideoClosed", button.OnVideoClosed);
+            Listen(root, Asset<GameEvent>("onRewardedVideoComplete"), button.OnVideoEnd);
+            Listen(root, Asset<GameEvent>("onRewardedVideoClosed"), button.OnVideoClosed);
         });
 
         /// <summary>"+100": its one clip fades in, rewards and fades out.</summary>

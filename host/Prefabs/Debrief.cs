@@ -3,6 +3,7 @@
 // name label and the rate-us popup.
 namespace Host
 {
+    using CylaLin.GameEvents;
     using UnityEngine;
     using UnityEngine.UI;
 
@@ -13,9 +14,9 @@ namespace Host
         {
             AdventureLoseScenario scenario = root.AddComponent<AdventureLoseScenario>();
             Fill(scenario);
-            OnAd(root, "onInterstitialClosed", scenario.OnInterstitialClosed);
-            OnAd(root, "onReviveOfferClosed", scenario.OnReviveOfferClosed);
-            OnAd(root, "onSkipOfferClosed", scenario.OnSkipOfferClosed);
+            Listen(root, Asset<GameEvent>("onInterstitialClosed"), scenario.OnInterstitialClosed);
+            Listen(root, Asset<GameEvent>("onReviveOfferClosed"), scenario.OnReviveOfferClosed);
+            Listen(root, Asset<GameEvent>("onSkipOfferClosed"), scenario.OnSkipOfferClosed);
         });
 
         /// <summary>The adventure menu (game over after a loss): it fades in, then its buttons act; "hide" fades it out.</summary>

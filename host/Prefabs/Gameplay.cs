@@ -101,7 +101,7 @@ namespace Host
             CoinsUIGameplay coins = root.AddComponent<CoinsUIGameplay>();
             coins.animatorComponent = root.AddComponent<Animator>();
             coins.coinsText = Label(root, "Coins", "0");
-            OnAd(root, "onCoinsChanged", coins.SilentUpdate);
+            Listen(root, Asset<GameEvent>("onCoinsChanged"), coins.SilentUpdate);
             GameObject eggs = Child(root, "Eggs");
             eggs.AddComponent<EggsUILabel>().label = eggs.AddComponent<TextMesh>();
         });

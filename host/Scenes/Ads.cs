@@ -24,14 +24,14 @@ namespace Host
             MonetizationMetrics metrics = go.AddComponent<MonetizationMetrics>();
             metrics.levelProgress = Prefabs.Asset<FloatParameter>("levelProgress");
             metrics.instantInterstitialTimerInEditor = Prefabs.Asset<BoolParameter>("instantInterstitialTimerInEditor");
-            Prefabs.OnAd(go, "onLevelStart", metrics.OnLevelStart);
-            Prefabs.OnAd(go, "onLevelComplete", metrics.OnLevelComplete);
-            Prefabs.OnAd(go, "eventOnPlayerDie", metrics.OnPlayerLose);
-            Prefabs.OnAd(go, "onSkipLevelOffer", metrics.OnSkipLevelOffer);
-            Prefabs.OnAd(go, "onReviveOffer", metrics.OnReviveOffer);
-            Prefabs.OnAd(go, "onRewardedVideoComplete", metrics.OnRewardedVideoClosed);
-            Prefabs.OnAd(go, "onRewardedVideoClosed", metrics.OnRewardedVideoClosed);
-            Prefabs.OnAd(go, "onInterstitialClosed", metrics.OnInterstitialClosed);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("onLevelStart"), metrics.OnLevelStart);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("onLevelComplete"), metrics.OnLevelComplete);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("eventOnPlayerDie"), metrics.OnPlayerLose);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("onSkipLevelOffer"), metrics.OnSkipLevelOffer);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("onReviveOffer"), metrics.OnReviveOffer);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("onRewardedVideoComplete"), metrics.OnRewardedVideoClosed);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("onRewardedVideoClosed"), metrics.OnRewardedVideoClosed);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("onInterstitialClosed"), metrics.OnInterstitialClosed);
             new GameObject("Cross-Promo Square").AddComponent<UITelbetorSquareManager>();
         }
 
@@ -71,8 +71,8 @@ namespace Host
             VideoRibbon ribbon = Prefabs.Child(canvas, "Video Ribbon").AddComponent<VideoRibbon>();
             ribbon.buttonsManagerObject = Prefabs.Child(ribbon.gameObject, "Ribbon Buttons");
             ribbon.videoButtonObject = Prefabs.Button(ribbon.buttonsManagerObject, "Video", ribbon.OnVideoButton).gameObject;
-            Prefabs.OnAd(ribbon.gameObject, "onRewardedVideoComplete", ribbon.DestroyRibbon, () => reward.SetActive(true));
-            Prefabs.OnAd(ribbon.gameObject, "onRewardedVideoClosed", ribbon.DestroyRibbon);
+            Prefabs.Listen(ribbon.gameObject, Prefabs.Asset<GameEvent>("onRewardedVideoComplete"), ribbon.DestroyRibbon, () => reward.SetActive(true));
+            Prefabs.Listen(ribbon.gameObject, Prefabs.Asset<GameEvent>("onRewardedVideoClosed"), ribbon.DestroyRibbon);
 
             GameObject cup = Prefabs.Child(canvas, "Cup Popup");
             RewardingCupPopup cupPopup = cup.AddComponent<RewardingCupPopup>();
@@ -109,8 +109,8 @@ namespace Host
             gdpr.analytics = ScriptableObject.CreateInstance<InstantiationSet>();
             gdpr.analytics.objects.Add(new InstantiatedObject { name = "Analytics", gameObject = Engine.Prefab("Analytics") });
             gdpr.facebook = Engine.Prefab("Facebook Holder");
-            Prefabs.OnAd(gdpr.gameObject, "onOptIn", gdpr.OnOptIn);
-            Prefabs.OnAd(gdpr.gameObject, "onOptOut", gdpr.OnOptOut);
+            Prefabs.Listen(gdpr.gameObject, Prefabs.Asset<GameEvent>("onOptIn"), gdpr.OnOptIn);
+            Prefabs.Listen(gdpr.gameObject, Prefabs.Asset<GameEvent>("onOptOut"), gdpr.OnOptOut);
         }
     }
 }

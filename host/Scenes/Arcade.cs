@@ -89,10 +89,10 @@ namespace Host
             tutorial.adviceLabel.SetActive(false);
             ArcadeLearningChicken learningChicken = learning.AddComponent<ArcadeLearningChicken>();
             learningChicken.chickenObject = Prefabs.Child(learning, "Learning Chicken");
-            Prefabs.OnAd(learning, "onLearningCheckpoint", tutorial.OnEnter);
-            Prefabs.OnAd(learning, "onPlayerFirstJump", tutorial.OnPlayerFirstJump);
-            Prefabs.OnAd(learning, "eventOnPlayerSlowdown", tutorial.OnPlayerSlowdown);
-            Prefabs.OnAd(learning, "onButtonPlay", learningChicken.ShowChicken);
+            Prefabs.Listen(learning, Prefabs.Asset<GameEvent>("onLearningCheckpoint"), tutorial.OnEnter);
+            Prefabs.Listen(learning, Prefabs.Asset<GameEvent>("onPlayerFirstJump"), tutorial.OnPlayerFirstJump);
+            Prefabs.Listen(learning, Prefabs.Asset<GameEvent>("eventOnPlayerSlowdown"), tutorial.OnPlayerSlowdown);
+            Prefabs.Listen(learning, Prefabs.Asset<GameEvent>("onButtonPlay"), learningChicken.ShowChicken);
 
             GameplayInstantiator instantiator = new GameObject("Gameplay Instantiator").AddComponent<GameplayInstantiator>();
             Prefabs.Fill(instantiator);

@@ -127,8 +127,8 @@ namespace Host
             sound.jump = new AudioClip { name = "jump" };
             sound.landing = new AudioClip { name = "landing" };
             sound.finish = new AudioClip { name = "finish" };
-            Prefabs.OnAd(go, "eventOnPlayerJump", sound.PlayJump);
-            Prefabs.OnAd(go, "onLevelComplete", sound.PlayFinish);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("eventOnPlayerJump"), sound.PlayJump);
+            Prefabs.Listen(go, Prefabs.Asset<GameEvent>("onLevelComplete"), sound.PlayFinish);
             return go;
         }
 

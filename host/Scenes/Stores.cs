@@ -4,12 +4,10 @@ namespace Host
 {
     using System.Linq;
     using CylaLin.GameEvents;
-    using CylaLin.GameEvents.Internal;
     using Gambling;
     using ItemsStore;
     using ItemsStore.Chickens;
     using UnityEngine;
-    using UnityEngine.Events;
     using UnityEngine.UI;
 
     public static partial class GameScenes
@@ -80,13 +78,13 @@ namespace Host
             Prefabs.Button(canvas, "Back Button", chickensStore.OnBackButton);
 
             Postprocess postprocess = canvas.AddComponent<Postprocess>();
-            StoreParts.Listen(canvas, catalogue.onCatalogueCreated, postprocess.OnCatalogueCreated, coins.UpdateCoins);
+            Prefabs.Listen(canvas, catalogue.onCatalogueCreated, postprocess.OnCatalogueCreated, coins.UpdateCoins);
             // Each cell is named by its chicken, so that `press ChickenPale` picks it.
-            StoreParts.Listen(canvas, catalogue.onCatalogueCreated, () => { foreach (ChickenPageItem item in canvas.GetComponentsInChildren<ChickenPageItem>()) item.name = item.GetData().uniqCharacter.ToString(); });
-            StoreParts.Listen(canvas, catalogue.onPageSelectedEvent, bookmarks.OnPageSelected);
-            StoreParts.Listen(canvas, factory.pageItemPrefab.GetComponent<ChickenPageItem>().onPageItemPicked, sounds.PlayButtonUI);
-            StoreParts.Listen(canvas, view.onChickenPurchased, coins.UpdateCoins, sounds.PlayPurchasing, postprocess.UpdateAvailability);
-            StoreParts.Listen(canvas, view.onNotEnoughtCoins, coins.OnNotEnoughtCoins, sounds.PlayNotEnoughtCoins);
+            Prefabs.Listen(canvas, catalogue.onCatalogueCreated, () => { foreach (ChickenPageItem item in canvas.GetComponentsInChildren<ChickenPageItem>()) item.name = item.GetData().uniqCharacter.ToString(); });
+            Prefabs.Listen(canvas, catalogue.onPageSelectedEvent, bookmarks.OnPageSelected);
+            Prefabs.Listen(canvas, factory.pageItemPrefab.GetComponent<ChickenPageItem>().onPageItemPicked, sounds.PlayButtonUI);
+            Prefabs.Listen(canvas, view.onChickenPurchased, coins.UpdateCoins, sounds.PlayPurchasing, postprocess.UpdateAvailability);
+            Prefabs.Listen(canvas, view.onNotEnoughtCoins, coins.OnNotEnoughtCoins, sounds.PlayNotEnoughtCoins);
         }
 
         /// <summary>The older characters store: the kits in a sliding row, 5 apart; a tap on the
@@ -249,14 +247,6 @@ namespace Host
             IntParameter parameter = ScriptableObject.CreateInstance<IntParameter>();
             parameter.value = _value;
             return parameter;
-        }
-
-        /// <summary>An enabled listener on the object answers the event with the responses.</summary>
-        public static void Listen(GameObject _on, GameEvent _event, params UnityAction[] _responses)
-        {
-            EventListener listener = _on.AddComponent<EventListener>();
-            listener.gameEvent = _event;
-            foreach (UnityAction response in _responses) listener.responce.AddListener(response);
         }
 
         public static CharactersStoreCoinsUI CoinsUI(GameObject _parent)

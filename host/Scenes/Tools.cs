@@ -106,8 +106,8 @@ namespace Host
             GameObject ads = new GameObject("IronSource");
             IronSourceHandler handler = ads.AddComponent<IronSourceHandler>();
             IronSourceTester adsTester = ads.AddComponent<IronSourceTester>();
-            StoreParts.Listen(ads, handler.onRewardedVideoLoaded = ScriptableObject.CreateInstance<GameEvent>(), adsTester.OnRewardedVideoLoaded);
-            StoreParts.Listen(ads, handler.onInterstitialLoaded = ScriptableObject.CreateInstance<GameEvent>(), adsTester.OnInterstitialLoaded);
+            Prefabs.Listen(ads, handler.onRewardedVideoLoaded = ScriptableObject.CreateInstance<GameEvent>(), adsTester.OnRewardedVideoLoaded);
+            Prefabs.Listen(ads, handler.onInterstitialLoaded = ScriptableObject.CreateInstance<GameEvent>(), adsTester.OnInterstitialLoaded);
 
             new GameObject("Ketchapp Square").AddComponent<UIKetchappSquareManager>();
             GameObject promo = new GameObject("Crosspromo Test");
