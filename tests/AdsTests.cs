@@ -34,17 +34,6 @@ namespace Game.Tests
             Engine.Wait(0.5f);
         }
 
-        /// <summary>From the Ads scene (whose AdsManager stays), into the second level as the levels
-        /// menu enters it.</summary>
-        static void PlayLevel()
-        {
-            Load("Ads");
-            GameModeMessage.Create(GameMode.Passable);
-            LevelSummaryMessage.GenerateLevelSummaryMessage(LevelsSequence.GetPassableLevelsSequence()[1]);
-            if (MonoInitializator.instance != null) MonoInitializator.instance.statement = MonoEnumState.Next;
-            Load(Level);
-        }
-
         /// <summary>Launches the chicken, puts it at x (the finish is at 50) and runs it into the saw.</summary>
         static void Die(float x)
         {
@@ -76,9 +65,8 @@ namespace Game.Tests
         [Fact]
         public void AWatchedVideoRevivesTheChickenNearTheFinishAndPaysTheGameOverCoins()
         {
-            Boot();
-            IronSource.SetRewardedVideoAvailable(true);
-            PlayLevel();
+            Boot("video available");
+            PlayFromLevelsMenu(1);
 
             Die(45f);
             Press("Watch");
@@ -92,7 +80,7 @@ namespace Game.Tests
             Assert.NotNull(GameObject.Find("Play"));
             Press("Video Button");
             Watch(true);
-            Assert.Equal("100", SavedCoins);
+            Assert.Equal("110", SavedCoins);
             Assert.Null(GameObject.Find("Video Button"));
             Assert.Empty(Engine.exceptions);
         }
@@ -102,7 +90,7 @@ namespace Game.Tests
         {
             Boot();
             Load("Ads");
-            IronSource.SetRewardedVideoAvailable(true);
+            Do("video available");
             Press("Video");
             Watch(false);
             Engine.Wait(6f);
@@ -118,17 +106,16 @@ namespace Game.Tests
         public void AdEventsBecomeGameEventsAndADueInterstitialComesBeforeTheGameOverMenu()
         {
             Boot("config intAd_timer 1");
-            Load("Ads");
             Assert.False(AdsSerializableData.Load().isNoAdsPurchased);
             int loaded = 0;
             var response = new UnityEvent();
             response.AddListener(() => loaded++);
             Prefabs.Asset<GameEvent>("onRewardedVideoLoaded").RegisterListener(response);
-            IronSource.SetRewardedVideoAvailable(true);
+            Do("video available");
             Assert.Equal(1, loaded);
 
-            IronSource.SetInterstitialReady(true);
-            PlayLevel();
+            Do("interstitial ready");
+            PlayFromLevelsMenu(1);
             TextWriter stdout = Console.Out;
             StringWriter log = Log();
             Die(5f);
@@ -145,9 +132,8 @@ namespace Game.Tests
         [Fact]
         public void AnInterstitialWaitsForTheRemoteIntervalOfPlayAndTheIntervalStartsAgainAfterIt()
         {
-            Boot("config intAd_timer 4");
-            IronSource.SetInterstitialReady(true);
-            PlayLevel();
+            Boot("config intAd_timer 6", "interstitial ready");
+            PlayFromLevelsMenu(1);
             TextWriter stdout = Console.Out;
             StringWriter log = Log();
 

@@ -243,8 +243,11 @@ namespace Game.Tests
         public void TheArcadeMenuShowsTheBadgeLeadsToItsScreensAndPlaysInTheScene()
         {
             // The arcade build, with coins for a chicken of 300.
-            StartArcade(("coinsdata", new CoinsSerializableData { value = "300" }));
-            Prefabs.Asset<BoolParameter>("isArcadeEnabled").value = true;
+            string folder = TestData.NewFolder();
+            Serializer.Serialize(new CoinsSerializableData { value = "300" }, Path.Combine(folder, "coinsdata"));
+            GameHost.Start(folder, "arcade");
+            Engine.Wait(0.5f);
+            Assert.Equal(Arcade, SceneManager.GetActiveScene().name);
             Assert.True(GameObject.Find("Affordable Chicken").activeSelf);
 
             Press("Settings");

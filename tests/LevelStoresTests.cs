@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.TestData;
 
 namespace Game.Tests
 {
@@ -18,12 +19,6 @@ namespace Game.Tests
             CoinsStorage.instance.SetCoins(coins);
             foreach (var (level, stars) in levels)
                 AdventureLevelSerializableData.Save(new AdventureLevelSerializableData { isUnlocked = true, starsAchieved = stars }, level);
-            // Until the nav menus are merged, the levels menu opens from a scene with the Modules.
-            Engine.RegisterScene("Levels Menu Opener", () =>
-            {
-                Prefabs.Fill(new GameObject("Modules").AddComponent<Modules>());
-                Object.Instantiate(Prefabs.transitionController);
-            });
             SceneManager.LoadScene(scene);
             Engine.Wait(0.5f);
         }
@@ -48,9 +43,11 @@ namespace Game.Tests
         [Fact]
         public void TheLevelsMenuShowsPagesWithSavedStarsAndLocksClosesAndLoadsALevel()
         {
-            bool closed = false;
-            Open("Levels Menu Opener", 0, ("plvl_straign_outta_cooptown", 3), ("plvl_long_line", 1));
-            Modules.instance.InstantiateLevelsSelectingMenu().OnCloseDelegate = () => closed = true;
+            // The title's Levels, past the daily reward.
+            Open("Title Adventure scene", 0, ("plvl_straign_outta_cooptown", 3), ("plvl_long_line", 1));
+            Press("Collect");
+            Engine.Wait(1f);
+            Press("Levels");
             Engine.Wait(1f);
 
             LevelsMenu menu = Object.FindObjectOfType<LevelsMenu>();
@@ -66,17 +63,17 @@ namespace Game.Tests
             Assert.True(items[8].lockSprite.activeSelf);
             Assert.Equal("Page Icon Locked(Clone)", menu.iconsPivot.GetChild(1).name);
 
-            GameHost.Command("press Next Page", TextWriter.Null);
+            Press("Next Page");
             Engine.Wait(0.5f);
             Assert.Equal(0f, menu.pagesPivot.anchoredPosition.x + ((RectTransform)menu.pagesPivot.GetChild(1)).anchoredPosition.x, 3);
-            GameHost.Command("press Close", TextWriter.Null);
-            Engine.Wait(0.2f);
-            Assert.True(closed);
+            Press("Close");
+            Engine.Wait(1f);
             Assert.Null(Object.FindObjectOfType<LevelsMenu>());
 
-            Modules.instance.InstantiateLevelsSelectingMenu();
+            // Closed, it hands the title's menu back.
+            Press("Levels");
             Engine.Wait(1f);
-            GameHost.Command("press plvl_meet_the_box", TextWriter.Null);
+            Press("plvl_meet_the_box");
             Assert.Equal("plvl_meet_the_box", LevelSummaryMessage.instance.summary.sceneName);
             Assert.Equal(GameMode.Passable, GameModeMessage.instance.currentGameMode);
             Assert.Empty(Engine.exceptions);
@@ -143,12 +140,13 @@ namespace Game.Tests
             Engine.Wait(0.5f);
             Assert.Equal("ItemsStore", SceneManager.GetActiveScene().name);
 
-            // In the arcade the pause popup's Levels leads to the arcade store.
-            GameModeMessage.Create(GameMode.Endless);
-            SceneManager.LoadScene("_monoScene_random");
+            // In the arcade build's run the pause popup's Levels leads to the arcade store.
+            GameHost.Start(TestData.NewFolder(), "arcade");
             Engine.Wait(0.5f);
-            GameHost.Command("press Pause", TextWriter.Null);
-            Object.FindObjectOfType<NavigationPopup>().Levels();
+            Press("Play");
+            Engine.Wait(0.5f);
+            Press("Pause");
+            Press("Levels");
             Engine.Wait(1f);
             Assert.Equal("ArcadeLevelsStore", SceneManager.GetActiveScene().name);
             ArcadeLevelsStoreItem card = ArcadeLevelsStorePostProcess.instance.arcadeItems[0];

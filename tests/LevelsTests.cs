@@ -12,18 +12,12 @@ namespace Game.Tests
     {
         const string Level = "plvl_long_line";
 
-        /// <summary>Starts the game, then enters the level (the second by default) as a levels-menu
-        /// item does: its summary, the next-round state, its scene.</summary>
+        /// <summary>Starts the game, then enters the level (the second by default) from the title's
+        /// levels menu.</summary>
         static void PlayLevel(string data, int index = 1)
         {
             GameHost.Start(data);
-            Engine.Wait(0.5f);
-            GameModeMessage.Create(GameMode.Passable);
-            if (LevelSummaryMessage.instance != null) LevelSummaryMessage.instance.DeleteInstance();
-            LevelSummaryMessage.GenerateLevelSummaryMessage(LevelsSequence.GetPassableLevelsSequence()[index]);
-            if (MonoInitializator.instance != null) MonoInitializator.instance.statement = MonoEnumState.Next;
-            SceneManager.LoadScene(LevelSummaryMessage.instance.summary.sceneName);
-            Engine.Wait(0.5f);
+            PlayFromLevelsMenu(index);
         }
 
         static void Tap(float x)
@@ -74,9 +68,9 @@ namespace Game.Tests
             Assert.True(Prefabs.Asset<FloatParameter>("levelProgress").value > 0f);
 
             Touch("Coin1");
-            Assert.Equal(1, CoinsStorage.instance.GetCoins());
+            Assert.Equal(11, CoinsStorage.instance.GetCoins());
             Assert.Equal(2, PassableParametersObject.instance.CoinsLeft);
-            Assert.Equal("1", GameObject.Find("Coins").GetComponent<Text>().text);
+            Assert.Equal("11", GameObject.Find("Coins").GetComponent<Text>().text);
             Engine.Wait(0.3f);
             Assert.Equal(0.2f, Time.timeScale);
             Engine.Wait(2f);
@@ -122,8 +116,8 @@ namespace Game.Tests
             Touch("Coin1");
             Touch("Coin2");
             Touch("Coin3");
-            // The coins are saved at the finish, not before.
-            Assert.Null(SavedCoins);
+            // The coins are saved at the finish, not before: only the daily reward is saved.
+            Assert.Equal("10", SavedCoins);
             Touch("Finish");
             Assert.Equal("finish", ChickenSound.clip.name);
             Engine.Wait(2.5f);
@@ -132,8 +126,8 @@ namespace Game.Tests
 
             Assert.True(GameObject.Find("Star 3").activeSelf);
             Assert.Equal(3, AdventureLevelSerializableData.Load("plvl_fall_of_cock").starsAchieved);
-            Assert.Equal("28", SavedCoins);
-            Assert.Equal("28", GameObject.Find("Coins Label").GetComponent<TextMesh>().text);
+            Assert.Equal("38", SavedCoins);
+            Assert.Equal("38", GameObject.Find("Coins Label").GetComponent<TextMesh>().text);
             Assert.Equal(1, PlayerStatistics.GetData().GetLevelsFinishedCount());
             Assert.Equal("4", GameObject.Find("Level Number").GetComponent<Text>().text);
             Assert.Null(GameObject.Find("Next"));
@@ -163,7 +157,7 @@ namespace Game.Tests
             Tap(200f);
             Engine.Wait(0.1f);
             Touch("Coin1");
-            Assert.Null(SavedCoins);
+            Assert.Equal("10", SavedCoins);
             GameObject character = GameObject.Find("Character");
             // The chicken lands on the bomb, which goes off half a second later.
             if (hazard == "Bomb") character.transform.position = GameObject.Find("Bomb").transform.position;
@@ -171,7 +165,7 @@ namespace Game.Tests
             Touch(hazard);
             Engine.Wait(3f);
 
-            Assert.Equal("1", SavedCoins);
+            Assert.Equal("11", SavedCoins);
             Assert.False(GameplayData.instance.isHeroAlive);
             Assert.NotNull(Object.FindObjectOfType<AdventureLoseScenario>());
             Press("Play");
@@ -244,7 +238,7 @@ namespace Game.Tests
                 Touch("Finish");
                 Engine.Wait(6f);
                 Assert.Equal(stars, AdventureLevelSerializableData.Load(Level).starsAchieved);
-                Assert.Equal((coins * (round + 1) + reward).ToString(), SavedCoins);
+                Assert.Equal((10 + coins * (round + 1) + reward).ToString(), SavedCoins);
                 Press("Replay");
                 Engine.Wait(0.5f);
                 Assert.Equal(Level, SceneManager.GetActiveScene().name);

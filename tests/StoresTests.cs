@@ -47,8 +47,7 @@ namespace Game.Tests
         /// <summary>Presses the catalogue cell of the chicken.</summary>
         static void Pick(UniqueCharacter _character)
         {
-            Object.FindObjectsOfType<ChickenPageItem>().Single(i => i.GetData().uniqCharacter == _character).GetComponent<Button>().onClick.Invoke();
-            Engine.Frame();
+            Press(_character.ToString());
         }
 
         static int SavedCoins()
@@ -187,27 +186,23 @@ namespace Game.Tests
         }
 
         [Theory]
-        [InlineData(CoinsStoreEntry.ArcadeLevelsStore, "ArcadeLevelsStore")]
-        [InlineData(CoinsStoreEntry.HardcoreLevelsStore, "HardcoreLevelsStore")]
-        [InlineData(CoinsStoreEntry.PassableLevelsStore, "PassableLevelsStore")]
-        [InlineData(CoinsStoreEntry.CharactersStore, "ItemsStore")]
-        [InlineData(CoinsStoreEntry.Gamble, "GambleMachine")]
-        [InlineData(CoinsStoreEntry.None, "PassableLevelsStore")]
-        public void BackFromTheCoinsStoreLoadsTheSceneItWasEnteredFrom(CoinsStoreEntry _entry, string _scene)
+        [InlineData("ArcadeLevelsStore", "Coins", "ArcadeLevelsStore")]
+        [InlineData("HardcoreLevelsStore", "Coins", "HardcoreLevelsStore")]
+        [InlineData("PassableLevelsStore", "Coins", "PassableLevelsStore")]
+        [InlineData("CharactersStore", "Coins Button", "ItemsStore")]
+        [InlineData("GambleMachine", "Play Button", "GambleMachine")]
+        public void BackFromTheCoinsStoreLoadsTheSceneItWasEnteredFrom(string _from, string _button, string _back)
         {
-            // The coins store and, in place of its target, an empty scene of that name.
-            Engine.Start(TestData.NewFolder());
-            Engine.RegisterScene("Coins Store", GameScenes.CoinsStoreScene);
-            Engine.RegisterScene(_scene, () => { });
-            Object.Instantiate(Prefabs.audioController);
-            GameModeMessage.Create(GameMode.Passable);
-            CoinsStoreMessage.CreateMessage(_entry);
-            Engine.Boot();
-            Engine.Frame();
+            // No coins: the gamble machine's play leads to the coins store too.
+            Open(Seed(0), _from);
+            Engine.Wait(0.5f);
+            Press(_button);
+            Engine.Wait(1f);
+            Assert.Equal("Coins Store", Scene());
 
             Press("Back Button");
             Engine.Wait(0.5f);
-            Assert.Equal(_scene, Scene());
+            Assert.Equal(_back, Scene());
             Assert.Empty(Engine.exceptions);
         }
 

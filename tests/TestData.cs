@@ -24,6 +24,19 @@ namespace Game.Tests
             return path;
         }
 
+        /// <summary>From the title, past the daily reward, into the level of that index through its
+        /// item in the title's levels menu.</summary>
+        public static void PlayFromLevelsMenu(int index)
+        {
+            Engine.Wait(1f);
+            Press("Collect");
+            Engine.Wait(1f);
+            Press("Levels");
+            Engine.Wait(1f);
+            Press(CylaLin.LevelsSequence.GetPassableLevelsSequence()[index].sceneName);
+            Engine.Wait(1f);
+        }
+
         /// <summary>Presses the showing button of that name, as the host's press command does, and runs a frame.</summary>
         public static void Press(string button)
         {

@@ -36,8 +36,6 @@ namespace Game.Tests
         {
             GameHost.Start(TestData.NewFolder());
             Engine.Wait(0.5f);
-            LevelSummary level = CylaLin.LevelsSequence.GetPassableLevelsSequence()[0];
-            Engine.RegisterScene(level.sceneName, () => { });
             SceneManager.LoadScene("Tutorial Screen");
             Engine.Frame();
 
@@ -51,17 +49,16 @@ namespace Game.Tests
             Assert.Equal("CalmPhoneTutorial", SceneManager.GetActiveScene().name);
 
             // PhoneTutorialMaster: Next shows after the question, hides for the answer, shows again,
-            // then leads on to the summary's level.
+            // then leads on to the summary's level (the start's, the arcade).
             Assert.Null(Active("Next"));
             Engine.Wait(0.2f);
             Assert.NotNull(Active("Next"));
             Press("Next");
             Assert.Null(Active("Next"));
             Engine.Wait(0.2f);
-            LevelSummaryMessage.GenerateLevelSummaryMessage(level);
             Press("Next");
             Engine.Wait(0.5f);
-            Assert.Equal(level.sceneName, SceneManager.GetActiveScene().name);
+            Assert.Equal("_monoScene_random", SceneManager.GetActiveScene().name);
             Assert.Empty(Engine.exceptions);
 
             // The arcade's learning area: the learning chicken shows after Play; after the launch the
