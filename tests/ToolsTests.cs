@@ -107,7 +107,6 @@ namespace Game.Tests
             TextWriter console = Console.Out;
             var log = new StringWriter();
             Console.SetOut(log);
-            IronSource.Reset();
             GameHost.Start(TestData.NewFolder());
             // R reloads the scene of BasicSceneController, DebugRestarter, ResetScene and EventGenerator.
             foreach (string scene in new[] { "Basic", "Restarter", "Reset", "Generator" })
@@ -196,8 +195,8 @@ namespace Game.Tests
             PressKey(KeyCode.E);
             Assert.Null(GameObject.Find("Keybind Marker") ?? GameObject.Find("Key Event Marker"));
 
-            IronSource.SetRewardedVideoAvailable(true);
-            IronSource.SetInterstitialReady(true);
+            GameHost.Command("video available", TextWriter.Null);
+            GameHost.Command("interstitial ready", TextWriter.Null);
             Assert.Contains("ADSTESTOnRewardedVideoLoaded", log.ToString());
             Assert.Contains("ADSTESTOnInterstitialLoaded", log.ToString());
 
