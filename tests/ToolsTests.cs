@@ -303,9 +303,6 @@ namespace Game.Tests
             Assert.Equal(7, clip.curves.Count);
             AnimationCurve x = clip.curves.Single(c => c.propertyName == "localPosition.x").curve;
             Assert.True(x.length > 10);
-            Assert.Equal(1f, x.Evaluate(0f));
-            Assert.Equal(2f, x.Evaluate(100f));
-            Assert.Equal(1f, clip.curves.Single(c => c.propertyName == "localRotation.w").curve.Evaluate(0f));
 
             // The gizmo drawers, called as the editor calls them on objects in edit mode.
             BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;

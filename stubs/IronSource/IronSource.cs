@@ -13,11 +13,6 @@ public static class IronSource
 
     #region Test controls
 
-    public static bool IsBannerShowing
-    {
-        get { return agent.bannerShowing; }
-    }
-
     /// <summary>
     /// Raises onRewardedVideoAvailabilityChangedEvent with the new value on every call.
     /// </summary>

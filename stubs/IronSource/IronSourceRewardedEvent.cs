@@ -7,7 +7,7 @@ using System.Runtime.ExceptionServices;
 /// <summary>
 /// The plugin's event is an Action&lt;IronSourcePlacement&gt;, but IronSourcePlacement is
 /// defined in the game's assembly (src/IronSourcePlacement.cs), which references this one and
-/// so cannot be named here. This event takes `+=`/`-=` of any one-argument handler and, when
+/// so cannot be named here. This event takes `+=` of any one-argument handler and, when
 /// raised, builds the argument from the handler's own parameter type through its
 /// (placementName, rewardName, rewardAmount) constructor.
 /// </summary>
@@ -22,22 +22,6 @@ public sealed class IronSourceRewardedEvent
         if (_handler != null)
             _event.handlers.Add(_handler);
         return _event;
-    }
-
-    public static IronSourceRewardedEvent operator -(IronSourceRewardedEvent _event, Delegate _handler)
-    {
-        if (_event != null && _handler != null)
-        {
-            int i = _event.handlers.LastIndexOf(_handler);
-            if (i >= 0)
-                _event.handlers.RemoveAt(i);
-        }
-        return _event;
-    }
-
-    public int Count
-    {
-        get { return handlers.Count; }
     }
 
     internal void Raise(string _placementName, string _rewardName, int _rewardAmount)

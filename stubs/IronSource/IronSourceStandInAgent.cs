@@ -11,7 +11,6 @@ internal class IronSourceStandInAgent : IronSourceIAgent
     internal bool interstitialReady;
     internal bool bannerReady;
     internal bool bannerLoaded;
-    internal bool bannerShowing;
 
     public void onApplicationPause(bool isPaused)
     {
@@ -63,12 +62,10 @@ internal class IronSourceStandInAgent : IronSourceIAgent
     public void displayBanner()
     {
         Debug.Log("IronSource: displayBanner" + (bannerLoaded ? "" : " (no banner loaded)"));
-        bannerShowing = bannerLoaded;
     }
 
     public void hideBanner()
     {
         Debug.Log("IronSource: hideBanner");
-        bannerShowing = false;
     }
 }

@@ -4,10 +4,8 @@ namespace ProBuilder2.Common
     public enum Axis
     {
         Right,
-        Left,
         Up,
         Down,
-        Forward,
         Backward
     }
 }

@@ -141,12 +141,7 @@ namespace ProBuilder2.Common
                 max = new Vector2(System.Math.Max(max.x, p.x), System.Math.Max(max.y, p.y));
             }
 
-            // Anchors run upper, middle, lower rows of left, center, right.
-            int row = (int)anchor / 3;
-            int column = (int)anchor % 3;
-            float x = column == 0 ? min.x : column == 1 ? (min.x + max.x) * 0.5f : max.x;
-            float y = row == 0 ? max.y : row == 1 ? (min.y + max.y) * 0.5f : min.y;
-            return new Vector2(x, y);
+            return new Vector2((min.x + max.x) * 0.5f, (min.y + max.y) * 0.5f);
         }
     }
 }

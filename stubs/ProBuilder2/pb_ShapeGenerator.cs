@@ -14,7 +14,7 @@ namespace ProBuilder2.Common
         public static pb_Object PlaneGenerator(float length, float width, int widthCuts, int lengthCuts, Axis axis, bool smooth)
         {
             Vector3 _normal = AxisDirection(axis);
-            Vector3 _widthDirection = (axis == Axis.Right || axis == Axis.Left) ? new Vector3(0f, 0f, 1f) : new Vector3(1f, 0f, 0f);
+            Vector3 _widthDirection = axis == Axis.Right ? new Vector3(0f, 0f, 1f) : new Vector3(1f, 0f, 0f);
             // Cross(length, width) = normal, so (p, p + length step, p + width step) faces axis.
             Vector3 _lengthDirection = Vector3.Cross(_widthDirection, _normal);
 
@@ -57,10 +57,8 @@ namespace ProBuilder2.Common
             switch (axis)
             {
                 case Axis.Right: return new Vector3(1f, 0f, 0f);
-                case Axis.Left: return new Vector3(-1f, 0f, 0f);
                 case Axis.Up: return new Vector3(0f, 1f, 0f);
                 case Axis.Down: return new Vector3(0f, -1f, 0f);
-                case Axis.Forward: return new Vector3(0f, 0f, 1f);
                 default: return new Vector3(0f, 0f, -1f);
             }
         }

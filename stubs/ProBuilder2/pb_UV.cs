@@ -7,15 +7,7 @@ namespace ProBuilder2.Common
     {
         public enum Anchor
         {
-            UpperLeft,
-            UpperCenter,
-            UpperRight,
-            MiddleLeft,
             MiddleCenter,
-            MiddleRight,
-            LowerLeft,
-            LowerCenter,
-            LowerRight,
             None
         }
 

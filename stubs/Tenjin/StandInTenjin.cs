@@ -3,11 +3,6 @@ using UnityEngine;
 
 internal class StandInTenjin : BaseTenjin
 {
-    public StandInTenjin(string _apiKey)
-    {
-        apiKey = _apiKey;
-    }
-
     public override void Transaction(string productId, string currencyCode, int quantity, double unitPrice, string transactionId, string receipt, string signature)
     {
         Debug.Log("Tenjin: Transaction " + productId + " " + currencyCode + " x" + quantity + " at " + unitPrice);

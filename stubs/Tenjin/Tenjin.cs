@@ -11,7 +11,7 @@ public static class Tenjin
         BaseTenjin _instance;
         if (!instances.TryGetValue(_key, out _instance))
         {
-            _instance = new StandInTenjin(_key);
+            _instance = new StandInTenjin();
             instances[_key] = _instance;
         }
         return _instance;

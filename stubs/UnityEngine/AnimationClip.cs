@@ -14,8 +14,6 @@ namespace UnityEngine
             public AnimationCurve curve;
         }
 
-        public bool legacy;
-
         /// <summary>Every SetCurve call, in order; stands in for the clip's data.</summary>
         public readonly List<Curve> curves = new List<Curve>();
 

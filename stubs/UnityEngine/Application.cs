@@ -6,7 +6,6 @@ namespace UnityEngine
         public static string persistentDataPath { get; internal set; } = ".";
         public static int targetFrameRate = -1;
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         /// <summary>The device's language: English unless the host sets another.</summary>
         public static SystemLanguage systemLanguage { get; internal set; } = SystemLanguage.English;

@@ -10,7 +10,6 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
 
         /// <summary>
         /// As in Unity, the first enabled camera tagged "MainCamera"; when none is tagged, the first

@@ -6,8 +6,6 @@ namespace UnityEngine
         public bool enabled = true;
         public bool isTrigger;
 
-        public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
-
         /// <summary>Distance along the ray to this collider, or -1 when the ray misses it.</summary>
         internal virtual float Hit(Ray ray) { return -1f; }
     }

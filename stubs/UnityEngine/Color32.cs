@@ -1,6 +1,4 @@
 // Stand-in for Unity's Color32 (UnityEngine): an RGBA colour of bytes, 0..255.
-using System.Globalization;
-
 namespace UnityEngine
 {
     public struct Color32
@@ -21,21 +19,6 @@ namespace UnityEngine
         public static implicit operator Color(Color32 c)
         {
             return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        }
-
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-        }
-
-        static byte ToByte(float _f)
-        {
-            return (byte)Mathf.Round(Mathf.Clamp01(_f) * 255f);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a);
         }
     }
 }

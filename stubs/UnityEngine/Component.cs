@@ -1,5 +1,4 @@
 // Stand-in for Unity's Component (UnityEngine): a part of a GameObject.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -20,16 +19,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
 
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-
         public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-
-        public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
     }
 }

@@ -159,7 +159,6 @@ namespace UnityEngine
         static void Deliver(GameObject self, Collider other, GameObject otherObject, bool trigger, string phase)
         {
             if (self == null || !self.activeInHierarchy || otherObject == null) return;
-            if (other == null) other = otherObject.AddComponent<BoxCollider>();
             object arg = other;
             if (!trigger)
             {

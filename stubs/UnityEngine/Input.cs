@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 
-        public static bool GetKey(KeyCode key) { return held.Contains(key); }
-
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
         public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }

@@ -5,16 +5,5 @@ namespace UnityEngine
     {
         public Texture mainTexture;
         public Color color = Color.white;
-
-        public Material()
-        {
-        }
-
-        public Material(Material source)
-        {
-            name = source.name;
-            mainTexture = source.mainTexture;
-            color = source.color;
-        }
     }
 }

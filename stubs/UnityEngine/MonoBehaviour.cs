@@ -26,20 +26,10 @@ namespace UnityEngine
                 if (c.owner == this && c.root == routine) c.done = true;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.done = true;
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in World.coroutines)
                 if (c.owner == this) c.done = true;
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

@@ -21,8 +21,6 @@ namespace UnityEngine
                     best = d;
                     found = true;
                     hitInfo.collider = c;
-                    hitInfo.distance = d;
-                    hitInfo.point = ray.GetPoint(d);
                 }
             }
             return found;

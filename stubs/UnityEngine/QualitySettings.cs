@@ -9,11 +9,6 @@ namespace UnityEngine
         /// <summary>Starts at "Ultra", Unity's default level for desktop players.</summary>
         static int level = 5;
 
-        public static string[] names
-        {
-            get { return (string[])levelNames.Clone(); }
-        }
-
         public static int GetQualityLevel()
         {
             return level;

@@ -6,8 +6,6 @@ namespace UnityEngine
 {
     public struct Quaternion : IEquatable<Quaternion>
     {
-        public const float kEpsilon = 0.000001f;
-
         public float x;
         public float y;
         public float z;
@@ -53,10 +51,7 @@ namespace UnityEngine
                     MakePositive(_ey * Mathf.Rad2Deg),
                     MakePositive(_ez * Mathf.Rad2Deg));
             }
-            set { this = Euler(value); }
         }
-
-        public Quaternion normalized => Normalize(this);
 
         static float MakePositive(float _degrees)
         {
@@ -206,17 +201,6 @@ namespace UnityEngine
                 (1f - (_yy + _zz)) * point.x + (_xy - _wz) * point.y + (_xz + _wy) * point.z,
                 (_xy + _wz) * point.x + (1f - (_xx + _zz)) * point.y + (_yz - _wx) * point.z,
                 (_xz - _wy) * point.x + (_yz + _wx) * point.y + (1f - (_xx + _yy)) * point.z);
-        }
-
-        /// <summary>Approximate, as in Unity: equal when the dot product exceeds 1 - 1e-6.</summary>
-        public static bool operator ==(Quaternion lhs, Quaternion rhs)
-        {
-            return Dot(lhs, rhs) > 1f - kEpsilon;
-        }
-
-        public static bool operator !=(Quaternion lhs, Quaternion rhs)
-        {
-            return !(lhs == rhs);
         }
 
         public bool Equals(Quaternion other)

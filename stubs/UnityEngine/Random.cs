@@ -3,12 +3,7 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random generator = new System.Random();
-
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        static readonly System.Random generator = new System.Random();
 
         /// <summary>0..1, both ends included, as in Unity.</summary>
         public static float value => generator.Next(0x1000001) / (float)0x1000000;

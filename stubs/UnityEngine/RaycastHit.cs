@@ -3,13 +3,7 @@ namespace UnityEngine
 {
     public struct RaycastHit
     {
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
-
         /// <summary>Settable here (read-only in Unity) so the stand-in's Physics can fill it in.</summary>
         public Collider collider { get; set; }
-
-        public Transform transform => collider != null ? collider.transform : null;
     }
 }

@@ -12,27 +12,10 @@ namespace UnityEngine
         public ReflectionProbeUsage reflectionProbeUsage = ReflectionProbeUsage.BlendProbes;
         public string sortingLayerName = "Default";
 
-        Material _sharedMaterial;
-        bool _ownsMaterial;
+        public Material sharedMaterial { get; set; }
 
-        public Material sharedMaterial
-        {
-            get { return _sharedMaterial; }
-            set { _sharedMaterial = value; _ownsMaterial = false; }
-        }
-
-        /// <summary>As in Unity, reading gives this renderer its own copy of the shared material.</summary>
         public Material material
         {
-            get
-            {
-                if (_sharedMaterial != null && !_ownsMaterial)
-                {
-                    _sharedMaterial = new Material(_sharedMaterial) { name = _sharedMaterial.name + " (Instance)" };
-                    _ownsMaterial = true;
-                }
-                return _sharedMaterial;
-            }
             set { sharedMaterial = value; }
         }
     }

@@ -32,8 +32,6 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Force: this.force += force; break;
-                case ForceMode.Acceleration: this.force += force * mass; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
                 case ForceMode.VelocityChange: velocity += force; break;
             }
         }
@@ -43,8 +41,6 @@ namespace UnityEngine
             switch (mode)
             {
                 case ForceMode.Force: this.torque += torque; break;
-                case ForceMode.Acceleration: this.torque += torque * mass; break;
-                case ForceMode.Impulse: angularVelocity += torque / mass; break;
                 case ForceMode.VelocityChange: angularVelocity += torque; break;
             }
         }

@@ -16,8 +16,6 @@ namespace UnityEngine
 
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : _deltaTime; } }
 
-        public static float unscaledDeltaTime { get { return frameTime; } }
-
         internal static void BeginFrame()
         {
             frameCount++;

@@ -3,12 +3,11 @@
 using System;
 using System.Net;
 using System.Net.Http;
-using System.Text;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
@@ -20,7 +19,6 @@ namespace UnityEngine
         /// coroutine that yields this goes on in the next frame.</summary>
         public WWW(string url)
         {
-            this.url = url;
             Uri uri;
             if (!Uri.TryCreate(url, UriKind.Absolute, out uri) || (uri.Scheme != "http" && uri.Scheme != "https"))
                 Finish(new byte[0], "Malformed URL");
@@ -30,20 +28,12 @@ namespace UnityEngine
                 Fetch(uri).Wait();
         }
 
-        public string url { get; private set; }
-
         public bool isDone { get { return done; } }
 
         /// <summary>Null when the request succeeded, as in Unity.</summary>
         public string error { get { return done ? _error : null; } }
 
         public byte[] bytes { get { return done ? _bytes : new byte[0]; } }
-
-        public string text { get { return Encoding.UTF8.GetString(bytes); } }
-
-        public void Dispose()
-        {
-        }
 
         static bool IsThisMachine(string host)
         {

@@ -11,11 +11,6 @@ namespace UnityEngine.EventSystems
         public static EventSystem current
         {
             get { return enabledSystems.Count > 0 ? enabledSystems[0] : null; }
-            set
-            {
-                if (!enabledSystems.Remove(value)) return;
-                enabledSystems.Insert(0, value);
-            }
         }
 
         void OnEnable()

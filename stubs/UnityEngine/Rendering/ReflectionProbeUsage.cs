@@ -4,8 +4,6 @@ namespace UnityEngine.Rendering
     public enum ReflectionProbeUsage
     {
         Off = 0,
-        BlendProbes = 1,
-        BlendProbesAndSkybox = 2,
-        Simple = 3
+        BlendProbes = 1
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's FormerlySerializedAsAttribute (UnityEngine.Serialization): an old field name; no effect here.
+// Stand-in for Unity's FormerlySerializedAsAttribute (UnityEngine.Serialization): the type of the namespace that a game file names; no effect here.
 using System;
 
 namespace UnityEngine.Serialization
@@ -6,11 +6,5 @@ namespace UnityEngine.Serialization
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
     public class FormerlySerializedAsAttribute : Attribute
     {
-        public FormerlySerializedAsAttribute(string oldName)
-        {
-            this.oldName = oldName;
-        }
-
-        public string oldName { get; }
     }
 }
