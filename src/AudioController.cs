@@ -236,6 +236,7 @@ public class AudioController : MonoBehaviour {
         gameplaySawSource.mute = !enabled;
         uiButtonsSource.mute = !enabled;
         transitionSource.mute = !enabled;
+        characterStoreSource.mute = !enabled;
         eggSource.mute = !enabled;
         UIPopupSource.mute = !enabled;
 

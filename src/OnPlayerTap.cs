@@ -69,6 +69,14 @@ public class OnPlayerTap : MonoBehaviour
 			if (Input.GetMouseButtonDown(0))
 			{
 				this.OnAnyTap();
+				if (Input.mousePosition.x < (float)this._width * 0.5f)
+				{
+					this.OnLeftTap();
+				}
+				else
+				{
+					this.OnRightTap();
+				}
 				// A bottom tap is one below 80% of the screen height, measured from the bottom. On
 				// a 1920-pixel-high screen that means y < 1536.
 				if (Input.mousePosition.y < (float)this._height * 0.8f)

@@ -39,6 +39,7 @@ namespace Game.Tests
             Console.SetOut(stdout);
 
             Assert.True(AudioController.instance.uiButtonsSource.mute);
+            Assert.True(AudioController.instance.characterStoreSource.mute);
             Assert.True(AudioController.instance.FindSoundByName("MusicTitle").Source.mute);
             AudioSerializableData saved = AudioSerializableData.Load();
             Assert.False(saved.isSfxEnabled || saved.isMusicEbabled);

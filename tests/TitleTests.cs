@@ -280,6 +280,7 @@ namespace Game.Tests
             Assert.False(AudioController.instance.IsSfxEnabled() || AudioController.instance.IsMusicEnabled());
             Assert.True(AudioController.instance.FindSoundByName("MusicTitle").Source.mute);
             Assert.True(AudioController.instance.uiButtonsSource.mute);
+            Assert.True(AudioController.instance.characterStoreSource.mute);
         }
 
         [Fact]

@@ -107,12 +107,12 @@ namespace CylaLin {
             if (AudioController.instance)
             {
                 AudioController.instance.PlayJump();
+            }
 
-                if (gamemode == GameMode.Endless)
-                {
-                    Procedures.instance.AddScore(1);
-                    Procedures.instance.RedrawScore();
-                }
+            if (gamemode == GameMode.Endless)
+            {
+                Procedures.instance.AddScore(1);
+                Procedures.instance.RedrawScore();
             }
         }
         
