@@ -67,7 +67,7 @@ public class PlayableCharacter : AbstractPlayableCharacter
 
     public override AbstractAvatar GetAvatar()
     {
-        return defaultAvatar;
+        return _abstractAvatar;
     }
 
     public override void ParkourFullTwist()
@@ -771,7 +771,7 @@ public class PlayableCharacter : AbstractPlayableCharacter
     {
         // This runs every physics step while in contact, even when the character is inactive.
         _timerOfJump = _durationOfJump;
-        if ((_delayedJump) && (_timerOfTap <= 0f))
+        if ((_isCharacterActive) && (_delayedJump) && (_timerOfTap <= 0f))
         {
             CallJumpingProcedure();
         }
