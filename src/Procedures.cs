@@ -210,8 +210,9 @@ public class Procedures : MonoBehaviour
         SaveCoins ();
         GameplayData.instance.isHeroAlive = false;
         
-        // Brings time back to normal speed if the death happens during slow motion.
-        UnwarpWarpedTime ();
+        // Brings time back to normal speed if the death happens during slow motion, and stops a
+        // warp still in its pre-delay.
+        UnwarpTimeImmediate ();
         DeactivateCharacter ();
         DestroyGameplayMenuButton();
     }

@@ -163,7 +163,11 @@ namespace Game.Tests
             if (hazard == "Bomb") character.transform.position = GameObject.Find("Bomb").transform.position;
             Body.velocity = Vector3.zero;
             Touch(hazard);
-            Engine.Wait(3f);
+            // The coin's slow motion, still in its pre-delay at the death, does not come after it (the
+            // bomb kills only after it has begun).
+            Engine.Wait(0.3f);
+            if (hazard != "Bomb") Assert.Equal(1f, Time.timeScale);
+            Engine.Wait(2.7f);
 
             Assert.Equal("11", SavedCoins);
             Assert.False(GameplayData.instance.isHeroAlive);
