@@ -6,7 +6,7 @@ public class QualityController : MonoBehaviour
 
     /// <summary>
     /// Running sum and count of quarter-second samples. ResetValues never clears them, so the
-    /// average covers every round since launch.
+    /// average covers every round since the quality level last changed.
     /// </summary>
     public float _totalFps = 0;
     public int _totalValues = 0;
@@ -32,6 +32,7 @@ public class QualityController : MonoBehaviour
 
     public void ProcessQuality()
     {
+        int _level = QualitySettings.GetQualityLevel ();
         float averageFps = GetAverageFps ();
         RememberFpsOfCurrentLevel (averageFps);
 
@@ -42,6 +43,13 @@ public class QualityController : MonoBehaviour
         else
             if (averageFps > 59f)
                 IncreaseQualityLevel (averageFps);
+
+        // A new level starts its own average, so each level's stored fps is measured on it alone.
+        if (QualitySettings.GetQualityLevel () != _level)
+        {
+            _totalFps = 0;
+            _totalValues = 0;
+        }
     }
 
     void RememberFpsOfCurrentLevel(float _fps)

@@ -104,6 +104,12 @@ namespace Game.Tests
             Assert.Equal(3, After(3, 55));
             Assert.Equal(2, After(2, 48));
             Assert.Equal(1, After(2, 40));
+
+            // Each level is judged on its own rate: the title's 60 fps raise 3 to 4, and 40 fps on 4
+            // bring it down again.
+            After(3, 60);
+            Do("frametime 0.025", "tap 200 400", "wait 2", "contact Character Saw", "wait 2", "press Characters", "wait 1");
+            Assert.Equal(3, QualitySettings.GetQualityLevel());
         }
 
         [Fact]
