@@ -11,6 +11,7 @@ public class Parts : MonoBehaviour
 	{
 		foreach (Rigidbody part in parts) 
 		{
+			part.AddForce (force);
 			part.AddRelativeTorque (angularVelocity, ForceMode.VelocityChange);
 		}
 	}
