@@ -43,6 +43,18 @@ public class IronSourceHandler : MonoBehaviour
         HandleBannerCallbacks();
     }
 
+    void OnDestroy()
+    {
+        // The SDK's events are static, so a destroyed handler must leave them.
+        IronSourceEvents.onRewardedVideoAdClosedEvent -= OnRewardedVideoClosed;
+        IronSourceEvents.onRewardedVideoAdEndedEvent -= OnRewardedVideoEnded;
+        IronSourceEvents.onRewardedVideoAdRewardedEvent -= OnRewardedVideoComplete;
+        IronSourceEvents.onRewardedVideoAvailabilityChangedEvent -= OnRewardedVideoAvailabilityChanged;
+        IronSourceEvents.onInterstitialAdClosedEvent -= OnInterstitialClosed;
+        IronSourceEvents.onInterstitialAdReadyEvent -= OnInterstitialLoaded;
+        IronSourceEvents.onBannerAdLoadedEvent -= OnBannerLoaded;
+    }
+
     void OnApplicationPause(bool isPaused)
     {
         // The SDK must be told about pause and resume from the app lifecycle.

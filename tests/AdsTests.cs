@@ -103,6 +103,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AHandlerGoneWithItsSceneHearsNoLaterVideo()
+        {
+            // The harness places its own handler, which its scene takes down with it.
+            Boot();
+            Load("Harness");
+            Load("Ads");
+            Do("video available");
+            TextWriter stdout = Console.Out;
+            StringWriter log = Log();
+            Press("Video");
+            Watch(true);
+            Console.SetOut(stdout);
+
+            Assert.Equal(1, Count(log, "RewardedVideoAdRewardedEvent"));
+            Assert.Equal(0, Count(log, "Coroutine couldn't be started"));
+            Assert.Empty(Engine.exceptions);
+        }
+
+        [Fact]
         public void AdEventsBecomeGameEventsAndADueInterstitialComesBeforeTheGameOverMenu()
         {
             Boot("config intAd_timer 1");

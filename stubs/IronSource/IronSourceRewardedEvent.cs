@@ -7,7 +7,7 @@ using System.Runtime.ExceptionServices;
 /// <summary>
 /// The plugin's event is an Action&lt;IronSourcePlacement&gt;, but IronSourcePlacement is
 /// defined in the game's assembly (src/IronSourcePlacement.cs), which references this one and
-/// so cannot be named here. This event takes `+=` of any one-argument handler and, when
+/// so cannot be named here. This event takes `+=` and `-=` of any one-argument handler and, when
 /// raised, builds the argument from the handler's own parameter type through its
 /// (placementName, rewardName, rewardAmount) constructor.
 /// </summary>
@@ -21,6 +21,13 @@ public sealed class IronSourceRewardedEvent
             _event = new IronSourceRewardedEvent();
         if (_handler != null)
             _event.handlers.Add(_handler);
+        return _event;
+    }
+
+    public static IronSourceRewardedEvent operator -(IronSourceRewardedEvent _event, Delegate _handler)
+    {
+        if (_event != null)
+            _event.handlers.Remove(_handler);
         return _event;
     }
 
