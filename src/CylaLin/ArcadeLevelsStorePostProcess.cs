@@ -100,6 +100,7 @@ namespace CylaLin {
                     lastUnlockedItemIndex = i;
                 }
             }
+            _lastUnlockedItem = lastUnlockedItemIndex;
 
             for (int i = 0; i < lastUnlockedItemIndex; i++)
             {
