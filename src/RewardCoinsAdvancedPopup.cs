@@ -137,8 +137,8 @@ public class RewardCoinsAdvancedPopup : MonoBehaviour, IDestroyingDelegate {
 	}			
 
 	void AddCoinsToStorage () {
-		// The stored amount is a fixed 30 and is saved at once.
-		CoinsStorage.instance.AddCoins (30);
+		// The stored amount is the one counted up on the label, and is saved at once.
+		CoinsStorage.instance.AddCoins (amountOfCoinsToReward);
 		Save ();
 	}
 
