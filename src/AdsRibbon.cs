@@ -31,22 +31,28 @@ public class AdsRibbon : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Each Show starts a new coroutine and only the latest is kept, so Hide stops that one.
+	/// Each Show stops the running coroutine before starting a new one, so Hide stops the only one.
 	/// </summary>
 	public void ShowNoAdsOnly ()
 	{
+		if (show_ads_coroutine != null)
+			StopCoroutine (show_ads_coroutine);
 		show_ads_coroutine = Show_Ads_Coroutine (true, false);
 		StartCoroutine (show_ads_coroutine);
 	}
 
 	public void ShowVideoOnly ()
 	{
+		if (show_ads_coroutine != null)
+			StopCoroutine (show_ads_coroutine);
 		show_ads_coroutine = Show_Ads_Coroutine (false, true);
 		StartCoroutine (show_ads_coroutine);
 	}
 
 	public void ShowNoadsWithVideo ()
 	{
+		if (show_ads_coroutine != null)
+			StopCoroutine (show_ads_coroutine);
 		show_ads_coroutine = Show_Ads_Coroutine (true, true);
 		StartCoroutine (show_ads_coroutine);
 	}

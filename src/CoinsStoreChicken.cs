@@ -43,8 +43,8 @@ public class CoinsStoreChicken : MonoBehaviour {
 		// chase.
 		if ( target.position.x != transform.position.x ) {
 			Vector3 diff = target.position - transform.position;
-			// Moves toward the target at 8 world units per second.
-			transform.Translate( diff.normalized * Time.deltaTime * 8.0f, Space.World );
+			// Moves toward the target at 8 world units per second, without passing it.
+			transform.Translate( diff.normalized * Mathf.Min( Time.deltaTime * 8.0f, diff.magnitude ), Space.World );
 
 			Catching();
 		}

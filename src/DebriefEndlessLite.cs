@@ -16,7 +16,10 @@ public class DebriefEndlessLite : MonoBehaviour {
 
     void Awake() {
         Singleton();
-        Initialization();
+        // A copy destroyed by Singleton has no buttons left to hide.
+        if (instance == this) {
+            Initialization();
+        }
     }
 
     void Singleton() {
@@ -72,6 +75,8 @@ public class DebriefEndlessLite : MonoBehaviour {
     }
 
     public void Hide() {
+        // Stopping the reveal keeps buttons from reappearing after Hide.
+        StopAllCoroutines();
         foreach (GameObject g in buttons) {
             g.SetActive(false);
         }

@@ -49,8 +49,11 @@ public class DebriefPassableLite : MonoBehaviour
     {
         // A second copy destroys itself, so instance keeps the first.
         Singleton();
-        // Everything stays hidden until Show is called.
-        ObjectsHideAll();
+        // Everything stays hidden until Show is called. A destroyed copy has nothing left to hide.
+        if (instance == this)
+        {
+            ObjectsHideAll();
+        }
     }
 
     void Singleton()

@@ -96,6 +96,10 @@ public class NavigationPopup : MonoBehaviour, IDestroyingDelegate
 	}
 	public void Levels()
 	{
+		if (!this.isActive)
+		{
+			return;
+		}
 		// Pausing sets timeScale to 0. It must be restored before leaving, or the next scene
 		// starts frozen.
 		Time.timeScale = 1f;

@@ -16,9 +16,9 @@ public class PositionDependAspect : MonoBehaviour
     private void Start()
     {
         var aspectRatio = AspectRatio.GetAspectRatio();
-        // An aspect ratio matching no case keeps the current world position, which is then
-        // reapplied.
-        var vec = transform.position;
+        // An aspect ratio matching no case keeps the current position, local or world as set, which
+        // is then reapplied.
+        var vec = local ? transform.localPosition : transform.position;
 
         switch (aspectRatio)
         {
@@ -33,8 +33,6 @@ public class PositionDependAspect : MonoBehaviour
             case DeviceAspectRatio.ratio_71x40: vec = ratio_71x40; break;
         }
 
-        // In local mode that fallback writes a world position into localPosition, so a parented
-        // object can jump.
         if (local) transform.localPosition = vec;
         else transform.position = vec;
 

@@ -96,7 +96,7 @@ namespace CylaLin
 			    new LevelSummary("plvl_watch_each_step", 200, "WATCH EACH\nSTEP", "plvl_watch_each_step", "WATCH EACH STEP"),
 				new LevelSummary("hlvl_obstacle_course", 200, "OBSTACLE\nCOURSE", "hlvl_obstacle_course", "OBSTACLE COURSE"),
 			    new LevelSummary("hlvl_flip_du_soleil", 200, "FLIP\nDU SOLEIL", "hlvl_flip_du_soleil", "FLIP DU SOLEIL"),
-			    new LevelSummary("plvl_triple_wall", 200, "TRIPLE WALL", "plvl_triple_wall", "TRIPPLE WALL"),
+			    new LevelSummary("plvl_triple_wall", 200, "TRIPLE WALL", "plvl_triple_wall", "TRIPLE WALL"),
 				new LevelSummary("hlvl_the_сircular_issue", 200, "THE CIRCULAR\nISSUE", "hlvl_the_сircular_issue", "THE CIRCULAR ISSUE"),
 				new LevelSummary("plvl_whole_chickens_life", 200, "WHOLE\nCHICKEN'S LIFE", "plvl_whole_chickens_life", "WHOLE CHICKEN'S LIFE"),
 				new LevelSummary("plvl_workout", 200, "WORKOUT", "plvl_workout", "WORKOUT"),

@@ -65,6 +65,7 @@ namespace LevelsSelectingMenu
             
             if (isLocked == false)
             {
+                lockSprite.SetActive(false);
                 if (starsAchieved > 0)
                 {
                     starsPivot.SetActive(true);
