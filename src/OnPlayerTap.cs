@@ -18,12 +18,12 @@ public class OnPlayerTap : MonoBehaviour
 	}
 	private void DisableForIntro()
 	{
-		if (!(MonoInitializator.instance == null))
+		if (MonoInitializator.instance != null)
 		{
 			MonoEnumState monoEnumState = MonoInitializator.instance.statement;
 			if (monoEnumState == MonoEnumState.Simple || monoEnumState == MonoEnumState.NextAsNew)
 			{
-				base.gameObject.GetComponent<OnPlayerTap>().enabled = false;
+				gameObject.GetComponent<OnPlayerTap>().enabled = false;
 			}
 		}
 	}
@@ -31,57 +31,57 @@ public class OnPlayerTap : MonoBehaviour
 	{
 		// Screen size is read once, at Start. A later resolution or orientation change is not
 		// picked up.
-		this._height = Screen.height;
-		this._width = Screen.width;
+		_height = Screen.height;
+		_width = Screen.width;
 	}
 	private void OnAnyTap()
 	{
-		if (this.onAnyTap != null)
+		if (onAnyTap != null)
 		{
-			this.onAnyTap.Invoke();
+			onAnyTap.Invoke();
 		}
 	}
 	private void OnLeftTap()
 	{
-		if (this.onLeftTap != null)
+		if (onLeftTap != null)
 		{
-			this.onLeftTap.Invoke();
+			onLeftTap.Invoke();
 		}
 	}
 	private void OnRightTap()
 	{
-		if (this.onRightTap != null)
+		if (onRightTap != null)
 		{
-			this.onRightTap.Invoke();
+			onRightTap.Invoke();
 		}
 	}
 	private void OnBottomTap()
 	{
-		if (this.onBottomTap != null)
+		if (onBottomTap != null)
 		{
-			this.onBottomTap.Invoke();
+			onBottomTap.Invoke();
 		}
 	}
 	private void Update()
 	{
-		if (!(GameplayMenu.instance != null))
+		if (GameplayMenu.instance == null)
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
-				this.OnAnyTap();
-				if (Input.mousePosition.x < (float)this._width * 0.5f)
+				OnAnyTap();
+				if (Input.mousePosition.x < _width * 0.5f)
 				{
-					this.OnLeftTap();
+					OnLeftTap();
 				}
 				else
 				{
-					this.OnRightTap();
+					OnRightTap();
 				}
 				// A bottom tap is one below 80% of the screen height, measured from the bottom. On
 				// a 1920-pixel-high screen that means y < 1536.
-				if (Input.mousePosition.y < (float)this._height * 0.8f)
+				if (Input.mousePosition.y < _height * 0.8f)
 				{
-					this.OnBottomTap();
+					OnBottomTap();
 				}
 			}
 		}
