@@ -10,18 +10,18 @@ public class OpenSceneAfterFinished : MonoBehaviour
 	public Scenes sceneToOpen;
 	private void Awake()
 	{
-		this.Singleton();
+		Singleton();
 	}
 	private void Singleton()
 	{
-		if (OpenSceneAfterFinished.instance == null)
+		if (instance == null)
 		{
-			OpenSceneAfterFinished.instance = this;
-			Object.DontDestroyOnLoad(base.gameObject);
+			instance = this;
+			DontDestroyOnLoad(gameObject);
 		}
 		else
 		{
-			Object.DestroyImmediate(base.gameObject);
+			DestroyImmediate(gameObject);
 		}
 	}
 }

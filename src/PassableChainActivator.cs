@@ -20,8 +20,8 @@ public class PassableChainActivator : MonoBehaviour
 	private void Awake()
 	{
 		// Hidden in Awake so none of them flash on the first frame before the coroutine starts.
-		this.HideAll();
-		this.GetHardcoreUnlocked();
+		HideAll();
+		GetHardcoreUnlocked();
 	}
 	private void GetHardcoreUnlocked()
 	{
@@ -29,37 +29,37 @@ public class PassableChainActivator : MonoBehaviour
 		// If there are no statistics, hard mode stays locked.
 		if (data != null)
 		{
-			this.isHardcoreUnlocked = data.IsHardcoreModeUnlocked();
+			isHardcoreUnlocked = data.IsHardcoreModeUnlocked();
 		}
 	}
 	private void HideAll()
 	{
-		this.hardButton.SetActive(value: false);
-		this.homeButton.SetActive(value: false);
-		this.coinsLabel.SetActive(value: false);
-		this.numberOfPagesLabel.SetActive(value: false);
-		this.leftArrow.SetActive(value: false);
-		this.rightArrow.SetActive(value: false);
+		hardButton.SetActive(false);
+		homeButton.SetActive(false);
+		coinsLabel.SetActive(false);
+		numberOfPagesLabel.SetActive(false);
+		leftArrow.SetActive(false);
+		rightArrow.SetActive(false);
 	}
 	private void Start()
 	{
-		base.StartCoroutine(this.Coroutine_ChainActivation());
+		StartCoroutine(Coroutine_ChainActivation());
 	}
 	private IEnumerator Coroutine_ChainActivation()
 	{
-		if (this.isHardcoreUnlocked)
+		if (isHardcoreUnlocked)
 		{
 			yield return new WaitForSeconds(0.2f);
-			this.hardButton.SetActive(value: true);
+			hardButton.SetActive(true);
 		}
 		yield return new WaitForSeconds(0.1f);
-		this.numberOfPagesLabel.SetActive(value: true);
-		this.leftArrow.SetActive(value: true);
-		this.rightArrow.SetActive(value: true);
+		numberOfPagesLabel.SetActive(true);
+		leftArrow.SetActive(true);
+		rightArrow.SetActive(true);
 		yield return new WaitForSeconds(0.1f);
-		this.homeButton.SetActive(value: true);
-		this.coinsLabel.SetActive(value: true);
-		UnityEngine.Object.Destroy(base.gameObject);
+		homeButton.SetActive(true);
+		coinsLabel.SetActive(true);
+		Destroy(gameObject);
 		yield return null;
 	}
 }

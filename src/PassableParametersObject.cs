@@ -14,22 +14,22 @@ public class PassableParametersObject : MonoBehaviour
 	{
 		get
 		{
-			return this.coinsLeft;
+			return coinsLeft;
 		}
 	}
 
 	private void Awake()
 	{
-		PassableParametersObject.instance = this;
-		this.coinsLeft = this.amountOfCoins;
+		instance = this;
+		coinsLeft = amountOfCoins;
 	}
 
 	public void DecreaseCoins()
 	{
-		this.coinsLeft--;
-		if (this.coinsLeft < 0)
+		coinsLeft--;
+		if (coinsLeft < 0)
 		{
-			this.coinsLeft = 0;
+			coinsLeft = 0;
 		}
 	}
 }

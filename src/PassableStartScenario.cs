@@ -7,11 +7,11 @@ public class PassableStartScenario : MonoBehaviour
 	/// </summary>
 	private void Start()
 	{
-		this.ProcessMusic();
+		ProcessMusic();
 	}
 	private void ProcessMusic()
 	{
-		if (!(AudioController.instance == null))
+		if (AudioController.instance != null)
 		{
 			Music.Instance.PlayGameplayMusic();
 		}
