@@ -42,7 +42,7 @@ public class Abilities_Egg : AbstractAbilities {
 	// Instantiate Egg
 	private void InstantiateEgg()
 	{
-		GameObject egg = (GameObject)Instantiate (eggPrefab, transform.position, transform.rotation);
+		GameObject egg = Instantiate (eggPrefab, transform.position, transform.rotation);
 		eggComponent = egg.GetComponent<FallingEgg> ();
 	}
 

@@ -50,7 +50,7 @@ public class ScreenInputManager : MonoBehaviour
 
 		// As in ItemsStore.SwipeControl, a swipe moves more than a tenth of the screen width, e.g.
 		// more than 108 pixels on a 1080-wide screen.
-		if (Mathf.Abs(_dx) / (float)Screen.width > 0.1f)
+		if (Mathf.Abs(_dx) / Screen.width > 0.1f)
 		{
 			if (_dx < 0)
 			{
