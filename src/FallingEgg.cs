@@ -19,7 +19,7 @@ public class FallingEgg : MonoBehaviour {
 	Rigidbody _crack01Rigidbody;
 	Rigidbody _crack02Rigidbody;
 
-    GameObject _liquidRigidbody;
+    GameObject _liquidObject;
 
     public Material materialShaded;
     public Material materialUnlit;
@@ -43,7 +43,7 @@ public class FallingEgg : MonoBehaviour {
         // Parts are separate scene objects, not children, so they fly free of the egg's transform.
         _crack01Rigidbody = Instantiate (eggCrack1, transform.position, transform.rotation);
 		_crack02Rigidbody = Instantiate (eggCrack2, transform.position, transform.rotation);
-        _liquidRigidbody = Instantiate (eggLiquid, transform.position, Quaternion.identity);
+        _liquidObject = Instantiate (eggLiquid, transform.position, Quaternion.identity);
 	}
 
 	void Sleep ()
@@ -60,7 +60,7 @@ public class FallingEgg : MonoBehaviour {
         _crack02Rigidbody.isKinematic = true;
         _crack02Rigidbody.gameObject.SetActive(false);
 
-        _liquidRigidbody.SetActive(false);
+        _liquidObject.SetActive(false);
     }
 
 	public void SpawnAndDrop (Vector3 position, Quaternion rotation, Vector3 velocity, Vector3 torque)
@@ -118,9 +118,9 @@ public class FallingEgg : MonoBehaviour {
         _crack02Rigidbody.AddTorque(new Vector3(Random.Range(-force, force), Random.Range(-force, force), Random.Range(-force, force)));
 
         // Liquid sits 0.2 units off the first contact point along its normal and faces along it.
-        _liquidRigidbody.transform.position = coll.contacts[0].point + coll.contacts[0].normal * 0.2f;
-        _liquidRigidbody.transform.rotation = Quaternion.LookRotation(coll.contacts[0].normal);
-        _liquidRigidbody.transform.Rotate(0, 0, 0, Space.Self);
-        _liquidRigidbody.SetActive(true);
+        _liquidObject.transform.position = coll.contacts[0].point + coll.contacts[0].normal * 0.2f;
+        _liquidObject.transform.rotation = Quaternion.LookRotation(coll.contacts[0].normal);
+        _liquidObject.transform.Rotate(0, 0, 0, Space.Self);
+        _liquidObject.SetActive(true);
     }
 }
