@@ -19,19 +19,19 @@ public class CharacterMotion : MonoBehaviour
 		
 		
 		// Only the Y angle is changed, so other rotation axes carry over each frame.
-		Vector3 mCharacterScale = this.transform.localEulerAngles;
+		Vector3 characterAngles = this.transform.localEulerAngles;
 		
 		// Zero input keeps the last facing instead of snapping back.
 		if (axisX < 0)
 		{
-			mCharacterScale.y = 180f;
+			characterAngles.y = 180f;
 		}
 		else if(axisX > 0)
 		{
-			mCharacterScale.y = 0;
+			characterAngles.y = 0;
 		}
 		
-		this.transform.localRotation = Quaternion.Euler (mCharacterScale);
+		this.transform.localRotation = Quaternion.Euler (characterAngles);
 		
 		// Abs makes the left and right runs drive the same animation speed.
 		this.animator.SetFloat ("Forward", System.Math.Abs (axisX));
