@@ -262,10 +262,9 @@ public class PlayableCharacter : AbstractPlayableCharacter
 
     private bool isPlayerStuck()
     {
-        // Despite its name, rotX holds the z angular speed.
         float velX = Mathf.Abs(_velocity.x);
-        float rotX = Math.Abs(_angularVelocity.z);
-        if (velX < 0.05f && rotX < 0.05f)
+        float rotZ = Math.Abs(_angularVelocity.z);
+        if (velX < 0.05f && rotZ < 0.05f)
         {
             return true;
         }
@@ -653,16 +652,16 @@ public class PlayableCharacter : AbstractPlayableCharacter
  
     private void ProcessContactNormal(Collision coll)
     {
-        Vector3 bla = coll.contacts[0].normal;
+        Vector3 normal = coll.contacts[0].normal;
           
-        if ((Mathf.Abs(bla.x) > Mathf.Abs(bla.y)) && (bla.x < 0))
+        if ((Mathf.Abs(normal.x) > Mathf.Abs(normal.y)) && (normal.x < 0))
         {
 
 
-            rigidBodyComponent.AddForce(new Vector3(bla.x * 500, 4000, 0));
+            rigidBodyComponent.AddForce(new Vector3(normal.x * 500, 4000, 0));
             rigidBodyComponent.AddTorque(0, 0, 100);
         }
-        Debug.Log(bla);
+        Debug.Log(normal);
     }
 
 
