@@ -48,7 +48,7 @@ public class Procedures : MonoBehaviour
     public void CreateDramaticDeathInputListener()
     {
         GameObject newGO = new GameObject("Dramatic Death input listener");
-        DramaticDeathInputListener listener = newGO.AddComponent<DramaticDeathInputListener>();
+        newGO.AddComponent<DramaticDeathInputListener>();
     }
     
     public void RoundStart()
