@@ -205,8 +205,8 @@ public class Modules : MonoBehaviour
     {
         // Parented under the HUD's bottom-middle anchor. Local rotation, position and scale are
         // then reset so the prefab's own transform values don't offset it inside the parent.
-        Transform parent01 = GameplayHUDCanvas.instance.staticBottomMiddle;
-        GameObject instance = Instantiate(debriefButtonsPrefab, parent01);
+        Transform parent = GameplayHUDCanvas.instance.staticBottomMiddle;
+        GameObject instance = Instantiate(debriefButtonsPrefab, parent);
         instance.transform.localEulerAngles = Vector3.zero;
         instance.transform.localPosition = Vector3.zero;
         instance.transform.localScale = new Vector3(1, 1, 1);
