@@ -58,8 +58,7 @@ public class PatternLoop : MonoBehaviour
 
 	private void BuildLevel()
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.prefabOfPattern, this.patternsPivot);
-		this.next = gameObject.GetComponent<EndlessPattern>();
+		this.next = Instantiate(this.prefabOfPattern, this.patternsPivot).GetComponent<EndlessPattern>();
 		if (rotate)
 		{
 			next.gameObject.transform.localEulerAngles = new Vector3(-90, 0, 0);
@@ -76,8 +75,7 @@ public class PatternLoop : MonoBehaviour
 
 	private void MoveTriggerToStartPosition()
 	{
-		Vector3 position = this.current.transform.position;
-		this.xTrigger = position.x + this.xTriggerOffset;
+		this.xTrigger = this.current.transform.position.x + this.xTriggerOffset;
 	}
 
 	private void MoveNextForward()
@@ -85,7 +83,7 @@ public class PatternLoop : MonoBehaviour
 		this.index++;
 		// With startPoint (0,0,0) and offset (20,0,0), the k-th trigger places the segment at x =
 		// 20·k in the pivot's local space.
-		this.next.gameObject.transform.localPosition = this.startPoint + this.patternsOffset * (float)this.index;
+		this.next.gameObject.transform.localPosition = this.startPoint + this.patternsOffset * this.index;
 		this.next.Reinitialize();
 		// The trigger is taken from next before the swap, so it comes from the segment just moved
 		// forward, which becomes current.
@@ -97,8 +95,7 @@ public class PatternLoop : MonoBehaviour
 
 	private void MoveTriggerNextPosition()
 	{
-		Vector3 position = this.next.gameObject.transform.position;
-		this.xTrigger = position.x + this.xTriggerOffset;
+		this.xTrigger = this.next.gameObject.transform.position.x + this.xTriggerOffset;
 	}
 
 	private void OnDrawGizmos()
@@ -106,10 +103,7 @@ public class PatternLoop : MonoBehaviour
 		if (AbstractPlayableCharacter.instance != null)
 		{
 			Gizmos.color = Color.green;
-			float x = this.xTrigger;
-			float y = AbstractPlayableCharacter.instance.Position.y;
-			Vector3 position = AbstractPlayableCharacter.instance.Position;
-			Gizmos.DrawWireSphere(new Vector3(x, y, position.z), 0.5f);
+			Gizmos.DrawWireSphere(new Vector3(this.xTrigger, AbstractPlayableCharacter.instance.Position.y, AbstractPlayableCharacter.instance.Position.z), 0.5f);
 		}
 	}
 }
