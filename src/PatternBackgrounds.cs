@@ -17,13 +17,13 @@ public class PatternBackgrounds : MonoBehaviour
 	}
 	private GameObject CopyObject(GameObject reference, string name)
 	{
-		GameObject gameObject = Object.Instantiate(reference);
-		gameObject.transform.position = reference.transform.position;
-		gameObject.transform.rotation = reference.transform.rotation;
+		GameObject _ghost = Instantiate(reference);
+		_ghost.transform.position = reference.transform.position;
+		_ghost.transform.rotation = reference.transform.rotation;
 		// An owner named "Level" gives copies named "Level_bg_ghost_far" and
 		// "Level_bg_ghost_middle".
-		gameObject.name = base.gameObject.name + "_bg_ghost_" + name;
-		return gameObject;
+		_ghost.name = gameObject.name + "_bg_ghost_" + name;
+		return _ghost;
 	}
 	public void OnReinitialize()
 	{
