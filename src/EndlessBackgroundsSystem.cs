@@ -12,7 +12,7 @@ public class EndlessBackgroundsSystem : MonoBehaviour
     void Start()
     {
         // Only one background is spawned, centred on the camera; previousBG is never set here.
-        currentBG = Instantiate(prefabOfBackground) as GameObject;
+        currentBG = Instantiate(prefabOfBackground);
         currentBG.transform.position = cameraTransform.position;
 	}
 	
