@@ -688,7 +688,7 @@ public class DebriefPassableFullscreen : MonoBehaviour
 
         yield return new WaitForSeconds(0.5f);
 
-        GameObject _instance = (GameObject)GameObject.Instantiate(prefabOfRateUsPopup, Vector3.zero, Quaternion.identity);
+        GameObject _instance = GameObject.Instantiate(prefabOfRateUsPopup, Vector3.zero, Quaternion.identity);
 
         IDestroyingDelegate _delegate = _instance.GetComponent<IDestroyingDelegate>();
         if (_delegate != null)

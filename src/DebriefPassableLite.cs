@@ -506,7 +506,7 @@ public class DebriefPassableLite : MonoBehaviour
     void ShowSettingsRibbon()
     {
         DisableControl();
-        GameObject _instance = (GameObject)GameObject.Instantiate(optionsPrefab, Vector3.zero, Quaternion.identity);
+        GameObject _instance = GameObject.Instantiate(optionsPrefab, Vector3.zero, Quaternion.identity);
 
         IDestroyingDelegate _delegate = _instance.GetComponent<IDestroyingDelegate>();
         if (_delegate != null)

@@ -178,7 +178,7 @@ public class NavigationPopup : MonoBehaviour, IDestroyingDelegate
 	private void ShowSettingsRibbon()
 	{
 		this.DisableControl();
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.settingsCanvasRibbon, Vector3.zero, Quaternion.identity);
+		GameObject gameObject = UnityEngine.Object.Instantiate(this.settingsCanvasRibbon, Vector3.zero, Quaternion.identity);
 		IDestroyingDelegate component = gameObject.GetComponent<IDestroyingDelegate>();
 		if (component != null)
 		{

@@ -58,7 +58,7 @@ public class PauseButton : MonoBehaviour
 
 	private void ShowNavigationPopup()
 	{
-		GameObject navigationCanvas = (GameObject)Instantiate(navigationCanvasPrefab, Vector3.zero, Quaternion.identity);
+		GameObject navigationCanvas = Instantiate(navigationCanvasPrefab, Vector3.zero, Quaternion.identity);
 		IDestroyingDelegate destroyingDelegate = navigationCanvas.GetComponent<IDestroyingDelegate>();
 		// The prefab must carry an IDestroyingDelegate. Play stays paused until its onDestroy
 		// runs.

@@ -73,7 +73,7 @@ namespace CylaLin
             {
                 GameObject newPage = new GameObject("Page " + p);
                 // Pages sit side by side on x, e.g. pageSpace 20 puts page 2 at x = 40.
-                newPage.transform.position = new Vector3(pageSpace * (float)p, 0, 0);
+                newPage.transform.position = new Vector3(pageSpace * p, 0, 0);
                 Transform currentPage = newPage.transform;
                 PageViewer.instance.AddPage(newPage.transform);
 
@@ -85,7 +85,7 @@ namespace CylaLin
                         if (index >= _buffer.Length)
                             break;
 
-                        GameObject newGameObject = Instantiate(prefabOfItem, currentPage) as GameObject;
+                        GameObject newGameObject = Instantiate(prefabOfItem, currentPage);
                         AbstractLevelsStoreItem abstractItem = newGameObject.GetComponent<AbstractLevelsStoreItem>();
                         abstractItem.Initialize(_buffer[index]);
                         // The shown number is 1-based; the stored index stays 0-based.

@@ -98,7 +98,7 @@ namespace LevelsSelectingMenu
             float screenWidth = 800;
             // The offset scales with aspect; on 1920 by 1080, ratio is about 0.28 and the shift is
             // about 2844 units.
-            float ratio = (float)Screen.height / (float) (Screen.width * 2);
+            float ratio = (float)Screen.height / (Screen.width * 2);
             Vector2 _initialPosition = rectTransform.anchoredPosition;
             Vector2 _startPosition = _initialPosition - new Vector2(screenWidth / ratio, 0);
             Vector2 _path = _startPosition - _initialPosition;
@@ -134,7 +134,7 @@ namespace LevelsSelectingMenu
         IEnumerator CoroutineFadeOut(float _delay)
         {
             float screenWidth = 800;
-            float ratio = (float)Screen.height / (float) (Screen.width * 2);
+            float ratio = (float)Screen.height / (Screen.width * 2);
             Vector2 _initialPosition = rectTransform.anchoredPosition;
             Vector2 _finalPosition = _initialPosition - new Vector2(screenWidth / ratio, 0);
             Vector2 _path = _finalPosition - _initialPosition;
