@@ -178,12 +178,12 @@ public class NavigationPopup : MonoBehaviour, IDestroyingDelegate
 	private void ShowSettingsRibbon()
 	{
 		this.DisableControl();
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.settingsCanvasRibbon, Vector3.zero, Quaternion.identity);
-		IDestroyingDelegate component = gameObject.GetComponent<IDestroyingDelegate>();
-		if (component != null)
+		GameObject ribbon = UnityEngine.Object.Instantiate(this.settingsCanvasRibbon, Vector3.zero, Quaternion.identity);
+		IDestroyingDelegate destroyingDelegate = ribbon.GetComponent<IDestroyingDelegate>();
+		if (destroyingDelegate != null)
 		{
 			// Once the ribbon is destroyed, the menu reacts to input again.
-			component.onDestroy = new Callback(this.EnableControl);
+			destroyingDelegate.onDestroy = new Callback(this.EnableControl);
 		}
 	}
 	private void DisableControl()
