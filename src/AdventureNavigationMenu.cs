@@ -184,8 +184,7 @@ public class AdventureNavigationMenu : MonoBehaviour
 			// Re-enabled only when the settings menu invokes OnSettingsMenuClosed.
 			isEnabled = false;
 
-			SettingsMenu.SettingsMenu x = Modules.instance.InstantiateSettingsMenu ();
-			x.OnDestroy = OnSettingsMenuClosed;
+			Modules.instance.InstantiateSettingsMenu ().OnDestroy = OnSettingsMenuClosed;
 
 		}
 	}
