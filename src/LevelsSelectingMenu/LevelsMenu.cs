@@ -114,9 +114,8 @@ namespace LevelsSelectingMenu
         void GeneratePageList()
         {
             int _countOnPage = 0;
-            // Starts at 1 because it numbers pages from 1 ("Page 1", "Page 2" and so on). It does
-            // not count items despite the name.
-            int _countOfTotalItems = 1;
+            // Starts at 1 because it numbers pages from 1 ("Page 1", "Page 2" and so on).
+            int _pageNumber = 1;
 
             LevelSummary[] _summaries = CylaLin.LevelsSequence.GetPassableLevelsSequence();
             // Each level can earn at most 3 stars, so 20 levels give a maximum of 60.
@@ -124,7 +123,7 @@ namespace LevelsSelectingMenu
 
             // The first page is always created, so an empty sequence still yields one empty page.
             Page _page = new Page();
-            _page.Name = _countOfTotalItems.ToString();
+            _page.Name = _pageNumber.ToString();
 
             pages = new List<Page>();
             pages.Add(_page);
@@ -135,11 +134,11 @@ namespace LevelsSelectingMenu
                 // never leaves an empty page after it.
                 if (_countOnPage >= MAX_PAGE_ITEMS)
                 {
-                    _countOfTotalItems++;
+                    _pageNumber++;
                     _countOnPage = 0;
 
                     Page _newPage = new Page();
-                    _newPage.Name = _countOfTotalItems.ToString();
+                    _newPage.Name = _pageNumber.ToString();
                     pages.Add(_newPage);
                     _page = _newPage;
                 }
