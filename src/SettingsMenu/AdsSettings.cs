@@ -35,18 +35,18 @@ namespace SettingsMenu
             // to close the gap.
             buttonNoAds.SetActive(false);
 
-            Vector2 newNoAdsPosition = new Vector2(0, -95f);
+            Vector2 newRestorePosition = new Vector2(0, -95f);
             Vector2 newGDPRPosition = new Vector2(0, -270f);
 
-            RectTransform rectTransformNoAds = buttonRestore.GetComponent<RectTransform>();
-            RectTransform rectTransformGDPRPosition = buttonGDPR.GetComponent<RectTransform>();
+            RectTransform rectTransformRestore = buttonRestore.GetComponent<RectTransform>();
+            RectTransform rectTransformGDPR = buttonGDPR.GetComponent<RectTransform>();
 
-            rectTransformNoAds.anchoredPosition = newNoAdsPosition;
+            rectTransformRestore.anchoredPosition = newRestorePosition;
             // The swing component's InitialPosition is set to the same value as the new anchored
             // position, so the two agree.
-            buttonRestore.GetComponent<CanvasProceduralSwing>().InitialPosition = newNoAdsPosition;
+            buttonRestore.GetComponent<CanvasProceduralSwing>().InitialPosition = newRestorePosition;
 
-            rectTransformGDPRPosition.anchoredPosition = newGDPRPosition;
+            rectTransformGDPR.anchoredPosition = newGDPRPosition;
         }
 
         public void OnRemoveAdsButton()
