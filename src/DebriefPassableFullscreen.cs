@@ -658,7 +658,7 @@ public class DebriefPassableFullscreen : MonoBehaviour
 
     void ProcessAfterRewardingAction()
     {
-        SDKManager.Instance.Native(1);
+        SDKManager.Instance.Native(AdFormat.Interstitial);
         if (askPlayerToRateApp)
             ShowRateUsPopup();
         else
