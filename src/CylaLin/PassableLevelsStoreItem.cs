@@ -59,7 +59,7 @@ namespace CylaLin
             // The summary message is created before the scene switch. The bookmark records this
             // tile's index, the hard flag and the current item count.
             CreateLevelSummaryMessage();
-            StopStoreMusic();
+            PlayButtonSound();
             OpenCharactersStore();
             CreateBookmark();
         }
@@ -80,7 +80,7 @@ namespace CylaLin
             TransitionController.Instance.SwitchScene(Scenes.CharactersStore);
         }
 
-        void StopStoreMusic()
+        void PlayButtonSound()
         {
             if (AudioController.instance != null)
                 AudioController.instance.PlayUIButtonClick();
