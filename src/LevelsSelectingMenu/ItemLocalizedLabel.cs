@@ -9,7 +9,7 @@ namespace LevelsSelectingMenu
         public static string GetLabel()
         {
             string levelRu = "УРОВЕНЬ";
-            string playableLevelDescriptionEn = "LEVEL";
+            string levelEn = "LEVEL";
             string levelFr = "NIVEAU";
             string levelEs = "NIVEL";
             string levelDe = "LEVEL";
@@ -25,7 +25,7 @@ namespace LevelsSelectingMenu
                 case CylaLin.RegionLanguage.Russian:
                     return levelRu;
                 case CylaLin.RegionLanguage.English:
-                    return playableLevelDescriptionEn;
+                    return levelEn;
                 case CylaLin.RegionLanguage.French:
                     return levelFr;
                 case CylaLin.RegionLanguage.Spain:
@@ -45,7 +45,7 @@ namespace LevelsSelectingMenu
             }
 
             // Languages without a case fall back to English.
-            return playableLevelDescriptionEn;
+            return levelEn;
         }
 
         static CylaLin.RegionLanguage GetRegion()
