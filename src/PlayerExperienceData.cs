@@ -13,8 +13,7 @@ public class PlayerExperienceData
     public static PlayerExperienceData Load()
     {
         // Callers treat a null result as no saved data.
-        PlayerExperienceData _dataToLoad = CylaLin.Serializer.Deserialize<PlayerExperienceData>(Application.persistentDataPath + filename);
-        return _dataToLoad;
+        return CylaLin.Serializer.Deserialize<PlayerExperienceData>(Application.persistentDataPath + filename);
     }
 
 

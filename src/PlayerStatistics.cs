@@ -14,8 +14,7 @@ public class PlayerStatistics
 
     static StatisticsSerializableData Load()
     {
-        StatisticsSerializableData _dataToLoad = CylaLin.Serializer.Deserialize<StatisticsSerializableData>(Application.persistentDataPath + "/" + filename);
-        return _dataToLoad;
+        return CylaLin.Serializer.Deserialize<StatisticsSerializableData>(Application.persistentDataPath + "/" + filename);
     }
 
     /// <summary>
