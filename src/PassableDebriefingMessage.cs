@@ -14,11 +14,11 @@ public class PassableDebriefingMessage : MonoBehaviour
 		if (PassableDebriefingMessage.instance == null)
 		{
 			PassableDebriefingMessage.instance = this;
-			Object.DontDestroyOnLoad(base.gameObject);
+			Object.DontDestroyOnLoad(gameObject);
 		}
 		else
 		{
-			Object.DestroyImmediate(base.gameObject);
+			Object.DestroyImmediate(gameObject);
 		}
 	}
 	private void Start()

@@ -28,11 +28,11 @@ public class PassableStoreBookmark : MonoBehaviour
 		if (PassableStoreBookmark.instance == null)
 		{
 			PassableStoreBookmark.instance = this;
-			UnityEngine.Object.DontDestroyOnLoad(base.gameObject);
+			UnityEngine.Object.DontDestroyOnLoad(gameObject);
 		}
 		else
 		{
-			UnityEngine.Object.DestroyImmediate(base.gameObject);
+			UnityEngine.Object.DestroyImmediate(gameObject);
 		}
 	}
 
