@@ -47,16 +47,16 @@ public class PlayerExperience : MonoBehaviour
 
     void CachePlayerExperience()
     {
-        PlayerExperienceData data_ = PlayerExperienceData.Load();
-        if (data_ == null)
+        PlayerExperienceData _data = PlayerExperienceData.Load();
+        if (_data == null)
         {
             // On first run, a zero record is written so later loads find a file. The event is
             // raised only after the value is set.
-            data_ = PlayerExperienceData.CreateData();
-            PlayerExperienceData.Save(data_);
+            _data = PlayerExperienceData.CreateData();
+            PlayerExperienceData.Save(_data);
         }
  
-        playerExperience.value = data_.experience;
+        playerExperience.value = _data.experience;
         onExperienceCached.OnEvent();
         
     }
