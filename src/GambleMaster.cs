@@ -270,7 +270,7 @@ public class GambleMaster : MonoBehaviour {
     }
 
     void InstantiatePresentPrefab(CommonResultType _commonResultType, Characters.UniqueCharacter _uniqCharacter) {
-        GameObject _present = Instantiate(prefabOfPresent, GamblingMachine.instance.GetPresentTransform()) as GameObject;
+        GameObject _present = Instantiate(prefabOfPresent, GamblingMachine.instance.GetPresentTransform());
         _present.transform.localPosition = Vector3.zero;
         _present.transform.localEulerAngles = Vector3.zero;
         presentComponent = _present.GetComponent<GamblePresent>();
