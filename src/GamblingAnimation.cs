@@ -41,7 +41,7 @@ public class GamblingAnimation : MonoBehaviour
 
     public void SpawnRefundedCoin()
     {
-        GameObject newCoin = Instantiate(refundedCoinPrefab, coinRespawnPoint.position, Quaternion.identity);
+        Instantiate(refundedCoinPrefab, coinRespawnPoint.position, Quaternion.identity);
     }
 
     public void CleanAllCoins()
