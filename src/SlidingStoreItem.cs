@@ -68,8 +68,7 @@ public class SlidingStoreItem
     {
         movingSnapDistance = distance;
     }
-    public Vector3 
-GetPosition()
+    public Vector3 GetPosition()
     {
         return position;
     }
