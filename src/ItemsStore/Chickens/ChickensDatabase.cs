@@ -16,8 +16,8 @@ namespace ItemsStore.Chickens
             _items = new List<ItemData>();
             foreach (CharactersStoreKit data in Characters.Storage.Instance.characters)
             {
-                ItemData itemData = new ChickenItemData();
-                (itemData as ChickenItemData).AssignData(data);
+                ChickenItemData itemData = new ChickenItemData();
+                itemData.AssignData(data);
                 _items.Add(itemData);
             }
             return _items;
