@@ -121,7 +121,7 @@ namespace ItemsStore
                 float dx = Input.mousePosition.x - begin_x;
                 // A flick needs over a tenth of screen width, e.g. more than 108 pixels on a
                 // 1080-wide screen, and moves one page, clamped at both ends.
-                if (Mathf.Abs(dx) / (float)Screen.width > 0.1f)
+                if (Mathf.Abs(dx) / Screen.width > 0.1f)
                 {
                     fastSwipe = true;
                     if (dx > 0)
