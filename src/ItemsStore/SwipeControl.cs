@@ -159,8 +159,7 @@ namespace ItemsStore
         {
             Vector3 pointerWorldPosition = 
                 Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 10));
-            Vector3 localPointerPos = parent.InverseTransformPoint(pointerWorldPosition);
-            return localPointerPos;
+            return parent.InverseTransformPoint(pointerWorldPosition);
         }
 
 
