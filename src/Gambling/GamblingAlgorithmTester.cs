@@ -74,9 +74,9 @@ namespace Gambling
             }
 
             // Float division keeps fractional averages such as 42.37 draws.
-            Debug.Log("average total games played: " + (avTotalGamesPlayed / (float)iterations).ToString());
-            Debug.Log("average chickens winned: " + (avTotalChickensWinned / (float)iterations).ToString());
-            Debug.Log("average chickens purchased: " + (avTotalChickensPurchased / (float)iterations).ToString());
+            Debug.Log("average total games played: " + (avTotalGamesPlayed / iterations).ToString());
+            Debug.Log("average chickens winned: " + (avTotalChickensWinned / iterations).ToString());
+            Debug.Log("average chickens purchased: " + (avTotalChickensPurchased / iterations).ToString());
         }
 
         private bool GetSingleGame(int _probability)
