@@ -91,7 +91,7 @@ namespace ItemsStore
             pageItem.Index = itemIndex;
             pageItem.PageIndex = _index;
 			
-            RectTransform rt = (pageItem.GetComponent<RectTransform>());
+            RectTransform rt = pageItem.GetComponent<RectTransform>();
             rt.parent = _rectTransform;
             rt.anchoredPosition = position;
             rt.localScale = new Vector3(1,1,1);
