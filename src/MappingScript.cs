@@ -13,10 +13,10 @@ public class MappingScript : MonoBehaviour
 
     private void OnEnable()
     {
-        ProcessMeshUI();        
+        ProcessMeshUV();        
     }
 
-    private void ProcessMeshUI()
+    private void ProcessMeshUV()
     {
         mesh = gameObject.GetComponent<pb_Object>();
         // Does nothing when there is no pb_Object or it has no faces.
@@ -36,19 +36,19 @@ public class MappingScript : MonoBehaviour
                 // Side or Front; any tilted or opposite-facing face gets None.
                 if (norm == Vector3.up)
                 {
-                    ConfigureUI(face, FaceMapping.Top);
+                    ConfigureUV(face, FaceMapping.Top);
                 }
                 else if (norm == new Vector3(0, 0, -1))
                 {
-                    ConfigureUI(face, FaceMapping.Side);
+                    ConfigureUV(face, FaceMapping.Side);
                 }
                 else if (norm == new Vector3(1, 0, 0))
                 {
-                    ConfigureUI(face, FaceMapping.Front);
+                    ConfigureUV(face, FaceMapping.Front);
                 }
                 else
                 {
-                    ConfigureUI(face, FaceMapping.None);
+                    ConfigureUV(face, FaceMapping.None);
                 }
             }
 
@@ -58,7 +58,7 @@ public class MappingScript : MonoBehaviour
         }
     }
 
-    private void ConfigureUI(pb_Face _face, FaceMapping _mapping)
+    private void ConfigureUV(pb_Face _face, FaceMapping _mapping)
     {
         pb_UV textureParams = new pb_UV();
         textureParams.anchor = pb_UV.Anchor.MiddleCenter;
