@@ -32,7 +32,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J24_TutorialsRunTheirStepsAndLeadOn()
+        public void TutorialsRunTheirStepsAndLeadOn()
         {
             GameHost.Start(TestData.NewFolder());
             Engine.Wait(0.5f);
@@ -102,7 +102,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J26_EachHarnessKeyDoesWhatItsScriptSays()
+        public void EachHarnessKeyDoesWhatItsScriptSays()
         {
             TextWriter console = Console.Out;
             var log = new StringWriter();
@@ -231,7 +231,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J27_EditorToolsMovePickMapBakeAndDrawGizmos()
+        public void EditorToolsMovePickMapBakeAndDrawGizmos()
         {
             GameHost.Start(TestData.NewFolder());
             SceneManager.LoadScene("Level Editor");
