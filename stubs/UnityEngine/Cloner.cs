@@ -53,7 +53,7 @@ namespace UnityEngine
             go.tag = source.tag;
             go.animationEvents = source.animationEvents;
             Transform st = source.transform;
-            Transform t = st is RectTransform srt ? (Transform)Transform.MakeRect(go) : go.transform;
+            Transform t = st is RectTransform ? Transform.MakeRect(go) : go.transform;
             if (t is RectTransform rt) rt.sizeDelta = ((RectTransform)st).sizeDelta;
             t.localPosition = st.localPosition;
             t.localRotation = st.localRotation;
